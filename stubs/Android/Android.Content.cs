@@ -1,0 +1,7 @@
+// Stand-in for Android.Content (Mono.Android).
+namespace Android.Content
+{
+    public abstract class Context : Java.Lang.Object
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Android.OS (Mono.Android).
+namespace Android.OS
+{
+    public sealed class Bundle : Java.Lang.Object
+    {
+    }
+}

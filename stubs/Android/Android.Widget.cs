@@ -1,0 +1,7 @@
+// Stand-in for Android.Widget (Mono.Android).
+namespace Android.Widget
+{
+    public class TextView : Android.Views.View
+    {
+    }
+}
