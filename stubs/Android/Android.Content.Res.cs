@@ -1,7 +1,75 @@
-// Stand-in for Android.Content.Res (Mono.Android).
+// Stand-in for Android.Content.Res (Mono.Android): assets (folder Assets beside the app), resources by name from res/R.txt, colour state lists.
+using System.Globalization;
+
 namespace Android.Content.Res
 {
+    public sealed class AssetManager : Java.Lang.Object
+    {
+        internal AssetManager() { }
+
+        internal static string Sciezka(string fileName) => Path.Combine(AppContext.BaseDirectory, "Assets", fileName);
+
+        public Stream Open(string fileName) => File.OpenRead(Sciezka(fileName));
+
+        public AssetFileDescriptor OpenFd(string fileName) =>
+            File.Exists(Sciezka(fileName)) ? new AssetFileDescriptor(Sciezka(fileName)) : throw new FileNotFoundException(fileName, Sciezka(fileName));
+
+        public string[] List(string path) =>
+            Directory.Exists(Sciezka(path)) ? Directory.GetFileSystemEntries(Sciezka(path)).Select(Path.GetFileName).Order().ToArray() : Array.Empty<string>();
+    }
+
+    public class AssetFileDescriptor : Java.Lang.Object
+    {
+        internal AssetFileDescriptor(string sciezka)
+        {
+            FileDescriptor = new Java.IO.FileDescriptor(sciezka);
+            Length = new FileInfo(sciezka).Length;
+        }
+
+        public Java.IO.FileDescriptor FileDescriptor { get; }
+        public long StartOffset => 0;
+        public long Length { get; }
+        public virtual void Close() { }
+    }
+
     public class ColorStateList : Java.Lang.Object
     {
+        // As Android, ValueOf hands out one instance a colour while it is in use.
+        private static readonly Dictionary<int, WeakReference<ColorStateList>> pamiec = new();
+
+        private ColorStateList(int kolor) { DefaultColor = kolor; }
+
+        public int DefaultColor { get; }
+
+        public static ColorStateList ValueOf(Android.Graphics.Color color)
+        {
+            lock (pamiec)
+            {
+                if (pamiec.TryGetValue(color, out var slaba) && slaba.TryGetTarget(out var lista)) return lista;
+                lista = new ColorStateList(color);
+                pamiec[color] = new WeakReference<ColorStateList>(lista);
+                return lista;
+            }
+        }
+
+        public override string ToString() => new Android.Graphics.Color(DefaultColor).ToString();
+    }
+
+    public class Resources : Java.Lang.Object
+    {
+        private Dictionary<(string, string), int> identyfikatory;
+
+        internal Resources() { }
+
+        public virtual Android.Util.DisplayMetrics DisplayMetrics { get; } = new() { Density = 1f };
+
+        // R.txt from the resource step: "int id button0 0x7f080001"; 0 when there is no such resource, as Android.
+        public virtual int GetIdentifier(string name, string defType, string defPackage)
+        {
+            identyfikatory ??= File.ReadLines(Path.Combine(AppContext.BaseDirectory, "res", "R.txt"))
+                .Select(l => l.Split(' ')).Where(c => c.Length == 4 && c[0] == "int")
+                .ToDictionary(c => (c[1], c[2]), c => int.Parse(c[3].Substring(2), NumberStyles.HexNumber));
+            return identyfikatory.TryGetValue((defType, name), out var id) ? id : 0;
+        }
     }
 }

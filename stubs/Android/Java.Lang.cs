@@ -1,4 +1,4 @@
-// Stand-in for Java.Lang (Mono.Android binding): the Java object base and exceptions.
+// Stand-in for Java.Lang (Mono.Android binding): the Java object base, Integer and exceptions.
 using Android.Runtime;
 
 namespace Java.Lang
@@ -7,8 +7,32 @@ namespace Java.Lang
     {
         public Object() { }
         protected Object(IntPtr javaReference, JniHandleOwnership transfer) { }
-        public virtual IntPtr Handle => IntPtr.Zero;
-        public virtual void Dispose() { }
+        public IntPtr Handle => IntPtr.Zero;
+        public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+        protected virtual void Dispose(bool disposing) { }
+
+        // A string stored where a Java object is expected (View.Tag = "..."), as java.lang.String.
+        public static implicit operator Object(string value) => value == null ? null : new Napis(value);
+        public static explicit operator int(Object value) =>
+            value is Integer liczba ? liczba.Wartosc : throw new InvalidCastException($"{value?.GetType().Name ?? "null"} is not java.lang.Integer");
+
+        private sealed class Napis : Object
+        {
+            private readonly string tekst;
+            public Napis(string tekst) { this.tekst = tekst; }
+            public override string ToString() => tekst;
+            public override bool Equals(object obj) => obj is Napis n && n.tekst == tekst;
+            public override int GetHashCode() => tekst.GetHashCode();
+        }
+    }
+
+    public sealed class Integer : Object
+    {
+        internal readonly int Wartosc;
+        public Integer(int value) { Wartosc = value; }
+        public override string ToString() => Wartosc.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        public override bool Equals(object obj) => obj is Integer i && i.Wartosc == Wartosc;
+        public override int GetHashCode() => Wartosc;
     }
 
     public class Throwable : System.Exception, IJavaObject

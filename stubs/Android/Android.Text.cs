@@ -1,0 +1,7 @@
+// Stand-in for Android.Text (Mono.Android): the TextChanged event's arguments.
+namespace Android.Text
+{
+    public class TextChangedEventArgs : EventArgs
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Plugin.Connectivity.Abstractions (Xam.Plugin.Connectivity): the connectivity interface.
+namespace Plugin.Connectivity.Abstractions
+{
+    public interface IConnectivity : IDisposable
+    {
+        bool IsConnected { get; }
+    }
+}
