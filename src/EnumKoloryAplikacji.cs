@@ -1,0 +1,52 @@
+namespace SelteNex
+{
+    /// <summary>
+    /// Kolory motywu, których wartości podaje KoloryAplikacji.DajKolor.
+    /// </summary>
+    public enum EnumKoloryAplikacji
+    {
+        KolorTlaCalosci,
+        KolorHeaderaSumy,
+        KolorTlaAplikacji,
+        KolorTlaSumy,
+        KolorTlaRachunku,
+        KolorTlaListyRachunku,
+        KolorFontuRachunku,
+        KolorFontuListyRachunku,
+        KolorFontuMenuDolnego,
+        KolorFontuAplikacji,
+        KolorFontuSumy,
+        KolorTlaToolbara,
+        KolorTlaIkonek,
+        KolorNapisuHoveru,
+        KolorPrzerywnika,
+        KolorIkonySpinnera,
+        KolorNapisuTylkoDolnychButtonow,
+        KolorIkonekMenuDolnego,
+        KolorHKNiebieski,
+        KolorHKCzerwony,
+        FontRachunkuGlownePozycje,
+        FontSumy,
+        FontRachunkuReceptura,
+        KolorIkonySpinneraHover,
+        KolorTlaNaglowkaListyPrzeplatanej,
+        KolorMenu,
+        KolorLewo,
+        KolorCofnijOperacje,
+        KolorPokazRecepture,
+        KolorOdczytajWage,
+        KolorZatwierdz,
+        KolorPrzelaczNaZamowieniaWykonane,
+        KolorPrawo,
+        KolorZmienMotyw,
+        KolorHoveru,
+        PierwszyKolorItemuListyPrzeplatanej,
+        DrugiKolorItemuListyPrzeplatanej,
+        KolorTekstuListyPrzeplatanej,
+        KolorTekstuNaglowkaListyPrzeplatanej,
+        KolorPomiedzyPolamiWEdycjiRachunku,
+        KolorTlaListyPrzeplatanej,
+        KolorTlaCalosciGarmazerka,
+        KolorTlaIkonGarmazerka,
+    }
+}

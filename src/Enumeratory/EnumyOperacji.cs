@@ -1,0 +1,14 @@
+namespace SelteNex.Enumeratory
+{
+    public enum EnumOperacjeNaLinijce
+    {
+        ZmienStatus,
+        WpiszWage
+    }
+
+    public enum EnumRodzajOperacjiHistorycznej
+    {
+        ZmianaStatusu,
+        ZmianaWagi
+    }
+}
