@@ -80,8 +80,8 @@ public static class OperacjeKDS
 
         WysylkaMaili W = new WysylkaMaili
             (
-                Tresc: LogiDoPrzeslania,
-                Temat: $"LOGI KDS: {Biezace.NazwaRestauracji}"
+                tresc: LogiDoPrzeslania,
+                temat: $"LOGI KDS: {Biezace.NazwaRestauracji}"
             );
         await W.Wyslij();
     }

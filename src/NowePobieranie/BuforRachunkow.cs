@@ -591,9 +591,9 @@ namespace SelteNex.NowePobieranie
                 TOR_Kolor = tor.TOR_Kolor,
                 DSR_IloscGosci = n.DSR_IloscGosci,
                 DSR_Telefon = n.DSR_Telefon,
-                DSR_CzasZamowienia = n.DSR_CzasZamowienia ?? "",
-                DSR_CzasPrzygotowania = n.DSR_CzasPrzygotowania ?? "",
-                DSR_CzasDostarczenia = n.DSR_CzasDostarczenia ?? "",
+                DSR_CzasZamowienia = n.DSR_CzasZamowienia,
+                DSR_CzasPrzygotowania = n.DSR_CzasPrzygotowania,
+                DSR_CzasDostarczenia = n.DSR_CzasDostarczenia,
             };
             var linijki = new List<Linijka>();
             foreach (var dsl in l.Where(x => x.DSL_DSRID == n.DSR_ID && x.DSL_DSLIDPowiazana == 0))
@@ -681,7 +681,7 @@ namespace SelteNex.NowePobieranie
         /// Any unmapped type id falls back to standard, so a new type id still shows as a standard
         /// component.
         /// </summary>
-        private static EnumRodzajSkladnika MapujRodzajSkladnika(int dltId)
+        internal static EnumRodzajSkladnika MapujRodzajSkladnika(int dltId)
         {
             return dltId switch
             {

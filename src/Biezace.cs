@@ -1,0 +1,185 @@
+using SelteNex.Klasy;
+
+namespace SelteNex
+{
+    /// <summary>
+    /// Bieżący stan aplikacji: ustawienia wczytane przez KonfiguracjaNaStart, identyfikatory
+    /// stanowiska z bazy (OdczytKonfiguracji), rachunki na ekranie i zaznaczone linijki.
+    /// </summary>
+    public static class Biezace
+    {
+        #region Konfiguracja
+        public static EnumMotywyAplikacji AktualnyMotyw { get; set; }
+        public static EnumJezyk WybranyJezyk { get; set; }
+        public static EnumCzcionki BiezacaCzcionka { get; set; }
+        public static EnumRodzajWagi RodzajWagi { get; set; }
+        public static EnumPoCzymZmieniamyRachunki JakZmieniamyRachunki { get; set; }
+        public static string RodzajSystemu { get; set; }
+        public static string Serwer { get; set; }
+        public static string BazaDanych { get; set; }
+        public static string User { get; set; }
+        public static string Haslo { get; set; }
+        public static string NazwaPSZ { get; set; }
+        public static string Nr_Stanowska { get; set; }
+        public static string OPR_Skrot { get; set; }
+        public static string ParametryPodlaczeniaWagi { get; set; }
+        public static string KonfiguracjaRachunku { get; set; }
+        /// <summary>
+        /// Stany linijek obsługiwane przez ten KDS, np. "3,9".
+        /// </summary>
+        public static string KonfiguracjaTypowLinijek { get; set; }
+        public static int TypRobota { get; set; }
+        public static string ParametryRobota { get; set; }
+        public static int WielkoscCzcionki { get; set; }
+        public static int WielkoscCzcionkiSkladnikow { get; set; }
+        public static byte WielkoscRachunku { get; set; }
+        public static byte WielkoscMenuDolnego { get; set; }
+        public static byte SekundyDoOdswierzeniaRachunkow { get; set; }
+        public static int CzasDrugiKolorRachunku { get; set; }
+        public static int CzasTrzeciKolorRachunku { get; set; }
+        public static int PoJakimCzasieLinijkaJakoDobonowana { get; set; }
+        public static int WybranyDzwiek { get; set; }
+        public static int WybranyDzwiek2 { get; set; }
+        public static int WybranyDzwiek3 { get; set; }
+        public static bool CzyKursywaSkladnikow { get; set; }
+        public static bool CzyPogrubioneSkladniki { get; set; }
+        public static bool CzyMozeUsuwac { get; set; }
+        public static bool CzyZmianaTypowOperacjiPoKolei { get; set; }
+        public static bool CzyPokazywacTylkoZmienione { get; set; }
+        public static bool CzyPokazywacZawartoscSkladnika { get; set; }
+        public static bool CzyPokazywacPinezke { get; set; }
+        public static bool CzyPokazywacZegar { get; set; }
+        public static bool CzyNoweRachunkiZLewej { get; set; }
+        public static bool CzyZaznaczacCalaKolejnosc { get; set; }
+        public static bool CzyLiczycRachunki { get; set; }
+        public static bool CzyPotwierdzenieZatwierdzenia { get; set; }
+        public static bool CzyWylaczycDzwiek { get; set; }
+        public static bool CzySumaLinijekBezDzieleniaNaKolejnosc { get; set; }
+        public static bool CzyWysylacWiadomoscDoKelnera { get; set; }
+        public static bool CzyWyswietlacGarmazerke { get; set; }
+        public static bool CzyNowySposobPobieraniaDanych { get; set; }
+        public static bool CzyPokazywacInne { get; set; }
+        public static bool CzyPokazywacNaStolik { get; set; }
+        public static bool CzyPokazywacNaWynos { get; set; }
+        public static bool CzyPokazywacNaDostawe { get; set; }
+        public static bool CzyPokazywacWszystko { get; set; }
+        public static bool CzyDrukowac { get; set; }
+        public static bool CzyDrukowacWifi { get; set; }
+        public static string PrinterName { get; set; }
+        public static string FooterDruku { get; set; }
+        public static string PrinterFontSize_Czas { get; set; }
+        public static string PrinterFontSize_TypOtwarciaRachunku { get; set; }
+        public static string PrinterFontSize_NumerZamowienia { get; set; }
+        public static string PrinterFontSize_Opis { get; set; }
+        public static string PrinterFontSize_NazwaNumerStolika { get; set; }
+        public static string PrinterFontSize_KtoPrzyjalZamowienie { get; set; }
+        public static string PrinterFontSize_Linijki { get; set; }
+
+        public static List<KonfiguracjaRachunku> ListaKonfiguracjiRachunku => ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematRachunku();
+        public static List<KonfiguracjaLinijkiRachunku> ListaKonfiguracjaLinijkiRachunku => ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematLinijekRachunku();
+
+        public static void WyczyscListyKonfiguracji() => ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.WyczyscListyKonfiguracji();
+
+        /// <summary>
+        /// Stany z KonfiguracjaTypowLinijek rosnąco.
+        /// </summary>
+        public static byte[] MozliweTypyLinijek() => (KonfiguracjaTypowLinijek ?? string.Empty)
+            .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
+            .Select(X => byte.TryParse(X, out byte Stan) ? Stan : (byte)0).Where(X => X > 0).Distinct().OrderBy(X => X).ToArray();
+
+        /// <summary>
+        /// Linijki w toku mają stan od minimalnego do maksymalnego (bez niego), wykonane co najmniej maksymalny.
+        /// </summary>
+        public static byte MinimalnyTypLinijki => MozliweTypyLinijek().FirstOrDefault();
+        public static byte MaksymalnyTypLinijki => MozliweTypyLinijek().LastOrDefault();
+        #endregion
+
+        #region Stanowisko (OdczytKonfiguracji)
+        public static int STA_ID { get; set; }
+        public static int SSP_ID { get; set; }
+        public static int OPR_ID { get; set; }
+        public static int IloscKDS { get; set; }
+        public static bool CzyBazaNowaProceduraZapisuZamowienia { get; set; }
+        public static string NazwaRestauracji { get; set; }
+        public static SortedList<int, Stolik> ListaStolikow { get; set; } = new SortedList<int, Stolik>();
+        public static List<StanowiskaSprzedazy> StanowiskaSprzedazy { get; set; } = new List<StanowiskaSprzedazy>();
+        public static List<int> ListaARTID_Wazone { get; set; } = new List<int>();
+
+        /// <summary>
+        /// Łączy się z bazą z zapisanych ustawień i odczytuje identyfikatory stanowiska, stanowiska
+        /// sprzedaży i operatora oraz liczbę KDS w licencji. False, gdy któregoś brakuje; Watek
+        /// ponawia wtedy odczyt.
+        /// </summary>
+        public static bool OdczytKonfiguracji()
+        {
+            if (!SQLDostep.CreateConnectionString(Serwer, BazaDanych, User, Haslo))
+                return false;
+            STA_ID = WalkaZNullami.Int2Int(SQLDostep.PobierzIDStanowiska(Nr_Stanowska));
+            SSP_ID = WalkaZNullami.Int2Int(SQLDostep.PobierzIDStanowiskaSprzedazy(STA_ID.ToString()));
+            OPR_ID = WalkaZNullami.Int2Int(SQLDostep.PobierzIDOperatora(OPR_Skrot));
+            IloscKDS = WalkaZNullami.Int2Int(SQLDostep.PobierzIloscKDS());
+            if (STA_ID <= 0 || SSP_ID <= 0 || OPR_ID <= 0 || IloscKDS <= 0)
+                return false;
+            CzyBazaNowaProceduraZapisuZamowienia = SQLDostep.SprawdzObecnoscspDSL_ZmienStanZamowieniaKDS();
+            NazwaRestauracji = SQLObiekty.PobierzNazweRestauracji();
+            SQLObiekty.PobierzStoliki();
+            SQLObiekty.PobierzStanowiskaSprzedazy();
+            SQLObiekty.PobierzART_Wazone();
+            return true;
+        }
+
+        /// <summary>
+        /// PIN operatora w postaci, w jakiej jest zapisany w OPR_PIN.
+        /// </summary>
+        public static int PIN(int Pin) => Pin;
+        #endregion
+
+        #region Rachunki na ekranie
+        public static object LockRachunki { get; } = new object();
+        public static List<Rachunek> Rachunki { get; set; } = new List<Rachunek>();
+        public static Dictionary<int, long> ListaZmienionychMiejscRachunkowNaLiscie { get; set; } = new Dictionary<int, long>();
+        public static List<Receptura> RecepturaLista { get; set; } = new List<Receptura>();
+        public static CzasySemafora SEM_SemaforyData { get; set; } = new CzasySemafora();
+        public static MainActivity EkranGlowny { get; set; }
+        public static Android.App.Activity GlownaAktywnosc { get; set; }
+        public static bool CzyAktywnaSesja { get; set; }
+        public static bool CzyBlokadaOdswiezania { get; set; }
+        /// <summary>
+        /// Pokazywane są linijki wykonane zamiast linijek w toku.
+        /// </summary>
+        public static bool CzyWykonane { get; set; }
+        public static bool PoprzedniaWartoscCzyWykonane { get; set; }
+        public static byte WybranyTypOperacji { get; set; }
+        public static DateTime OstatnieKlikniecieCzas { get; set; }
+
+        public static void ZmienCzasOstatnieKlikniecie() => OstatnieKlikniecieCzas = DateTime.Now;
+
+        public static string NazwaStatusu(byte DLS_ID) => WyswietlTekst.WyswietlDLSOPIS(DLS_ID);
+        #endregion
+
+        #region Zaznaczone linijki
+        public static List<long> ListaZaznaczonychIDLinijek { get; } = new List<long>();
+        public static List<List<HistoriaWykonanaOperacja>> ListaWykonanychOperacji { get; } = new List<List<HistoriaWykonanaOperacja>>();
+
+        public static bool CzyListaZaznaczonychDSLJestPusta()
+        {
+            lock (ListaZaznaczonychIDLinijek) return ListaZaznaczonychIDLinijek.Count == 0;
+        }
+
+        public static bool CzyListaZaznaczonychZawieraDSLID(long DSL_ID)
+        {
+            lock (ListaZaznaczonychIDLinijek) return ListaZaznaczonychIDLinijek.Contains(DSL_ID);
+        }
+
+        /// <summary>
+        /// Rachunki, które mają choć jedną zaznaczoną linijkę.
+        /// </summary>
+        public static List<Rachunek> RachunkiZLinijkamiDoOddania()
+        {
+            List<long> Zaznaczone;
+            lock (ListaZaznaczonychIDLinijek) Zaznaczone = ListaZaznaczonychIDLinijek.ToList();
+            lock (LockRachunki) return Rachunki.Where(R => R.Linijki.Any(L => Zaznaczone.Contains(L.DSL_ID))).ToList();
+        }
+        #endregion
+    }
+}
