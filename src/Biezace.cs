@@ -107,19 +107,20 @@ namespace SelteNex
 
         /// <summary>
         /// Łączy się z bazą z zapisanych ustawień i odczytuje identyfikatory stanowiska, stanowiska
-        /// sprzedaży i operatora oraz liczbę KDS w licencji. False, gdy któregoś brakuje; Watek
-        /// ponawia wtedy odczyt.
+        /// sprzedaży i operatora oraz liczbę KDS w licencji. Gdy któregoś brakuje, nic nie zmienia i
+        /// zwraca false; Watek ponawia wtedy odczyt.
         /// </summary>
         public static bool OdczytKonfiguracji()
         {
             if (!SQLDostep.CreateConnectionString(Serwer, BazaDanych, User, Haslo))
                 return false;
-            STA_ID = WalkaZNullami.Int2Int(SQLDostep.PobierzIDStanowiska(Nr_Stanowska));
-            SSP_ID = WalkaZNullami.Int2Int(SQLDostep.PobierzIDStanowiskaSprzedazy(STA_ID.ToString()));
-            OPR_ID = WalkaZNullami.Int2Int(SQLDostep.PobierzIDOperatora(OPR_Skrot));
-            IloscKDS = WalkaZNullami.Int2Int(SQLDostep.PobierzIloscKDS());
-            if (STA_ID <= 0 || SSP_ID <= 0 || OPR_ID <= 0 || IloscKDS <= 0)
+            int Stanowisko = WalkaZNullami.Int2Int(SQLDostep.PobierzIDStanowiska(Nr_Stanowska));
+            int StanowiskoSprzedazy = WalkaZNullami.Int2Int(SQLDostep.PobierzIDStanowiskaSprzedazy(Stanowisko.ToString()));
+            int Operator = WalkaZNullami.Int2Int(SQLDostep.PobierzIDOperatora(OPR_Skrot));
+            int Licencje = WalkaZNullami.Int2Int(SQLDostep.PobierzIloscKDS());
+            if (Stanowisko <= 0 || StanowiskoSprzedazy <= 0 || Operator <= 0 || Licencje <= 0)
                 return false;
+            (STA_ID, SSP_ID, OPR_ID, IloscKDS) = (Stanowisko, StanowiskoSprzedazy, Operator, Licencje);
             CzyBazaNowaProceduraZapisuZamowienia = SQLDostep.SprawdzObecnoscspDSL_ZmienStanZamowieniaKDS();
             NazwaRestauracji = SQLObiekty.PobierzNazweRestauracji();
             SQLObiekty.PobierzStoliki();
