@@ -1,10 +1,10 @@
 namespace SelteNex.Fragmenty
 {
     /// <summary>
-    /// Lista wyboru rodzaju systemu; nazwa jest zapisywana w konfiguracji (domyślnie ZALTAREN).
+    /// Lista wyboru rodzaju systemu; wybrana nazwa jest zapisywana w konfiguracji.
     /// </summary>
     public enum EnumRodzajSystemu
     {
-        ZALTAREN
+        Domyslny
     }
 }
