@@ -119,7 +119,7 @@ sealed class TdsPolaczenie(TdsServer serwer, Stream siec)
                 odp.Koniec();
             }
             else if (rpc) Rpc(d, p, odp);
-            else throw new BladSql(0, $"Unsupported TDS message type {typ}.", 20);
+            else throw new BladSql(0, $"Unsupported TDS message type {typ}.");
         }
         catch (Exception e) when (e is not IOException)
         {

@@ -216,7 +216,7 @@ sealed class Wsad
                 i++;
                 DoGranicy();
                 return new Pomin();
-            case "SELECT" or "UPDATE" or "INSERT" or "DELETE" or "WITH" or "(":
+            case "SELECT" or "UPDATE" or "INSERT" or "DELETE":
                 i++;
                 return new Zapytanie([k, .. DoGranicy(pierwszy: k.Tekst.ToUpperInvariant())]);
             default:
@@ -228,7 +228,7 @@ sealed class Wsad
     List<Token> DoGranicy(bool przecinek = false, string? pierwszy = null)
     {
         var w = new List<Token>();
-        int gl = pierwszy == "(" ? 1 : 0, kejs = 0;
+        int gl = 0, kejs = 0;
         bool set = false;
         for (; i < t.Count; i++)
         {

@@ -262,13 +262,13 @@ STABLE LANGUAGE sql AS $$
 -- Bills for the KDS: those with a line of fnDSL_LinijkiDlaAndroidKDS routed to it.
 CREATE FUNCTION fnDSR_RachunkiDlaAndroidKDS(p_STA_ID bigint, p_OPR_ID integer, p_NazwyPSZ varchar, p_MinDLS integer, p_MaxDLS integer)
 RETURNS TABLE (DSR_ID bigint, DSR_NrRachunku integer, DSR_NrDzienny smallint, DSR_NrNaWynos smallint, DSR_Opis varchar,
-    TOR_CzyNaStolik boolean, TOR_CzyNaWynos boolean, TOR_CzyZDostawa boolean, TOR_CzyInne boolean, STO_Nr smallint, STO_Skrot varchar,
+    TOR_CzyNaStolik boolean, TOR_CzyNaWynos boolean, TOR_CzyZDostawa boolean, STO_Nr smallint, STO_Skrot varchar,
     DSR_DataOtwarcia timestamp, DSR_DataOstatniejObslugi timestamp, DSR_DataZamkniecia timestamp, DSR_KwotaRachunku numeric,
     DSR_OPRID integer, OPR_NazwiskoIImie varchar, SSG_Nr integer, AdresDostawy varchar, TOR_Kolor integer, DSR_IloscGosci numeric,
     DSR_Telefon varchar, DSR_CzasZamowienia timestamp, DSR_CzasPrzygotowania timestamp, DSR_CzasDostarczenia timestamp)
 STABLE LANGUAGE sql AS $$
     SELECT r.DSR_ID, r.DSR_NrRachunku, r.DSR_NrDzienny, r.DSR_NrNaWynos, r.DSR_Opis, t.TOR_CzyWymagaWskazaniaStolika, t.TOR_CzyNaWynos,
-           t.TOR_CzyZDostawa, NOT (t.TOR_CzyWymagaWskazaniaStolika OR t.TOR_CzyNaWynos OR t.TOR_CzyZDostawa), s.STO_Nr, s.STO_Nazwa,
+           t.TOR_CzyZDostawa, s.STO_Nr, s.STO_Nazwa,
            r.DSR_DataOtwarcia, r.DSR_DataOstatniejObslugi, r.DSR_DataZamkniecia,
            (SELECT COALESCE(SUM(l.DSL_Ilosc * l.DSL_CenaSprzedazyBrutto), 0) FROM DSL_DokumentySprzedazyLinijki l
              WHERE l.DSL_DSRID = r.DSR_ID AND COALESCE(l.DSL_DSLIDPowiazana, 0) = 0 AND l.DSL_DataStorna IS NULL),
