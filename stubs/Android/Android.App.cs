@@ -53,16 +53,30 @@ namespace Android.App
         }
     }
 
+    // Activities live in one task, a stack on the UI thread: a start is posted and covers the top one; Finish is
+    // posted and hands the result to the caller; when the last one finishes, the app ends (the host's KoniecAplikacji).
     public class Activity : ContextThemeWrapper
     {
+        internal static readonly List<Activity> Stos = new();
+        internal static Action KoniecAplikacji;
+
         private Window okno;
+        private Activity wolajacy;
+        private int kodZadania = -1;
         internal Result KodWyniku = Result.Canceled;
         internal Intent DaneWyniku;
+        internal readonly List<Dialog> Okna = new();
 
         public bool IsFinishing { get; private set; }
+        public virtual Intent Intent { get; set; }
         public virtual Window Window => okno ??= new PhoneWindow(this);
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
+        protected virtual void OnStart() { }
+        protected virtual void OnResume() { }
+        protected virtual void OnPause() { }
+        protected virtual void OnStop() { }
+        protected virtual void OnDestroy() { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnBackPressed() => Finish();
 
@@ -78,23 +92,74 @@ namespace Android.App
 
         public T FindViewById<T>(int id) where T : View => Window.DecorView.FindViewById<T>(id);
 
-        // Milestone 1: runs the action at once; the host's UI thread takes it over later.
-        public void RunOnUiThread(Action action) => action();
+        // At once on the UI thread, posted to it from any other.
+        public void RunOnUiThread(Action action)
+        {
+            if (Looper.MainLooper.NaWatku) action(); else Looper.MainLooper.Wyslij(action);
+        }
 
-        public virtual void StartActivity(Intent intent) => throw new NotImplementedException("StartActivity: the host starts activities (milestone 2)");
-        public virtual void StartActivityForResult(Intent intent, int requestCode) => throw new NotImplementedException("StartActivityForResult: the host starts activities (milestone 2)");
+        public virtual void StartActivity(Intent intent) => StartActivityForResult(intent, -1);
+        public virtual void StartActivityForResult(Intent intent, int requestCode) => Looper.MainLooper.Wyslij(() => Uruchom(intent, this, requestCode));
+
+        internal static void Uruchom(Intent intent, Activity wolajacy, int kodZadania)
+        {
+            var nowa = (Activity)Activator.CreateInstance(intent.Klasa);
+            (nowa.Intent, nowa.wolajacy, nowa.kodZadania) = (intent, wolajacy, kodZadania);
+            Console.Out.WriteLine("START: " + intent.Klasa.Name);
+            var przykryta = Stos.LastOrDefault();
+            przykryta?.OnPause();
+            Stos.Add(nowa);
+            nowa.OnCreate(null);
+            nowa.OnStart();
+            nowa.OnResume();
+            przykryta?.OnStop();
+        }
 
         public void SetResult(Result resultCode) => SetResult(resultCode, null);
         public void SetResult(Result resultCode, Intent data) { KodWyniku = resultCode; DaneWyniku = data; }
-        public virtual void Finish() => IsFinishing = true;
-        public virtual void FinishAffinity() => Finish();
+
+        public virtual void Finish()
+        {
+            if (IsFinishing) return;
+            IsFinishing = true;
+            Looper.MainLooper.Wyslij(Zakoncz);
+        }
+
+        // This one and the ones below it in the task.
+        public virtual void FinishAffinity()
+        {
+            Finish();
+            foreach (var a in Stos.Take(Math.Max(Stos.IndexOf(this), 0)).Reverse().ToList()) a.Finish();
+        }
+
+        private void Zakoncz()
+        {
+            bool naWierzchu = Stos.LastOrDefault() == this;
+            Stos.Remove(this);
+            if (naWierzchu) OnPause();
+            if (kodZadania >= 0 && wolajacy?.IsFinishing == false) wolajacy.OnActivityResult(kodZadania, KodWyniku, DaneWyniku);
+            var odkryta = naWierzchu ? Stos.LastOrDefault() : null;
+            if (odkryta?.IsFinishing == false)
+            {
+                odkryta.OnStart();
+                odkryta.OnResume();
+            }
+            (this as AndroidX.Fragment.App.FragmentActivity)?.SupportFragmentManager.UsunWszystkie();
+            OnStop();
+            OnDestroy();
+            Okna.Clear();
+            if (Stos.Count == 0) KoniecAplikacji?.Invoke();
+        }
     }
 
+    // A shown dialog is a window above its activity (the top one when its context is none) until it is dismissed.
     public class Dialog : Java.Lang.Object, IDialogInterface
     {
         private Window okno;
+        private Activity wlasciciel;
         private IDialogInterfaceOnCancelListener sluchaczAnulowania;
         internal bool Anulowalny = true;
+        internal Action PoZamknieciu;
 
         public Dialog(Context context) { Context = context; }
         public Context Context { get; }
@@ -110,8 +175,22 @@ namespace Android.App
 
         public virtual void SetCancelable(bool flag) => Anulowalny = flag;
         public virtual void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) => sluchaczAnulowania = listener;
-        public virtual void Show() => IsShowing = true;
-        public virtual void Dismiss() => IsShowing = false;
+
+        public virtual void Show()
+        {
+            if (IsShowing) return;
+            IsShowing = true;
+            wlasciciel = Context as Activity ?? Activity.Stos.LastOrDefault();
+            wlasciciel?.Okna.Add(this);
+        }
+
+        public virtual void Dismiss()
+        {
+            if (!IsShowing) return;
+            IsShowing = false;
+            wlasciciel?.Okna.Remove(this);
+            PoZamknieciu?.Invoke();
+        }
 
         public virtual void Cancel()
         {

@@ -57,19 +57,33 @@ namespace Android.Content.Res
 
     public class Resources : Java.Lang.Object
     {
-        private Dictionary<(string, string), int> identyfikatory;
+        private static Dictionary<(string typ, string nazwa), int> identyfikatory;
+        private static Dictionary<(string typ, string nazwa), string> wartosci;
 
         internal Resources() { }
 
         public virtual Android.Util.DisplayMetrics DisplayMetrics { get; } = new() { Density = 1f };
 
         // R.txt from the resource step: "int id button0 0x7f080001"; 0 when there is no such resource, as Android.
-        public virtual int GetIdentifier(string name, string defType, string defPackage)
-        {
-            identyfikatory ??= File.ReadLines(Path.Combine(AppContext.BaseDirectory, "res", "R.txt"))
-                .Select(l => l.Split(' ')).Where(c => c.Length == 4 && c[0] == "int")
+        public virtual int GetIdentifier(string name, string defType, string defPackage) =>
+            Identyfikatory.TryGetValue((defType, name), out var id) ? id : 0;
+
+        private static Dictionary<(string typ, string nazwa), int> Identyfikatory => identyfikatory ??=
+            File.ReadLines(Sciezka("R.txt")).Select(l => l.Split(' ')).Where(c => c.Length == 4 && c[0] == "int" && c[3].StartsWith("0x"))
                 .ToDictionary(c => (c[1], c[2]), c => int.Parse(c[3].Substring(2), NumberStyles.HexNumber));
-            return identyfikatory.TryGetValue((defType, name), out var id) ? id : 0;
+
+        internal static string Sciezka(params string[] czesci) => Path.Combine(AppContext.BaseDirectory, "res", Path.Combine(czesci));
+
+        // The name R.txt gives an id of that type (a layout's file name, a view's id), null for an id it does not know.
+        internal static string Nazwa(string typ, int id) => Identyfikatory.FirstOrDefault(p => p.Key.typ == typ && p.Value == id).Key.nazwa;
+
+        // "@string/x", "@color/x" from res/values; anything else is the value itself.
+        internal static string Wartosc(string atrybut)
+        {
+            if (atrybut == null || !atrybut.StartsWith('@') || !atrybut.Contains('/')) return atrybut;
+            wartosci ??= Directory.GetFiles(Sciezka("values"), "*.xml").SelectMany(p => System.Xml.Linq.XElement.Load(p).Elements())
+                .GroupBy(e => (e.Name.LocalName, (string)e.Attribute("name"))).ToDictionary(g => g.Key, g => g.Last().Value);
+            return wartosci.TryGetValue((atrybut[1..atrybut.IndexOf('/')], atrybut[(atrybut.IndexOf('/') + 1)..]), out var w) ? Wartosc(w) : atrybut;
         }
     }
 }

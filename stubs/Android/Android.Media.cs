@@ -16,12 +16,17 @@ namespace Android.Media
         public virtual void Stop() => IsPlaying = false;
         public virtual void Release() => IsPlaying = false;
 
-        // Milestone 1: the sound "plays" at once and completes before Start returns; the host's UI thread posts the completion later.
+        // The sound "plays" at once; unless it loops, its completion is reported later on the UI thread.
         public virtual void Start()
         {
             Console.Out.WriteLine("SOUND: " + zrodlo);
-            if (Looping) { IsPlaying = true; return; }
-            sluchacz?.OnCompletion(this);
+            IsPlaying = true;
+            if (!Looping) Android.OS.Looper.MainLooper.Wyslij(() =>
+            {
+                if (!IsPlaying) return;
+                IsPlaying = false;
+                sluchacz?.OnCompletion(this);
+            });
         }
 
         public interface IOnCompletionListener : Android.Runtime.IJavaObject

@@ -1,6 +1,91 @@
-// Stand-in for Android.OS (Mono.Android): bundles, the platform version and the app's process.
+// Stand-in for Android.OS (Mono.Android): bundles, the platform version, the app's process and its one UI thread (main looper, handlers).
 namespace Android.OS
 {
+    // The UI thread: one thread runs the posted actions in order (delayed ones when due), with a
+    // SynchronizationContext on it, so await continuations of UI code come back to it.
+    public sealed class Looper : Java.Lang.Object
+    {
+        private readonly PriorityQueue<Action, (long czas, long numer)> kolejka = new();
+        private readonly Thread watek;
+        private long numer;
+
+        private Looper()
+        {
+            watek = new Thread(Petla) { IsBackground = true, Name = "main" };
+            watek.Start();
+        }
+
+        public static Looper MainLooper { get; } = new();
+
+        internal bool NaWatku => Thread.CurrentThread == watek;
+
+        internal void Wyslij(Action akcja, long opoznienieMs = 0)
+        {
+            lock (kolejka)
+            {
+                kolejka.Enqueue(akcja, (Environment.TickCount64 + opoznienieMs, numer++));
+                Monitor.Pulse(kolejka);
+            }
+        }
+
+        // Whether an action is due now (the host waits until none is before it answers).
+        internal bool MaGotowe
+        {
+            get { lock (kolejka) return kolejka.TryPeek(out _, out var k) && k.czas <= Environment.TickCount64; }
+        }
+
+        // An exception from an action ends the process, as an uncaught one on Android's main thread.
+        private void Petla()
+        {
+            SynchronizationContext.SetSynchronizationContext(new KontekstUi(this));
+            while (true)
+            {
+                Action akcja;
+                lock (kolejka)
+                {
+                    while (true)
+                    {
+                        long za = kolejka.TryPeek(out akcja, out var k) ? k.czas - Environment.TickCount64 : Timeout.Infinite;
+                        if (akcja != null && za <= 0) break;
+                        Monitor.Wait(kolejka, (int)za);
+                    }
+                    kolejka.Dequeue();
+                }
+                akcja();
+            }
+        }
+
+        private sealed class KontekstUi : SynchronizationContext
+        {
+            private readonly Looper looper;
+            public KontekstUi(Looper looper) { this.looper = looper; }
+            public override void Post(SendOrPostCallback d, object state) => looper.Wyslij(() => d(state));
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                if (looper.NaWatku) { d(state); return; }
+                using var gotowe = new ManualResetEventSlim();
+                looper.Wyslij(() => { d(state); gotowe.Set(); });
+                gotowe.Wait();
+            }
+
+            public override SynchronizationContext CreateCopy() => this;
+        }
+    }
+
+    public class Handler : Java.Lang.Object
+    {
+        private readonly Looper looper;
+        public Handler(Looper looper) { this.looper = looper; }
+        public bool Post(Action action) => PostDelayed(action, 0);
+
+        public bool PostDelayed(Action action, long delayMillis)
+        {
+            looper.Wyslij(action, delayMillis);
+            return true;
+        }
+    }
+
     public sealed class Bundle : Java.Lang.Object
     {
         private readonly Dictionary<string, object> wartosci = new();

@@ -1,4 +1,6 @@
-// Stand-in for Android.Views (Mono.Android): the view tree with ids, tags, visibility, colours, focus and click events.
+// Stand-in for Android.Views (Mono.Android): the view tree with ids, tags, visibility, colours, focus and click events, built from layout XML.
+using System.Globalization;
+using System.Xml.Linq;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
@@ -24,8 +26,57 @@ namespace Android.Views
         public virtual Context Context { get; }
 
         public virtual View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
-        public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot) =>
-            throw new NotImplementedException($"LayoutInflater.Inflate({resource}): layouts are built from XML in milestone 2");
+        // The layout's XML from res/layout beside the app: the tag names the class (a stand-in class of that name; an
+        // unknown one gives a View, or a FrameLayout when it has children), the android: attributes set the view.
+        public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
+        {
+            var nazwa = Resources.Nazwa("layout", resource) ?? throw new Java.Lang.RuntimeException($"Resources$NotFoundException: layout #0x{resource:x}");
+            var widok = Buduj(XElement.Load(Resources.Sciezka("layout", nazwa + ".xml")));
+            if (root == null || !attachToRoot) return widok;
+            root.AddView(widok);
+            return root;
+        }
+
+        private static readonly XNamespace android = "http://schemas.android.com/apk/res/android";
+        private static readonly Type[] klasy = typeof(View).Assembly.GetExportedTypes().Where(t => t.IsSubclassOf(typeof(View)) && !t.IsAbstract).ToArray();
+
+        private View Buduj(XElement e)
+        {
+            string znacznik = e.Name.LocalName, nazwa = znacznik[(znacznik.LastIndexOf('.') + 1)..];
+            var klasa = klasy.Where(t => t.Name == nazwa).OrderBy(t => string.Equals(t.FullName, znacznik, StringComparison.OrdinalIgnoreCase) ? 0
+                : t.Namespace is "Android.Widget" or "Android.Views" ? 1 : 2).FirstOrDefault() ?? (e.HasElements ? typeof(Android.Widget.FrameLayout) : typeof(View));
+            var v = (View)Activator.CreateInstance(klasa, Context);
+            string A(string n) => Resources.Wartosc((string)e.Attribute(android + n));
+            if (A("id") is string id) v.Id = Context.Resources.GetIdentifier(id[(id.IndexOf('/') + 1)..], "id", null);
+            if (v is Android.Widget.TextView t)
+            {
+                t.Text = A("text");
+                t.Hint = A("hint");
+                if (Kolor(A("textColor")) is Color kolor) t.SetTextColor(kolor);
+            }
+            if (Kolor(A("background")) is Color tlo) v.SetBackgroundColor(tlo);
+            if (v is Android.Widget.CompoundButton c) c.Checked = A("checked") == "true";
+            if (A("tag") is string tag) v.Tag = tag;
+            v.Enabled = A("enabled") != "false";
+            v.Visibility = A("visibility") switch { "invisible" => ViewStates.Invisible, "gone" => ViewStates.Gone, _ => ViewStates.Visible };
+            if (A("layout_width") != null || A("layout_height") != null)
+                v.LayoutParameters = new ViewGroup.LayoutParams(Wymiar(A("layout_width")), Wymiar(A("layout_height")));
+            if (v is ViewGroup g)
+                foreach (var dziecko in e.Elements()) g.AddView(Buduj(dziecko));
+            return v;
+        }
+
+        // A literal colour: #RGB, #ARGB, #RRGGBB or #AARRGGBB; a drawable or anything else is not one.
+        private static Color? Kolor(string k) => k == null || !k.StartsWith('#') ? null
+            : Color.ParseColor(k.Length > 5 ? k : "#" + string.Concat(k.Skip(1).Select(z => $"{z}{z}")));
+
+        // match_parent -1, wrap_content -2, "12dp"/"12px"/"12sp" 12 (density 1).
+        private static int Wymiar(string wymiar) => wymiar switch
+        {
+            null or "wrap_content" => -2,
+            "match_parent" or "fill_parent" => -1,
+            _ => (int)float.Parse(new string(wymiar.TakeWhile(z => char.IsDigit(z) || z == '.' || z == '-').ToArray()), CultureInfo.InvariantCulture),
+        };
     }
 
     internal sealed class Inflater : LayoutInflater
@@ -43,9 +94,14 @@ namespace Android.Views
     internal sealed class PhoneWindow : Window
     {
         private readonly View dekor;
-        internal PhoneWindow(Context context) { dekor = new Android.Widget.FrameLayout(context); }
+        internal PhoneWindow(Context context) { dekor = new DecorView(context); }
         public override View DecorView => dekor;
         public override void SetBackgroundDrawable(Drawable drawable) => dekor.Background = drawable;
+    }
+
+    internal sealed class DecorView : Android.Widget.FrameLayout
+    {
+        internal DecorView(Context context) : base(context) { }
     }
 
     public class View : Java.Lang.Object
@@ -86,10 +142,24 @@ namespace Android.Views
         // Nothing is drawn, so padding has no effect.
         public virtual void SetPadding(int left, int top, int right, int bottom) { }
 
+        public bool Post(Action action)
+        {
+            Android.OS.Looper.MainLooper.Wyslij(action);
+            return true;
+        }
+
         public T FindViewById<T>(int id) where T : View => id == -1 ? null : (T)Szukaj(id);
         internal virtual View Szukaj(int id) => Id == id ? this : null;
 
-        public event EventHandler Click;
+        private EventHandler klik;
+
+        // As setOnClickListener, a click handler makes the view clickable (a tap on a child that is not goes to it).
+        public event EventHandler Click
+        {
+            add { Clickable = true; klik += value; }
+            remove => klik -= value;
+        }
+
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
 
@@ -97,7 +167,7 @@ namespace Android.Views
 
         public virtual bool CallOnClick()
         {
-            var obsluga = Click;
+            var obsluga = klik;
             obsluga?.Invoke(this, EventArgs.Empty);
             return obsluga != null;
         }

@@ -53,7 +53,7 @@ namespace Android.Widget
 
     public class Button : TextView
     {
-        public Button(Context context) : base(context) { }
+        public Button(Context context) : base(context) { Clickable = true; }
     }
 
     public abstract class CompoundButton : Button
@@ -96,7 +96,7 @@ namespace Android.Widget
 
     public class EditText : TextView
     {
-        public EditText(Context context) : base(context) { FocusableInTouchMode = true; }
+        public EditText(Context context) : base(context) { FocusableInTouchMode = Clickable = true; }
 
         public int SelectionStart { get; private set; }
 
@@ -183,11 +183,35 @@ namespace Android.Widget
 
     public abstract class AdapterView : ViewGroup
     {
+        private int zgloszona = -1;
+
         protected AdapterView(Context context) : base(context) { }
 
-        public int SelectedItemPosition { get; protected set; } = -1;
+        public int SelectedItemPosition { get; private set; } = -1;
         public abstract ISpinnerAdapter Adapter { get; set; }
         public virtual long SelectedItemId => SelectedItemPosition >= 0 && Adapter != null ? Adapter.GetItemId(SelectedItemPosition) : long.MinValue;
+        public event EventHandler<ItemSelectedEventArgs> ItemSelected;
+
+        // As Android, a new selection is reported once, on the UI thread after the change (the first item of a new adapter too).
+        protected void Zaznacz(int pozycja)
+        {
+            SelectedItemPosition = pozycja;
+            Android.OS.Looper.MainLooper.Wyslij(() =>
+            {
+                if (SelectedItemPosition < 0 || SelectedItemPosition == zgloszona) return;
+                zgloszona = SelectedItemPosition;
+                ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, zgloszona, SelectedItemId));
+            });
+        }
+
+        public class ItemSelectedEventArgs : EventArgs
+        {
+            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
+            public AdapterView Parent { get; }
+            public View View { get; }
+            public int Position { get; }
+            public long Id { get; }
+        }
     }
 
     public abstract class AbsSpinner : AdapterView
@@ -200,15 +224,24 @@ namespace Android.Widget
         public override ISpinnerAdapter Adapter
         {
             get => adapter;
-            set { adapter = value; SelectedItemPosition = value?.Count > 0 ? 0 : -1; }
+            set { adapter = value; Zaznacz(value?.Count > 0 ? 0 : -1); }
         }
 
-        public virtual void SetSelection(int position) => SelectedItemPosition = position;
+        public virtual void SetSelection(int position) => Zaznacz(position);
     }
 
     public class Spinner : AbsSpinner
     {
-        public Spinner(Context context) : base(context) { }
+        public Spinner(Context context) : base(context) { Clickable = true; }
+
+        // A tap opens the list of the adapter's items as a dialog; picking one selects it.
+        public override bool PerformClick()
+        {
+            if (Adapter is not ArrayAdapter lista) return base.PerformClick();
+            new Android.App.AlertDialog.Builder(Context)
+                .SetItems(lista.Pozycje.Cast<object>().Select(p => p?.ToString()).ToArray(), (s, e) => SetSelection(e.Which)).Show();
+            return true;
+        }
     }
 
     public enum ToastLength { Short = 0, Long = 1 }

@@ -1,5 +1,5 @@
-// Stand-in for AndroidX.Fragment.App (Xamarin.AndroidX.Fragment): fragments, their managers and transactions.
-// Milestone 1 keeps the added fragments in a list; the lifecycle calls (OnAttach, OnCreateView, ...) come with the host.
+// Stand-in for AndroidX.Fragment.App (Xamarin.AndroidX.Fragment): fragments with their lifecycle, managers, transactions
+// (run on the UI thread after Commit, the back stack undoing them) and dialog fragments shown as dialogs.
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -11,6 +11,12 @@ namespace AndroidX.Fragment.App
     {
         private FragmentManager menedzer;
         public virtual FragmentManager SupportFragmentManager => menedzer ??= new FragmentManager(this, null);
+
+        // Back undoes the last transaction put on the back stack; without one it finishes the activity.
+        public override void OnBackPressed()
+        {
+            if (!SupportFragmentManager.Cofnij()) base.OnBackPressed();
+        }
     }
 
     public class Fragment : Java.Lang.Object
@@ -18,12 +24,14 @@ namespace AndroidX.Fragment.App
         private FragmentManager dzieci;
         internal FragmentManager Menedzer;
         internal int Kontener;
+        internal bool Usuwany;
 
         public Fragment() { }
         protected Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public string Tag { get; internal set; }
         public Bundle Arguments { get; set; }
+        public View View { get; internal set; }
         public FragmentActivity Activity => Menedzer?.Host;
         public Context Context => Activity;
         public Fragment ParentFragment => Menedzer?.Rodzic;
@@ -34,11 +42,54 @@ namespace AndroidX.Fragment.App
         public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
+        public virtual void OnStart() { }
+        public virtual void OnResume() { }
+        public virtual void OnPause() { }
+        public virtual void OnStop() { }
         public virtual void OnDestroyView() { }
+        public virtual void OnDestroy() { }
+        public virtual void OnDetach() { }
     }
 
-    public class DialogFragment : Fragment
+    // Added without a container, its view goes into the dialog OnCreateDialog makes, shown from OnStart; back cancels
+    // the dialog (OnCancel) when Cancelable, and a dismissed dialog removes the fragment (OnDismiss).
+    public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener
     {
+        private bool anulowalny = true;
+
+        public Android.App.Dialog Dialog { get; private set; }
+
+        public bool Cancelable
+        {
+            get => anulowalny;
+            set { anulowalny = value; Dialog?.SetCancelable(value); }
+        }
+
+        public virtual Android.App.Dialog OnCreateDialog(Bundle savedInstanceState) => new Android.App.Dialog(Context);
+        public virtual void OnCancel(IDialogInterface dialog) { }
+
+        public virtual void OnDismiss(IDialogInterface dialog)
+        {
+            if (!Usuwany) Dismiss();
+        }
+
+        public override void OnStart() => Dialog?.Show();
+
+        internal void UtworzDialog()
+        {
+            var dialog = Dialog = OnCreateDialog(null);
+            dialog.SetCancelable(anulowalny);
+            dialog.SetOnCancelListener(this);
+            dialog.PoZamknieciu = () => OnDismiss(dialog);
+        }
+
+        internal void ZamknijDialog()
+        {
+            Dialog?.Dismiss();
+            Dialog = null;
+        }
+
         public virtual void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
 
         public virtual int Show(FragmentTransaction transaction, string tag)
@@ -47,7 +98,16 @@ namespace AndroidX.Fragment.App
             return transaction.Commit();
         }
 
-        public virtual void Dismiss() => Menedzer?.BeginTransaction().Remove(this).Commit();
+        // Undoes the back stack entry that showed it, else removes it.
+        public virtual void Dismiss()
+        {
+            var menedzer = Menedzer;
+            Looper.MainLooper.Wyslij(() =>
+            {
+                if (menedzer == null || Menedzer != menedzer) return;
+                if (!menedzer.Cofnij(this)) menedzer.Usun(this);
+            });
+        }
     }
 
     public class FragmentManager : Java.Lang.Object
@@ -56,7 +116,7 @@ namespace AndroidX.Fragment.App
         internal readonly Fragment Rodzic;
         internal readonly List<Fragment> Dodane = new();
         internal readonly List<FragmentTransaction> StosWstecz = new();
-        internal readonly List<(FragmentLifecycleCallbacks wywolania, bool rekurencyjnie)> Obserwatorzy = new();
+        private readonly List<(FragmentLifecycleCallbacks wywolania, bool rekurencyjnie)> obserwatorzy = new();
 
         internal FragmentManager(FragmentActivity aktywnosc, Fragment rodzic) { this.aktywnosc = aktywnosc; Rodzic = rodzic; }
 
@@ -66,8 +126,75 @@ namespace AndroidX.Fragment.App
 
         // The last added fragment with that tag, as Android.
         public virtual Fragment FindFragmentByTag(string tag) => tag == null ? null : Dodane.LastOrDefault(f => f.Tag == tag);
+        public virtual Fragment FindFragmentById(int id) => Dodane.LastOrDefault(f => f.Kontener == id) ?? Dodane.LastOrDefault(f => f.View?.Id == id);
 
-        public virtual void RegisterFragmentLifecycleCallbacks(FragmentLifecycleCallbacks cb, bool recursive) => Obserwatorzy.Add((cb, recursive));
+        public virtual void PopBackStack() => Looper.MainLooper.Wyslij(() => Cofnij());
+        public virtual void RegisterFragmentLifecycleCallbacks(FragmentLifecycleCallbacks cb, bool recursive) => obserwatorzy.Add((cb, recursive));
+
+        // Undoes the last back stack entry (only if it added that fragment, when one is given).
+        internal bool Cofnij(Fragment dodany = null)
+        {
+            if (StosWstecz.Count == 0 || (dodany != null && !StosWstecz[^1].Dodaje(dodany))) return false;
+            var transakcja = StosWstecz[^1];
+            StosWstecz.RemoveAt(StosWstecz.Count - 1);
+            transakcja.Odwroc();
+            return true;
+        }
+
+        // The callbacks registered here, and the recursive ones of the managers above.
+        private IEnumerable<(FragmentManager, FragmentLifecycleCallbacks)> Obserwatorzy()
+        {
+            for (var m = this; m != null; m = m.Rodzic?.Menedzer)
+                foreach (var (wywolania, rekurencyjnie) in m.obserwatorzy)
+                    if (m == this || rekurencyjnie) yield return (m, wywolania);
+        }
+
+        internal void Dodaj(Fragment f, int kontener, string tag)
+        {
+            if (Dodane.Contains(f)) throw new InvalidOperationException($"Fragment already added: {f}");
+            ViewGroup rodzic = null;
+            if (kontener != 0 && (rodzic = (Rodzic == null ? Host.FindViewById<View>(kontener) : Rodzic.View?.FindViewById<View>(kontener)) as ViewGroup) == null)
+                throw new ArgumentException($"No view found for id 0x{kontener:x} for fragment {f.GetType().Name}");
+            (f.Menedzer, f.Kontener, f.Tag, f.Usuwany) = (this, kontener, tag ?? f.Tag, false);
+            Dodane.Add(f);
+            f.OnAttach(Host);
+            foreach (var (m, wywolania) in Obserwatorzy()) wywolania.OnFragmentAttached(m, f, Host);
+            f.OnCreate(null);
+            var dialog = kontener == 0 ? f as DialogFragment : null;
+            dialog?.UtworzDialog();
+            f.View = f.OnCreateView(new Inflater(Host), rodzic, null);
+            if (f.View != null)
+            {
+                if (dialog != null) dialog.Dialog.SetContentView(f.View); else rodzic?.AddView(f.View);
+                f.OnViewCreated(f.View, null);
+            }
+            f.OnStart();
+            f.OnResume();
+        }
+
+        internal void Usun(Fragment f)
+        {
+            if (!Dodane.Contains(f)) return;
+            f.Usuwany = true;
+            var dzieci = f.ChildFragmentManager;
+            foreach (var dziecko in dzieci.Dodane.AsEnumerable().Reverse().ToList()) dzieci.Usun(dziecko);
+            f.OnPause();
+            f.OnStop();
+            f.OnDestroyView();
+            (f.View?.Parent as ViewGroup)?.RemoveView(f.View);
+            (f as DialogFragment)?.ZamknijDialog();
+            f.View = null;
+            f.OnDestroy();
+            f.OnDetach();
+            Dodane.Remove(f);
+            foreach (var (m, wywolania) in Obserwatorzy()) wywolania.OnFragmentDetached(m, f);
+            f.Menedzer = null;
+        }
+
+        internal void UsunWszystkie()
+        {
+            foreach (var f in Dodane.AsEnumerable().Reverse().ToList()) Usun(f);
+        }
 
         public abstract class FragmentLifecycleCallbacks : Java.Lang.Object
         {
@@ -80,35 +207,59 @@ namespace AndroidX.Fragment.App
     public class FragmentTransaction : Java.Lang.Object
     {
         private readonly FragmentManager menedzer;
-        private readonly List<(Fragment fragment, int kontener, string tag, bool dodaj)> operacje = new();
-        private bool naStos, wykonana;
+        private readonly List<(Fragment fragment, int kontener, string tag, bool usunKontener)> operacje = new();
+        private readonly List<(Fragment fragment, int kontener, string tag, bool dodany)> wykonane = new();
+        private bool naStos, zatwierdzona;
 
         internal FragmentTransaction(FragmentManager menedzer) { this.menedzer = menedzer; }
 
-        public virtual FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { operacje.Add((fragment, containerViewId, tag, true)); return this; }
+        public virtual FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Operacja(fragment, containerViewId, tag, false);
         public virtual FragmentTransaction Add(Fragment fragment, string tag) => Add(0, fragment, tag);
-        public virtual FragmentTransaction Remove(Fragment fragment) { operacje.Add((fragment, 0, null, false)); return this; }
+        public virtual FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Operacja(fragment, containerViewId, tag, true);
+        public virtual FragmentTransaction Remove(Fragment fragment) => Operacja(fragment, -1, null, false);
         public virtual FragmentTransaction AddToBackStack(string name) { naStos = true; return this; }
 
-        // Returns the back stack entry's id, or -1 when the transaction is not put on the back stack.
+        private FragmentTransaction Operacja(Fragment fragment, int kontener, string tag, bool usunKontener)
+        {
+            operacje.Add((fragment, kontener, tag, usunKontener));
+            return this;
+        }
+
+        // Runs on the UI thread after the current message, as Android; returns the back stack entry's index, or -1.
         public virtual int Commit()
         {
-            if (wykonana) throw new InvalidOperationException("commit already called");
-            wykonana = true;
-            foreach (var (fragment, kontener, tag, dodaj) in operacje)
+            if (zatwierdzona) throw new InvalidOperationException("commit already called");
+            zatwierdzona = true;
+            Looper.MainLooper.Wyslij(Wykonaj);
+            return naStos ? menedzer.StosWstecz.Count : -1;
+        }
+
+        private void Wykonaj()
+        {
+            foreach (var (fragment, kontener, tag, usunKontener) in operacje)
             {
-                if (!dodaj)
+                var usuwane = kontener == -1 ? new List<Fragment> { fragment } : usunKontener ? menedzer.Dodane.Where(f => f.Kontener == kontener).ToList() : new();
+                foreach (var f in usuwane.Where(menedzer.Dodane.Contains))
                 {
-                    if (menedzer.Dodane.Remove(fragment)) fragment.Menedzer = null;
-                    continue;
+                    wykonane.Add((f, f.Kontener, f.Tag, false));
+                    menedzer.Usun(f);
                 }
-                if (menedzer.Dodane.Contains(fragment)) throw new InvalidOperationException($"Fragment already added: {fragment}");
-                (fragment.Menedzer, fragment.Kontener, fragment.Tag) = (menedzer, kontener, tag ?? fragment.Tag);
-                menedzer.Dodane.Add(fragment);
+                if (kontener == -1) continue;
+                menedzer.Dodaj(fragment, kontener, tag);
+                wykonane.Add((fragment, kontener, tag, true));
             }
-            if (!naStos) return -1;
-            menedzer.StosWstecz.Add(this);
-            return menedzer.StosWstecz.Count - 1;
+            if (naStos) menedzer.StosWstecz.Add(this);
+        }
+
+        internal bool Dodaje(Fragment fragment) => wykonane.Any(w => w.dodany && w.fragment == fragment);
+
+        internal void Odwroc()
+        {
+            for (int i = wykonane.Count - 1; i >= 0; i--)
+            {
+                var (fragment, kontener, tag, dodany) = wykonane[i];
+                if (dodany) menedzer.Usun(fragment); else menedzer.Dodaj(fragment, kontener, tag);
+            }
         }
     }
 }

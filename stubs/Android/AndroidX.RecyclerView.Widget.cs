@@ -1,36 +1,126 @@
 // Stand-in for AndroidX.RecyclerView.Widget (Xamarin.AndroidX.RecyclerView): the list view, its adapter, holders, layout managers and touch helper.
-// Milestone 1 keeps the adapter and layout manager; binding the visible items comes with the host.
 using Android.Content;
+using Android.OS;
 using Android.Views;
 
 namespace AndroidX.RecyclerView.Widget
 {
+    // Every item counts as visible: a layout pass on the UI thread (after SetAdapter, SetLayoutManager or a Notify...)
+    // makes a holder for each position, binds the new and changed ones and shows their item views in order.
     public class RecyclerView : ViewGroup
     {
+        private const int Spoczynek = 0, Wytracanie = 2;
+
         internal Adapter PodpietyAdapter;
         internal LayoutManager Uklad;
         internal readonly List<OnScrollListener> Przewijanie = new();
+        private readonly List<ViewHolder> uchwyty = new();
+        private bool zaplanowany;
+        private int pierwsza;
 
         public RecyclerView(Context context) : base(context) { }
 
-        public virtual void SetAdapter(Adapter adapter) => PodpietyAdapter = adapter;
-        public virtual void SetLayoutManager(LayoutManager layout) => Uklad = layout;
+        public virtual void SetAdapter(Adapter adapter)
+        {
+            PodpietyAdapter?.Listy.Remove(this);
+            PodpietyAdapter = adapter;
+            adapter?.Listy.Add(this);
+            Zmien(u => u.Clear());
+        }
+
+        public virtual void SetLayoutManager(LayoutManager layout)
+        {
+            Uklad = layout;
+            Zmien(u => { });
+        }
+
         public virtual void AddOnScrollListener(OnScrollListener listener) => Przewijanie.Add(listener);
+        public virtual void ScrollToPosition(int position) => Przewin(position, false);
+        public virtual void SmoothScrollToPosition(int position) => Przewin(position, true);
+
+        private void Przewin(int pozycja, bool plynnie) => Looper.MainLooper.Wyslij(() =>
+        {
+            int dy = pozycja - pierwsza;
+            pierwsza = pozycja;
+            foreach (var s in Przewijanie.ToList())
+            {
+                if (plynnie) s.OnScrollStateChanged(this, Wytracanie);
+                s.OnScrolled(this, 0, dy);
+                if (plynnie) s.OnScrollStateChanged(this, Spoczynek);
+            }
+        });
+
+        // A change of the holders' list (null: a holder still to make) and a layout pass later.
+        internal void Zmien(Action<List<ViewHolder>> zmiana)
+        {
+            zmiana(uchwyty);
+            if (zaplanowany) return;
+            zaplanowany = true;
+            Looper.MainLooper.Wyslij(Uloz);
+        }
+
+        private void Uloz()
+        {
+            zaplanowany = false;
+            RemoveAllViews();
+            if (PodpietyAdapter == null || Uklad == null) return;
+            int ile = PodpietyAdapter.ItemCount;
+            for (; uchwyty.Count > ile; uchwyty.RemoveAt(ile)) if (uchwyty[ile] != null) uchwyty[ile].Pozycja = -1;
+            while (uchwyty.Count < ile) uchwyty.Add(null);
+            for (int i = 0; i < ile; i++)
+            {
+                int typ = PodpietyAdapter.GetItemViewType(i);
+                var h = uchwyty[i];
+                if (h == null || h.Typ != typ)
+                {
+                    h = uchwyty[i] = PodpietyAdapter.OnCreateViewHolder(this, typ);
+                    (h.Typ, h.Nieaktualny) = (typ, true);
+                }
+                h.Pozycja = i;
+                if (h.Nieaktualny) PodpietyAdapter.OnBindViewHolder(h, i);
+                h.Nieaktualny = false;
+                (h.ItemView.Parent as ViewGroup)?.RemoveView(h.ItemView);
+                AddView(h.ItemView);
+            }
+            // As RecyclerView, a layout pass reports a scroll of 0, 0.
+            foreach (var s in Przewijanie.ToList()) s.OnScrolled(this, 0, 0);
+        }
 
         public abstract class Adapter : Java.Lang.Object
         {
+            internal readonly List<RecyclerView> Listy = new();
+
             protected Adapter() { }
             public abstract int ItemCount { get; }
+            public virtual int GetItemViewType(int position) => 0;
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
-            public void NotifyDataSetChanged() { }
+
+            public void NotifyDataSetChanged() => Zmien(u => u.ForEach(h => { if (h != null) h.Nieaktualny = true; }));
+            public void NotifyItemChanged(int position) => Zmien(u => { if (position < u.Count && u[position] != null) u[position].Nieaktualny = true; });
+            public void NotifyItemInserted(int position) => Zmien(u => u.Insert(Math.Min(position, u.Count), null));
+
+            public void NotifyItemRemoved(int position) => Zmien(u =>
+            {
+                if (position >= u.Count) return;
+                if (u[position] != null) u[position].Pozycja = -1;
+                u.RemoveAt(position);
+            });
+
+            private void Zmien(Action<List<ViewHolder>> zmiana) => Looper.MainLooper.Wyslij(() => Listy.ForEach(l => l.Zmien(zmiana)));
         }
 
         public abstract class ViewHolder : Java.Lang.Object
         {
+            internal int Typ;
+            internal bool Nieaktualny;
+
             public ViewHolder(View itemView) { ItemView = itemView; }
             public View ItemView { get; }
-            public int AdapterPosition { get; internal set; } = -1;
+            internal int Pozycja { get; set; } = -1;
+            public int AdapterPosition => Pozycja;
+            public int LayoutPosition => Pozycja;
+            public int BindingAdapterPosition => Pozycja;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -40,6 +130,7 @@ namespace AndroidX.RecyclerView.Widget
         public abstract class OnScrollListener : Java.Lang.Object
         {
             public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
+            public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState) { }
         }
     }
 
