@@ -720,9 +720,9 @@ namespace SelteNex
         {
             List<KonfiguracjaLinijka> returnList = new List<KonfiguracjaLinijka>();
 
-            // One read per enum member, so keys that belong to no enum member are never loaded
-            // into this list.
-            foreach (EnumDefinicjaLinijkiKonfiguracji result in Enum.GetValues(typeof(EnumDefinicjaLinijkiKonfiguracji)))
+            // One read per enum value (aliases share one), so keys that belong to no enum member
+            // are never loaded into this list.
+            foreach (EnumDefinicjaLinijkiKonfiguracji result in Enum.GetValues<EnumDefinicjaLinijkiKonfiguracji>().Distinct())
             {
                 var item = new KonfiguracjaLinijka(result, string.Empty);
                 item.Dane = ReadFromSharedPreferences(KolekcjaKonfiguracji, item.Id);
