@@ -1,4 +1,5 @@
 using SelteNex.Klasy;
+using SelteNex.ViewHolders;
 
 namespace SelteNex
 {
@@ -156,6 +157,39 @@ namespace SelteNex
         public static void ZmienCzasOstatnieKlikniecie() => OstatnieKlikniecieCzas = DateTime.Now;
 
         public static string NazwaStatusu(byte DLS_ID) => WyswietlTekst.WyswietlDLSOPIS(DLS_ID);
+
+        /// <summary>
+        /// Karta rachunku na ekranie głównym; null, gdy rachunku nie ma na liście.
+        /// </summary>
+        public static ViewHolderRachunekGlowny PodajViewHolderRachunku(long DSR_ID, out Rachunek Rachunek)
+        {
+            var Karta = EkranGlowny?.KartyRachunkow.FirstOrDefault(X => X.Rachunek.DSR_ID == DSR_ID);
+            Rachunek = Karta?.Rachunek;
+            return Karta;
+        }
+
+        /// <summary>
+        /// Wiersz linijki na karcie jej rachunku; null, gdy linijki nie ma na ekranie.
+        /// </summary>
+        public static ViewHolderLinijkiRachunku PodajViewHolderLinijkiRachunku(long DSL_ID, out Linijka Linijka, out Rachunek Rachunek)
+        {
+            var Karta = EkranGlowny?.KartyRachunkow.FirstOrDefault(X => X.Linijki.Widoczne.Any(L => L.Linijka.DSL_ID == DSL_ID));
+            var Wiersz = Karta?.Linijki.Widoczne.First(L => L.Linijka.DSL_ID == DSL_ID);
+            (Linijka, Rachunek) = (Wiersz?.Linijka, Karta?.Rachunek);
+            return Wiersz;
+        }
+
+        /// <summary>
+        /// Ilości linijek na ekranie zsumowane po artykule, osobno dla każdej kolejności podawania, chyba że
+        /// CzySumaLinijekBezDzieleniaNaKolejnosc.
+        /// </summary>
+        public static List<KeyValuePair<string, decimal>> ListaSumaPomocnicza()
+        {
+            lock (LockRachunki)
+                return Rachunki.SelectMany(R => R.Linijki)
+                    .GroupBy(L => CzySumaLinijekBezDzieleniaNaKolejnosc || L.DSL_KolejnoscPodawania == 0 ? L.ART_Nazwa : L.DSL_KolejnoscPodawania + ". " + L.ART_Nazwa)
+                    .OrderBy(G => G.Key).Select(G => new KeyValuePair<string, decimal>(G.Key, G.Sum(L => L.DSL_Ilosc))).ToList();
+        }
         #endregion
 
         #region Zaznaczone linijki

@@ -72,10 +72,10 @@ namespace SelteNex
         {
             lock (_gate)
             {
-                // A second Start while one is running returns true without starting another
-                // worker.
+                // A second Start while one is running starts no other worker and tells whether
+                // that worker holds a slot.
                 if (_cts != null)
-                    return true;
+                    return AcquiredResource != null;
 
                 _cts = new CancellationTokenSource();
 
