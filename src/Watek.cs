@@ -110,6 +110,9 @@ namespace SelteNex
                 IDLinijekLista = Biezace.Rachunki.SelectMany(r => r.Linijki).Select(l => l.DSL_ID).Distinct().ToList();
                 IDRachunkowLista = Biezace.Rachunki.Select(X => X.DSR_ID).Distinct().ToList();
             }
+            // A pass that switches between lines to do and done lines compares two views, not old
+            // and new data, so it reports nothing added or cancelled.
+            bool TenSamWidok = Biezace.CzyWykonane == Biezace.PoprzedniaWartoscCzyWykonane;
 
 
             // Waits at most 40 × 500 ms = 20 s while the cook has tapped within the last
@@ -171,9 +174,9 @@ namespace SelteNex
 
                     // Added means IDs present now but not before; cancellation means IDs that
                     // vanished, at either order or line level.
-                    CzyBylyDodaneRachunki = IDRachunkow_Koniec.Except(IDRachunkowLista).Any();
-                    CzyBylyDodanePozycje = IDLinijek_Koniec.Except(IDLinijekLista).Any();
-                    CzyBylyStorna = IDRachunkowLista.Except(IDRachunkow_Koniec).Any() || IDLinijekLista.Except(IDLinijek_Koniec).Any();
+                    CzyBylyDodaneRachunki = TenSamWidok && IDRachunkow_Koniec.Except(IDRachunkowLista).Any();
+                    CzyBylyDodanePozycje = TenSamWidok && IDLinijek_Koniec.Except(IDLinijekLista).Any();
+                    CzyBylyStorna = TenSamWidok && (IDRachunkowLista.Except(IDRachunkow_Koniec).Any() || IDLinijekLista.Except(IDLinijek_Koniec).Any());
                 }
                 RachunkiListaNaPoczatek = null;
             }

@@ -23,6 +23,8 @@ namespace Android.Views
     {
         protected LayoutInflater(Context context) { Context = context; }
 
+        public static LayoutInflater From(Context context) => (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
+
         public virtual Context Context { get; }
 
         public virtual View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);

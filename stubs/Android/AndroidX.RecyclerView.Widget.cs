@@ -136,7 +136,11 @@ namespace AndroidX.RecyclerView.Widget
 
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
-        public LinearLayoutManager(Context context) { }
+        public const int Horizontal = 0, Vertical = 1;
+
+        public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
+        public int Orientation { get; }
     }
 
     public class GridLayoutManager : LinearLayoutManager

@@ -40,6 +40,14 @@ public sealed class Host : IDisposable
         return Czytaj();
     }
 
+    // "wait 1" and "dump" until what the host printed holds the text or the seconds run out; all it printed.
+    public string CzekajNa(string tekst, int sekundy = 40)
+    {
+        var wynik = new StringBuilder();
+        for (int i = 0; i < sekundy && !wynik.ToString().Contains(tekst); i++) wynik.Append(Wyslij("wait 1")).Append(Wyslij("dump"));
+        return wynik.ToString();
+    }
+
     public int Koniec()
     {
         if (!proces.WaitForExit(60_000)) throw new TimeoutException("The host did not end.\n" + bledy);

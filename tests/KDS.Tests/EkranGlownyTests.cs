@@ -1,0 +1,74 @@
+using Android.App;
+using KDS.Tests.Pomoc;
+using Microsoft.Data.SqlClient;
+using SelteNex;
+using Xunit;
+
+namespace KDS.Tests;
+
+// Issue 6: the main screen shows the bills routed to the station and follows the database.
+[Collection("Stan aplikacji")]
+public class EkranGlownyTests
+{
+    private const string Dane = """
+        INSERT INTO ZMI_Zmienne (ZMI_IloscKDS) VALUES (1);
+        INSERT INTO LOK_Lokale (LOK_ID) VALUES (1);
+        INSERT INTO SSG_StanowiskaSprzedazyGrupy (SSG_ID, SSG_Nr, SSG_LOKID) VALUES (1, 1, 1);
+        INSERT INTO SSP_StanowiskaSprzedazy (SSP_ID, SSP_Nazwa, SSP_SSGID) VALUES (1, 'Sala', 1);
+        INSERT INTO STA_Stanowiska (STA_ID, STA_Nr, STA_SSPID) VALUES (1, 1, 1);
+        INSERT INTO PSZ_PrintSpoolerZamowienia (PSZ_ID, PSZ_Nazwa, PSZ_STAID) VALUES (1, 'KUCHNIA', 1);
+        INSERT INTO KAT_Kategorie (KAT_ID, KAT_Nazwa) VALUES (1, 'Dania');
+        INSERT INTO PXS_PszXSsp (PXS_ID, PXS_PSZID, PXS_SSPID, PXS_KATID) VALUES (1, 1, 1, 1);
+        INSERT INTO ART_Artykuly (ART_ID, ART_Nazwa) VALUES (1, 'Pizza Capri'), (2, 'Zupa'), (3, 'Frytki');
+        INSERT INTO AXK_ArtXKat (AXK_ID, AXK_ARTID, AXK_KATID) VALUES (1, 1, 1), (2, 2, 1), (3, 3, 1);
+        INSERT INTO TOR_TypyOtwarciaRachunku (TOR_ID, TOR_CzyWymagaWskazaniaStolika) VALUES (1, true);
+        INSERT INTO STO_Stoliki (STO_ID, STO_Nr) VALUES (1, 5), (2, 7);
+        INSERT INTO OPR_Operatorzy (OPR_ID, OPR_Skrot) VALUES (1, 'KDS');
+        INSERT INTO DSN_DokumentyZmian (DSN_ID, DSN_SSGID) VALUES (1, 1);
+        INSERT INTO DSR_DokumentySprzedazyRachunki (DSR_ID, DSR_NrRachunku, DSR_TORID, DSR_STOID, DSR_OPRID, DSR_DSNID) VALUES (1, 101, 1, 1, 1, 1), (2, 102, 1, 2, 1, 1);
+        INSERT INTO DSL_DokumentySprzedazyLinijki (DSL_ID, DSL_Ilosc, DSL_ARTID, DSL_DataZamowienia, DSL_OPRID, DSL_DLSID, DSL_DSRID, DSL_SSPID, DSL_DSNID)
+            SELECT i, 1, a, LOCALTIMESTAMP, 1, s, r, 1, 1 FROM (VALUES (1, 1, 3, 1), (2, 2, 3, 1), (3, 3, 3, 2), (4, 2, 9, 2)) AS t (i, a, s, r);
+        """;
+
+    [Fact]
+    public void EkranGlowny_RachunkiZBazy_NowaIAnulowanaLinijka_SesjaIWykonane()
+    {
+        using var B = new Baza();
+        B.Wykonaj(Dane);
+        Application.KatalogDanych = Directory.CreateTempSubdirectory().FullName;
+        var Ustawienia = new ObslugaPrefencjiDoZapisuKonfiguracji();
+        foreach (var (Klucz, Wartosc) in new[] { (EnumDefinicjaLinijkiKonfiguracji.Serwer, B.Adres), (EnumDefinicjaLinijkiKonfiguracji.BazaDanych, B.Nazwa),
+                     (EnumDefinicjaLinijkiKonfiguracji.User, Baza.Login), (EnumDefinicjaLinijkiKonfiguracji.Haslo, Baza.Haslo), (EnumDefinicjaLinijkiKonfiguracji.NazwaPSZ, "KUCHNIA"),
+                     (EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska, "1"), (EnumDefinicjaLinijkiKonfiguracji.SkrotOperatora, "KDS"),
+                     (EnumDefinicjaLinijkiKonfiguracji.KtoryDzwiek2, "2"), (EnumDefinicjaLinijkiKonfiguracji.KtoryDzwiek3, "3") })
+            Ustawienia.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(Klucz, Wartosc));
+        SQLDostep.CreateConnectionString(B.Adres, B.Nazwa, Baza.Login, Baza.Haslo);
+        var InnyKDS = new KdsSqlLockManager(SQLDostep.connectionString, 1);
+        Assert.True(InnyKDS.Start());
+
+        using var Host = new Host(Application.KatalogDanych);
+        Host.CzekajNa("Przekroczono ilość dostępnych KDS w licencji");
+        var BezSesji = Host.Wyslij("wait 6") + Host.Wyslij("dump");
+        Assert.Contains("#textViewKomunikat \"Przekroczono ilość dostępnych KDS w licencji\"", BezSesji);
+        Assert.DoesNotContain("#naglowek1", BezSesji);
+
+        InnyKDS.Stop();
+        SqlConnection.ClearAllPools();
+        Host.CzekajNa("\"102\"");
+        var Rachunki = Host.Wyslij("dump");
+        foreach (var Tekst in new[] { "#naglowek1 \"101\"", "#naglowek2 \"5\"", "#naglowek1 \"102\"", "#naglowek2 \"7\"", "\"Pizza Capri\"", "\"Zupa\"", "\"Frytki\"" })
+            Assert.Contains(Tekst, Rachunki);
+        Assert.DoesNotContain("#textViewKomunikat", Rachunki);
+
+        B.Wykonaj("INSERT INTO DSL_DokumentySprzedazyLinijki (DSL_ID, DSL_Ilosc, DSL_ARTID, DSL_DataZamowienia, DSL_OPRID, DSL_DLSID, DSL_DSRID, DSL_SSPID, DSL_DSNID) VALUES (5, 3, 1, LOCALTIMESTAMP, 1, 3, 2, 1, 1)");
+        Assert.Contains("#pole3 \"3\"", Host.CzekajNa("SOUND: Audio2.mp3"));
+
+        B.Wykonaj("UPDATE DSL_DokumentySprzedazyLinijki SET DSL_DLSID = 12, DSL_DataStorna = LOCALTIMESTAMP WHERE DSL_ID = 2");
+        Host.CzekajNa("SOUND: Audio3.mp3");
+        Assert.DoesNotContain("\"Zupa\"", Host.Wyslij("dump"));
+
+        var Wykonane = Host.Wyslij("tap WYKONANE") + Host.CzekajNa("#buttonWykonane \"DO WYKONANIA\"") + Host.CzekajNa("\"Zupa\"");
+        Assert.DoesNotContain("SOUND", Wykonane);
+        Assert.DoesNotContain("\"Pizza Capri\"", Host.Wyslij("dump"));
+    }
+}
