@@ -58,7 +58,7 @@ namespace SelteNex.Fragmenty
             SpinnerLista.Add(NazwyZTlumaczeniem.NazwaPoTlumaczeniu("Od zabonowania najnowszej niewydanej pozycji"));
 
             ArrayAdapter spinnerAdapter = new ArrayAdapter<String>(Context, Resource.Layout.support_simple_spinner_dropdown_item, SpinnerLista);
-            spinnerAdapter.SetDropDownViewResource(Resource.Drawable.scrollview_background);
+            spinnerAdapter.SetDropDownViewResource(Resource.Layout.support_simple_spinner_dropdown_item);
             TypeSpinner.Adapter = spinnerAdapter;
 
             btnOk = view.FindViewById<Button>(Resource.Id.btnOk);
@@ -294,10 +294,12 @@ namespace SelteNex.Fragmenty
                 //Czas drugiego koloru
                 KonfiguracjaLinijka LCz2 = new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.CzasDrugiKolorRachunku, czas2);
                 ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(LCz2);
+                Biezace.CzasDrugiKolorRachunku = int.TryParse(czas2, out int minuty2) ? minuty2 : 0;
 
                 //Czas trzeciego koloru
                 KonfiguracjaLinijka LCz3 = new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.CzasTrzeciKolorRachunku, czas3);
                 ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(LCz3);
+                Biezace.CzasTrzeciKolorRachunku = int.TryParse(czas3, out int minuty3) ? minuty3 : 0;
 
                 //Wybrany typ
                 int typWybranegoKoloru = 0;
