@@ -10,7 +10,7 @@ namespace KDS.Tests;
 [Collection("Stan aplikacji")]
 public class EkranGlownyTests
 {
-    private const string Dane = """
+    internal const string Dane = """
         INSERT INTO ZMI_Zmienne (ZMI_IloscKDS) VALUES (1);
         INSERT INTO LOK_Lokale (LOK_ID) VALUES (1);
         INSERT INTO SSG_StanowiskaSprzedazyGrupy (SSG_ID, SSG_Nr, SSG_LOKID) VALUES (1, 1, 1);

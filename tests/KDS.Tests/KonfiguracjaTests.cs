@@ -1,0 +1,130 @@
+using Android.App;
+using KDS.Tests.Pomoc;
+using SelteNex;
+using Xunit;
+
+namespace KDS.Tests;
+
+// Issues 8 and 10: the settings screen from the main screen's MENU, leaving it, resetting it, the theme and the bill colours.
+[Collection("Stan aplikacji")]
+public class KonfiguracjaTests
+{
+    // Passed on a local merge with main5 and system, fRachunek, fLinijkiRachunku and fKonfiguracjaRachunku stood in.
+    private const string Czeka = "Waits for ConfigAcivity in the build (fRachunek, fLinijkiRachunku, fKonfiguracjaRachunku: issue 11; fKonfiguracjaSystemu: issue 9) and for MENU -> PIN -> ConfigAcivity (issue 7).";
+
+    private readonly string Dane = Directory.CreateTempSubdirectory().FullName;
+
+    // The station's settings, as the import leaves them, and the settings screen opened from the main screen.
+    private Host Ustawienia(Baza B, params (EnumDefinicjaLinijkiKonfiguracji, string)[] Inne)
+    {
+        // The main screen's station and bills, their lines ordered five minutes ago.
+        B.Wykonaj(EkranGlownyTests.Dane + "UPDATE DSL_DokumentySprzedazyLinijki SET DSL_DataZamowienia = LOCALTIMESTAMP - INTERVAL '5 minutes';");
+        Application.KatalogDanych = Dane;
+        var Ustawienia = new ObslugaPrefencjiDoZapisuKonfiguracji();
+        foreach (var (Klucz, Wartosc) in new[] { (EnumDefinicjaLinijkiKonfiguracji.Serwer, B.Adres), (EnumDefinicjaLinijkiKonfiguracji.BazaDanych, B.Nazwa),
+                     (EnumDefinicjaLinijkiKonfiguracji.User, Baza.Login), (EnumDefinicjaLinijkiKonfiguracji.Haslo, Baza.Haslo), (EnumDefinicjaLinijkiKonfiguracji.NazwaPSZ, "KUCHNIA"),
+                     (EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska, "1"), (EnumDefinicjaLinijkiKonfiguracji.SkrotOperatora, "KDS") }.Concat(Inne))
+            Ustawienia.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(Klucz, Wartosc));
+        var Host = new Host(Dane);
+        Host.CzekajNa("#ekranGlowny");
+        Host.Wyslij("tap buttonMenu");
+        return Host;
+    }
+
+    [Fact(Skip = Czeka)]
+    public void Menu_TrzyPozycje_WyjdzZapisujeWBazie_UstawDomyslneWracaDoImportu()
+    {
+        using var B = new Baza();
+        string ZapisaneWBazie() => B.Wartosc("SELECT count(*) FROM PKD_KonfiguracjeKDS WHERE PKD_PSZNazwa = 'KUCHNIA'").ToString();
+        using (var Host = Ustawienia(B))
+        {
+            var Menu = Host.Wyslij("dump");
+            foreach (var Pozycja in new[] { "Konfiguracja Systemu", "Konfiguracja Wyglądu", "Konfiguracja Rachunku" })
+                Assert.Contains($"\"{Pozycja}\"", Menu);
+            Host.Wyslij("tap Konfiguracja Systemu");
+            Assert.Contains("#textView_NazwaKonfiguracjaSystemu", Host.Wyslij("dump"));
+            Host.Wyslij("tap Konfiguracja Wyglądu");
+            var Wyglad = Host.Wyslij("dump");
+            Assert.Contains("#Switch_Style1", Wyglad);
+            Assert.DoesNotContain("#textView_NazwaKonfiguracjaSystemu", Wyglad);
+
+            Assert.Contains("Czy na pewno chcesz wyjść z konfiguracji?", Host.Wyslij("tap Wyjdź") + Host.Wyslij("dump"));
+            Host.Wyslij("tap Nie");
+            Assert.Contains("#btnWyjdz", Host.Wyslij("dump"));
+            Assert.Equal("0", ZapisaneWBazie());
+            Host.Wyslij("tap Wyjdź");
+            Host.Wyslij("tap Tak");
+            Assert.Equal(0, Host.Koniec());
+        }
+        Assert.NotEqual("0", ZapisaneWBazie());
+
+        // The import screen of a new tablet lists the configuration under the station's PSZ name and takes it.
+        using (var Nowy = new Host(Directory.CreateTempSubdirectory().FullName))
+        {
+            foreach (var (Pole, Tekst) in new[] { ("editSerwer", B.Adres), ("editUser", Baza.Login), ("editPassword", Baza.Haslo), ("editDatabase", B.Nazwa) })
+                Nowy.Wyslij($"type {Pole} {Tekst}");
+            Nowy.Wyslij("tap buttonZapisz");
+            Nowy.CzekajNa("\"KUCHNIA\"");
+            Nowy.Wyslij("tap KUCHNIA");
+            Assert.Contains("#ekranGlowny", Nowy.CzekajNa("#ekranGlowny"));
+        }
+
+        using (var Host = new Host(Dane))
+        {
+            Host.CzekajNa("#ekranGlowny");
+            Host.Wyslij("tap buttonMenu");
+            Host.Wyslij("tap Ustaw domyślne");
+            Host.Wyslij("tap Nie");
+            Assert.Contains("#btnUstawDomyslne", Host.Wyslij("dump"));
+            Host.Wyslij("tap Ustaw domyślne");
+            Assert.Contains("Czy na pewno chcesz zresetować ustawienia?", Host.Wyslij("dump"));
+            Host.Wyslij("tap Tak");
+            Assert.Equal(0, Host.Koniec());
+        }
+        Assert.True(string.IsNullOrEmpty(new ObslugaPrefencjiDoZapisuKonfiguracji().PobierzLinijkeKonfiguracji<string>(EnumDefinicjaLinijkiKonfiguracji.NazwaPSZ)));
+        using var PoResecie = new Host(Dane);
+        Assert.Contains("START: ReadConfigFromDbActivity", PoResecie.Start);
+    }
+
+    [Fact(Skip = Czeka)]
+    public void CiemnyMotyw_IDrugiKolorPoMinucie_ZostajaPoRestarcie_AnulujNicNieZmienia()
+    {
+        using var B = new Baza();
+        using (var Host = Ustawienia(B, (EnumDefinicjaLinijkiKonfiguracji.MotywAplikacji, "1")))
+        {
+            Host.Wyslij("tap Konfiguracja Wyglądu");
+            Assert.Contains("ConfigAcivity bg=#FFFFFFFF", Host.Wyslij("dump"));
+            Host.Wyslij("tap Switch_Style1");
+            Assert.Contains("ConfigAcivity bg=#FF1C282E", Host.Wyslij("dump"));
+
+            Host.Wyslij("tap Konfiguracja Systemu");
+            Host.Wyslij("tap textView_ZmianaPoCzasie1");
+            Host.Wyslij("tap DrugiKolor");
+            Host.Wyslij("tap btnC20");
+            Host.Wyslij("type secondColorTime 1");
+            Host.Wyslij("tap typeSpinner");
+            Host.Wyslij("tap Od zabonowania najstarszej niewydanej pozycji");
+            Host.Wyslij("tap btnOk");
+            Host.Wyslij("tap textView_ZmianaPoCzasie1");
+            Host.Wyslij("tap DrugiKolor");
+            Host.Wyslij("tap btnC0");
+            Host.Wyslij("type secondColorTime 7");
+            Host.Wyslij("tap btnCancel");
+            Host.Wyslij("tap Wyjdź");
+            Host.Wyslij("tap Tak");
+            Assert.Equal(0, Host.Koniec());
+        }
+
+        using var Ponownie = new Host(Dane);
+        var Ekran = Ponownie.CzekajNa("\"101\"");
+        Assert.Contains("#ekranGlowny bg=#FF1C282E", Ekran);
+        Assert.Contains("tint=#FFF44336", Ekran);
+        Ponownie.Wyslij("tap buttonMenu");
+        Ponownie.Wyslij("tap Konfiguracja Systemu");
+        Ponownie.Wyslij("tap textView_ZmianaPoCzasie1");
+        var Dialog = Ponownie.Wyslij("dump");
+        Assert.Contains("#DrugiKolor text=#FFF44336", Dialog);
+        Assert.Contains("#secondColorTime \"1\"", Dialog);
+        Assert.Contains("#typeSpinner \"Od zabonowania najstarszej niewydanej pozycji\"", Dialog);
+    }
+}
