@@ -9,7 +9,7 @@ namespace KDS.Tests;
 [Collection("Stan aplikacji")]
 public class KonfiguracjaTests
 {
-    // Passed on a local merge with main5 and system, fRachunek, fLinijkiRachunku and fKonfiguracjaRachunku stood in.
+    // Passed on a local merge with the branches system and rachunek and a MENU that opens ConfigAcivity.
     private const string Czeka = "Waits for ConfigAcivity in the build (fRachunek, fLinijkiRachunku, fKonfiguracjaRachunku: issue 11; fKonfiguracjaSystemu: issue 9) and for MENU -> PIN -> ConfigAcivity (issue 7).";
 
     private readonly string Dane = Directory.CreateTempSubdirectory().FullName;
@@ -39,14 +39,16 @@ public class KonfiguracjaTests
         using (var Host = Ustawienia(B))
         {
             var Menu = Host.Wyslij("dump");
-            foreach (var Pozycja in new[] { "Konfiguracja Systemu", "Konfiguracja Wyglądu", "Konfiguracja Rachunku" })
+            string Otwarty = null;
+            foreach (var (Pozycja, Widok) in new[] { ("Konfiguracja Systemu", "#textView_NazwaKonfiguracjaSystemu"), ("Konfiguracja Wyglądu", "#Switch_Style1"), ("Konfiguracja Rachunku", "#textViewKonfiguracjaRachNazwa") })
+            {
                 Assert.Contains($"\"{Pozycja}\"", Menu);
-            Host.Wyslij("tap Konfiguracja Systemu");
-            Assert.Contains("#textView_NazwaKonfiguracjaSystemu", Host.Wyslij("dump"));
-            Host.Wyslij("tap Konfiguracja Wyglądu");
-            var Wyglad = Host.Wyslij("dump");
-            Assert.Contains("#Switch_Style1", Wyglad);
-            Assert.DoesNotContain("#textView_NazwaKonfiguracjaSystemu", Wyglad);
+                var Ekran = Host.Wyslij($"tap {Pozycja}") + Host.Wyslij("dump");
+                Assert.Contains(Widok, Ekran);
+                if (Otwarty != null)
+                    Assert.DoesNotContain(Otwarty, Ekran);
+                Otwarty = Widok;
+            }
 
             Assert.Contains("Czy na pewno chcesz wyjść z konfiguracji?", Host.Wyslij("tap Wyjdź") + Host.Wyslij("dump"));
             Host.Wyslij("tap Nie");
