@@ -422,7 +422,7 @@ namespace SelteNex.Fragmenty
                         // The answer text itself is stored as the language value.
                         ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.WybranyJezyk, selectedAnswer));
                         textView_KonfiguracjaJezykEdit.Text = selectedAnswer;
-                        Biezace.WybranyJezyk = EnumJezyk.PL;
+                        Biezace.WybranyJezyk = Enum.Parse<EnumJezyk>(selectedAnswer);
                         // Labels are refreshed in the activity, in the "MENU" fragment when it is
                         // present, and in this fragment.
                         parentFragment.WpiszNazwy();
