@@ -1,6 +1,5 @@
 // Namespaces that the using lines of fKonfiguracjaSystemu's parts name and that hold none of the types they use.
 namespace SelteNex.Adapters { }
-namespace SelteNex.AdapteryRecyclerView { }
 namespace SelteNex.Enumy { }
 namespace SelteNex.Fragmenty.Dialogi { }
 namespace SelteNex.HKDSUsb { }
