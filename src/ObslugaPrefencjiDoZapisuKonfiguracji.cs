@@ -974,7 +974,7 @@ namespace SelteNex
 
             return WriteToSharedPreferences(KolekcjaSchematLinijekRachunku, KR.PozycjaLinijki, serializedKonfiguracja);
         }
-        private KonfiguracjaLinijkiRachunku StworzDomyslnaLinijkeRachunku(EnumPozycjeLinijekRachunku Rodzaj, byte Pozycja)
+        internal KonfiguracjaLinijkiRachunku StworzDomyslnaLinijkeRachunku(EnumPozycjeLinijekRachunku Rodzaj, byte Pozycja)
         {
             KonfiguracjaLinijkiRachunku _kr = new KonfiguracjaLinijkiRachunku();
             _kr.DefinicjaLinijki = Rodzaj;

@@ -575,7 +575,7 @@ namespace SelteNex.Fragmenty
 
                         CzySaZmiany = true;
 
-                        string textButtona = string.Empty;
+                        string textButtona = buttonPomocniczy.Text;
                         switch (pozycja_.DefinicjaRachunku)
                         {
                             case EnumPozycjeRachunku.CzasOdOtwarciaZamowienia:
