@@ -46,6 +46,7 @@ namespace SelteNex.Pomocnicze
         public static PaintFlags PaintFlagsToChangingText { get; set; }
         public static Android.App.Activity MainActivity { get; set; }
         public static Typeface typeFace { get; set; }
+        public static Printer.BluetoothPrinter bluetoothPrinter { get; set; } = new Printer.BluetoothPrinter();
 
         /// <summary>
         /// Kolory motywu Biezace.AktualnyMotyw dla każdego koloru, którego nazwa jest w EnumKoloryAplikacji.

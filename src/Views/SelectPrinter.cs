@@ -325,25 +325,25 @@ namespace SelteNex.Views
         {
             string message = string.Empty;
             message += PrinterHelpers.CreateFont(Biezace.PrinterFontSize_Czas);
-            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.PoleTekstowe_czasDruku)}\n";
+            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.NazwaCzasDruku)}\n";
 
             message += PrinterHelpers.CreateFont(Biezace.PrinterFontSize_TypOtwarciaRachunku);
-            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.PoleTekstowe_typOtwarcia)}\n";
+            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.NazwaTypOtwarciaRachunku)}\n";
 
             message += PrinterHelpers.CreateFont(Biezace.PrinterFontSize_NumerZamowienia);
-            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.PoleTekstowe_numerZamowienia)}\n";
+            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.NazwaNumerZamowienia)}\n";
 
             message += PrinterHelpers.CreateFont(Biezace.PrinterFontSize_Opis);
-            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.PoleTekstowe_opisRachunku)}\n";
+            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.NazwaOpisRachunku)}\n";
 
             message += PrinterHelpers.CreateFont(Biezace.PrinterFontSize_NazwaNumerStolika);
-            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.PoleTekstowe_numerStolika)}\n";
+            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.NazwaNumerStolika)}\n";
 
             message += PrinterHelpers.CreateFont(Biezace.PrinterFontSize_KtoPrzyjalZamowienie);
-            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.PoleTekstowe_ktoPrzyjalZamowienie)}\n";
+            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.NazwaKtoPrzyjalZamowienie)}\n";
 
             message += PrinterHelpers.CreateFont(Biezace.PrinterFontSize_Linijki);
-            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.PoleTekstowe_pozycjeRach)}\n";
+            message += $"{NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.NazwaPozycjeRachunku)}\n";
 
             // Polish diacritics are replaced with plain ASCII letters so that printers without a
             // matching code page still print readable text. This runs before the footer is
