@@ -237,6 +237,29 @@ public static class OperacjeKDS
     }
 
     /// <summary>
+    /// Przy włączonym drukowaniu wysyła wydruk zaznaczonych linijek na ustawioną drukarkę, sieciową
+    /// albo bluetooth. Woła się przy zatwierdzeniu, przed zmianą stanu, póki linijki są zaznaczone.
+    /// Pusty wynik to wydruk wysłany albo żaden, inaczej treść błędu (dla bluetooth ta z SelectPrinter).
+    /// </summary>
+    public static string DrukujInfoDlaDrukarki()
+    {
+        string Informacja = Biezace.CzyDrukowac ? StworzInfoDlaDrukarki() : string.Empty;
+        if (Informacja.Length == 0)
+            return string.Empty;
+        if (Biezace.CzyDrukowacWifi)
+            return Printer.WifiPrinter.Print(Informacja);
+        try
+        {
+            Pomocnicze.Pomocnicza.bluetoothPrinter.PrintOnBluetoothPrinter(Informacja);
+            return string.Empty;
+        }
+        catch (Exception)
+        {
+            return NazwyZTlumaczeniem.NazwaPoTlumaczeniu("Nie jesteś sparowany z drukarką o takiej nazwie");
+        }
+    }
+
+    /// <summary>
     /// Applies a weight or a status change to every selected line and records one undo batch per
     /// call. The batch may be empty. Returns false only when nothing is selected.
     /// </summary>
