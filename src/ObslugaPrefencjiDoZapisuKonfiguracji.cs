@@ -1425,9 +1425,8 @@ namespace SelteNex
 
                 #region Czy Drukowac po Wifi.
                 Biezace.CzyDrukowacWifi = PobierzLinijkeKonfiguracji<bool>(EnumDefinicjaLinijkiKonfiguracji.CzyDrukowacWifi);
-                // Both flags are read from the same CzyDrukowacWifi key, so printing is on exactly
-                // when Wi-Fi printing is on.
-                Biezace.CzyDrukowac = PobierzLinijkeKonfiguracji<bool>(EnumDefinicjaLinijkiKonfiguracji.CzyDrukowacWifi);
+                // Printing is on when a printer is saved: SelectPrinter clears the name whenever it turns printing off.
+                Biezace.CzyDrukowac = !string.IsNullOrEmpty(PobierzLinijkeKonfiguracji<string>(EnumDefinicjaLinijkiKonfiguracji.WybranaDrukarka));
                 #endregion
 
                 #region Czy pokazywać: Inne, NAstolik, NAWynos, ZDostawy.

@@ -284,6 +284,7 @@ namespace SelteNex.Views
             catch (System.Exception _)
             {
                 Pomocnicza.DisplayToast(NazwyZTlumaczeniem.NazwaPoTlumaczeniu("Nie jesteś sparowany z drukarką o takiej nazwie"));
+                return;
             }
             Pomocnicza.DisplayToast(NazwyZTlumaczeniem.NazwaPoTlumaczeniu("WYKONANE"));
         }

@@ -35,7 +35,7 @@ public class DrukarkiTests : IDisposable
     }
 
     [Fact]
-    public async Task Drukarka_PrzetestujNaBluetoothINaWifi_ZapiszZostajePoRestarcie()
+    public async Task Drukarka_PrzetestujIZapisz_BluetoothIWifi_ZostajaPoRestarcie()
     {
         ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.PrinterFontSize_NazwaNumerStolika, "29,33,17"));
         View Okno = OtworzOknoDrukarki();
@@ -43,10 +43,14 @@ public class DrukarkiTests : IDisposable
         Wpisz(Okno, Resource.Id.textView_FooterDrukuET, "ELZ-RP332A");
 
         Dotknij(Okno, Resource.Id.button1);
+        Dotknij(Okno, Resource.Id.button2);
 
         string Przyklad = File.ReadAllText(PlikBT, Encoding.Latin1);
         Assert.Contains("\x1d!\x11Numer stolika\n", Przyklad);
         Assert.EndsWith("\n\x1b" + "B\x02\x03", Przyklad);
+        Okno = PoRestarcie();
+        Assert.True(Okno.FindViewById<SwitchCompat>(Resource.Id.SwitchCompat_CzyBluetooth).Checked);
+        Assert.Equal("Drukarka", Tekst(Okno, Resource.Id.textView_NazwaBluetoothET));
 
         Okno.FindViewById<SwitchCompat>(Resource.Id.SwitchCompat_CzyWifi).Checked = true;
         Wpisz(Okno, Resource.Id.textView_AdressWifiET, "127.0.0.1");
@@ -54,12 +58,10 @@ public class DrukarkiTests : IDisposable
         Wpisz(Okno, Resource.Id.textView_PortWifiET, Port);
         var Odebrane = Odbierz();
         Dotknij(Okno, Resource.Id.button1);
-        Assert.Equal(Przyklad, await Odebrane);
         Dotknij(Okno, Resource.Id.button2);
 
-        (Biezace.PrinterName, Biezace.FooterDruku, Biezace.CzyDrukowac, Biezace.CzyDrukowacWifi) = (null, null, false, false);
-        Okno = OtworzOknoDrukarki();
-        Assert.True(Biezace.CzyDrukowac);
+        Assert.Equal(Przyklad, await Odebrane);
+        Okno = PoRestarcie();
         Assert.True(Okno.FindViewById<SwitchCompat>(Resource.Id.SwitchCompat_CzyWifi).Checked);
         Assert.Equal(("127.0.0.1", Port, "27,66,2,3"), (Tekst(Okno, Resource.Id.textView_AdressWifiET), Tekst(Okno, Resource.Id.textView_PortWifiET), Tekst(Okno, Resource.Id.textView_FooterDrukuET)));
     }
@@ -94,6 +96,15 @@ public class DrukarkiTests : IDisposable
     {
         public View Widok;
         public override AlertDialog.Builder SetView(View view) => base.SetView(Widok = view);
+    }
+
+    // Ustawienia drukarki tylko z zapisanych; drukowanie włączone.
+    static View PoRestarcie()
+    {
+        (Biezace.PrinterName, Biezace.FooterDruku, Biezace.CzyDrukowac, Biezace.CzyDrukowacWifi) = (null, null, false, false);
+        View Okno = OtworzOknoDrukarki();
+        Assert.True(Biezace.CzyDrukowac);
+        return Okno;
     }
 
     static void Dotknij(View Okno, int Id) => Okno.FindViewById<View>(Id).PerformClick();
