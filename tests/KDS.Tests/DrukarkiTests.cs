@@ -83,6 +83,32 @@ public class DrukarkiTests : IDisposable
         Assert.False(Biezace.CzyDrukowac);
     }
 
+    [Fact]
+    public async Task ZatwierdzenieDwochLinijek_WysylaWydrukZeStolikiemLinijkamiKelneremIStopka()
+    {
+        (Biezace.CzyDrukowac, Biezace.CzyDrukowacWifi) = (true, true);
+        Biezace.PrinterName = $"127.0.0.1:{((IPEndPoint)Sluchacz.LocalEndpoint).Port}";
+        (Biezace.FooterDruku, Biezace.PrinterFontSize_NazwaNumerStolika, Biezace.PrinterFontSize_Linijki) = ("27,66,2,3", "29,33,17", "29,33,0");
+        lock (Biezace.LockRachunki) Biezace.Rachunki = new List<Rachunek>
+        {
+            new Rachunek { DSR_ID = 10, DSR_NrRachunku = 7, STO_Nr = 5, OPR_NazwiskoIImie = "Kowalski Jan", Linijki = new List<Linijka>
+            {
+                new Linijka { DSL_ID = 100, DSL_Ilosc = 2, ART_Nazwa = "Żurek" },
+                new Linijka { DSL_ID = 101, DSL_Ilosc = 1, ART_Nazwa = "Pizza" },
+                new Linijka { DSL_ID = 102, DSL_Ilosc = 1, ART_Nazwa = "Sok" },
+            } },
+        };
+        lock (Biezace.ListaZaznaczonychIDLinijek) { Biezace.ListaZaznaczonychIDLinijek.Clear(); Biezace.ListaZaznaczonychIDLinijek.AddRange(new long[] { 100, 101 }); }
+        var Odebrane = Odbierz();
+
+        Assert.Equal("", OperacjeKDS.DrukujInfoDlaDrukarki());
+
+        string Wydruk = await Odebrane;
+        Assert.StartsWith("\x1d!\x11Numer stolika:5\n\n\x1d!\x00" + "2Zurek\n1Pizza\n\nKowalski Jan\n", Wydruk);
+        Assert.DoesNotContain("Sok", Wydruk);
+        Assert.EndsWith("\n\x1b" + "B\x02\x03", Wydruk);
+    }
+
     // Start aplikacji z zapisanymi ustawieniami, potem okno drukarki tak, jak otwiera je wiersz "Wybrana drukarka".
     static View OtworzOknoDrukarki()
     {
