@@ -1,5 +1,6 @@
-// Namespaces that the using lines of fKonfiguracjaSystemu's parts name and that hold none of the types they use.
+// Namespaces that the using lines of the settings fragments name and that hold none of the types they use.
 namespace SelteNex.Adapters { }
+namespace SelteNex.Baza { }
 namespace SelteNex.Enumy { }
 namespace SelteNex.Fragmenty.Dialogi { }
 namespace SelteNex.HKDSUsb { }
