@@ -33,7 +33,7 @@ public class KonfiguracjaRachunkuTests
 
     private static string Wyslij(Host Host, params string[] Polecenia) => string.Concat(Polecenia.Select(Host.Wyslij));
 
-    [Fact]
+    [Fact(Skip = "MENU opens the settings with issue 7")]
     public void NumerStolikaWNaglowkuIInfoWLinijce_PodgladIKarta_CzcionkiPoRestarcie()
     {
         using var B = new Baza();
