@@ -80,6 +80,7 @@ namespace SelteNex
                 Watek.Singleton.StopWaitingFull();
             };
             OpiszWykonane();
+            PodepnijGarmazerke();
 
             Watek.Singleton.BrakWolnejSesji += (s, e) => RunOnUiThread(() =>
             {
@@ -101,7 +102,11 @@ namespace SelteNex
         /// <summary>
         /// Watek woła to ze swojego wątku, operacje na linijkach z wątku UI; karty rysuje zawsze wątek UI.
         /// </summary>
-        public void ReakcjaNaAktualizacjeDanych(bool CzyZWatku) => RunOnUiThread(Odswiez);
+        public void ReakcjaNaAktualizacjeDanych(bool CzyZWatku)
+        {
+            OdswiezGarmazerke();
+            RunOnUiThread(Odswiez);
+        }
 
         private void Odswiez()
         {

@@ -394,7 +394,7 @@ namespace SelteNex
 			try
 			{
 				var JSo = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Garmazerka>>(Dane);
-				return JSo;
+				return JSo ?? new List<Garmazerka>();
 			}
 			catch (Exception)
 			{

@@ -6,6 +6,8 @@ namespace SelteNex.Klasy
     public class Garmazerka
     {
         public int SXA_ARTID { get; set; }
+        public string ART_Nazwa { get; set; }
+        public string KAT_Nazwa { get; set; }
         public decimal SXA_Ilosc { get; set; }
     }
 }
