@@ -30,18 +30,23 @@ public class EkranGlownyTests
             SELECT i, 1, a, LOCALTIMESTAMP, 1, s, r, 1, 1 FROM (VALUES (1, 1, 3, 1), (2, 2, 3, 1), (3, 3, 3, 2), (4, 2, 9, 2)) AS t (i, a, s, r);
         """;
 
+    // A fresh data folder with the settings of the station in Dane on B, and the others given.
+    internal static void Ustawienia(Baza B, params (EnumDefinicjaLinijkiKonfiguracji, string)[] Inne)
+    {
+        Application.KatalogDanych = Directory.CreateTempSubdirectory().FullName;
+        var Ustawienia = new ObslugaPrefencjiDoZapisuKonfiguracji();
+        foreach (var (Klucz, Wartosc) in new[] { (EnumDefinicjaLinijkiKonfiguracji.Serwer, B.Adres), (EnumDefinicjaLinijkiKonfiguracji.BazaDanych, B.Nazwa),
+                     (EnumDefinicjaLinijkiKonfiguracji.User, Baza.Login), (EnumDefinicjaLinijkiKonfiguracji.Haslo, Baza.Haslo), (EnumDefinicjaLinijkiKonfiguracji.NazwaPSZ, "KUCHNIA"),
+                     (EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska, "1"), (EnumDefinicjaLinijkiKonfiguracji.SkrotOperatora, "KDS") }.Concat(Inne))
+            Ustawienia.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(Klucz, Wartosc));
+    }
+
     [Fact]
     public void EkranGlowny_RachunkiZBazy_NowaIAnulowanaLinijka_SesjaIWykonane()
     {
         using var B = new Baza();
         B.Wykonaj(Dane);
-        Application.KatalogDanych = Directory.CreateTempSubdirectory().FullName;
-        var Ustawienia = new ObslugaPrefencjiDoZapisuKonfiguracji();
-        foreach (var (Klucz, Wartosc) in new[] { (EnumDefinicjaLinijkiKonfiguracji.Serwer, B.Adres), (EnumDefinicjaLinijkiKonfiguracji.BazaDanych, B.Nazwa),
-                     (EnumDefinicjaLinijkiKonfiguracji.User, Baza.Login), (EnumDefinicjaLinijkiKonfiguracji.Haslo, Baza.Haslo), (EnumDefinicjaLinijkiKonfiguracji.NazwaPSZ, "KUCHNIA"),
-                     (EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska, "1"), (EnumDefinicjaLinijkiKonfiguracji.SkrotOperatora, "KDS"),
-                     (EnumDefinicjaLinijkiKonfiguracji.KtoryDzwiek2, "2"), (EnumDefinicjaLinijkiKonfiguracji.KtoryDzwiek3, "3") })
-            Ustawienia.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(Klucz, Wartosc));
+        Ustawienia(B, (EnumDefinicjaLinijkiKonfiguracji.KtoryDzwiek2, "2"), (EnumDefinicjaLinijkiKonfiguracji.KtoryDzwiek3, "3"));
         SQLDostep.CreateConnectionString(B.Adres, B.Nazwa, Baza.Login, Baza.Haslo);
         var InnyKDS = new KdsSqlLockManager(SQLDostep.connectionString, 1);
         Assert.True(InnyKDS.Start());
@@ -59,6 +64,7 @@ public class EkranGlownyTests
         foreach (var Tekst in new[] { "#naglowek1 \"101\"", "#naglowek2 \"5\"", "#naglowek1 \"102\"", "#naglowek2 \"7\"", "\"Pizza Capri\"", "\"Zupa\"", "\"Frytki\"" })
             Assert.Contains(Tekst, Rachunki);
         Assert.DoesNotContain("#textViewKomunikat", Rachunki);
+        Assert.DoesNotContain("#linearLayoutGarmazerka", Rachunki);
 
         B.Wykonaj("INSERT INTO DSL_DokumentySprzedazyLinijki (DSL_ID, DSL_Ilosc, DSL_ARTID, DSL_DataZamowienia, DSL_OPRID, DSL_DLSID, DSL_DSRID, DSL_SSPID, DSL_DSNID) VALUES (5, 3, 1, LOCALTIMESTAMP, 1, 3, 2, 1, 1)");
         Assert.Contains("#pole3 \"3\"", Host.CzekajNa("SOUND: Audio2.mp3"));
