@@ -31,12 +31,7 @@ public class KonfiguracjaSystemuTests
     // system settings.
     private static Host Otworz(Baza B, string Czekaj, out string Ekran)
     {
-        Application.KatalogDanych = Directory.CreateTempSubdirectory().FullName;
-        var Ustawienia = new ObslugaPrefencjiDoZapisuKonfiguracji();
-        foreach (var (Klucz, Wartosc) in new[] { (EnumDefinicjaLinijkiKonfiguracji.Serwer, B.Adres), (EnumDefinicjaLinijkiKonfiguracji.BazaDanych, B.Nazwa),
-                     (EnumDefinicjaLinijkiKonfiguracji.User, Baza.Login), (EnumDefinicjaLinijkiKonfiguracji.Haslo, Baza.Haslo), (EnumDefinicjaLinijkiKonfiguracji.NazwaPSZ, "KUCHNIA"),
-                     (EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska, "1"), (EnumDefinicjaLinijkiKonfiguracji.SkrotOperatora, "KDS") })
-            Ustawienia.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(Klucz, Wartosc));
+        EkranGlownyTests.Ustawienia(B);
         var Host = new Host(Application.KatalogDanych);
         Ekran = Host.CzekajNa(Czekaj);
         Host.Wyslij("tap buttonMenu");
