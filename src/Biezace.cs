@@ -151,7 +151,10 @@ namespace SelteNex
         /// </summary>
         public static bool CzyWykonane { get; set; }
         public static bool PoprzedniaWartoscCzyWykonane { get; set; }
-        public static byte WybranyTypOperacji { get; set; }
+        /// <summary>
+        /// Stan, do którego linijki przechodzą, gdy nie po kolei (CzyZmianaTypowOperacjiPoKolei): ostatni stan tego KDS.
+        /// </summary>
+        public static byte WybranyTypOperacji => MaksymalnyTypLinijki;
         public static DateTime OstatnieKlikniecieCzas { get; set; }
 
         public static void ZmienCzasOstatnieKlikniecie() => OstatnieKlikniecieCzas = DateTime.Now;

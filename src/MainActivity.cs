@@ -4,6 +4,8 @@ using AndroidX.AppCompat.App;
 using AndroidX.RecyclerView.Widget;
 using KDS_Android;
 using SelteNex.AdapteryRecyclerView;
+using SelteNex.Enumeratory;
+using SelteNex.Fragmenty;
 using SelteNex.Listeners;
 using SelteNex.Pomocnicze;
 using SelteNex.ViewHolders;
@@ -15,10 +17,12 @@ namespace SelteNex
     /// konfiguracji z bazy, gdy brak serwera, bazy lub PSZ, potem karty rachunków odświeżane przez Watek.
     /// </summary>
     [Activity(Label = "KDS", MainLauncher = true, Theme = "@style/AppTheme", ScreenOrientation = ScreenOrientation.SensorLandscape)]
-    public partial class MainActivity : AppCompatActivity
+    public partial class MainActivity : AppCompatActivity, PinEntryFragment.IPinEntryListener
     {
         private const int KodImportuKonfiguracji = 1;
         private AdapterListy<Rachunek, ViewHolderRachunekGlowny> AdapterRachunkow;
+        private RecyclerView ListaRachunkow;
+        private LinearLayoutManager UkladRachunkow;
         private TextView Komunikat;
         private Button PrzyciskWykonane;
 
@@ -54,9 +58,9 @@ namespace SelteNex
             FindViewById<View>(Resource.Id.ekranGlowny).SetBackgroundColor(Pomocnicza.KolorTlaCalosci);
             Komunikat = FindViewById<TextView>(Resource.Id.textViewKomunikat);
 
-            var ListaRachunkow = FindViewById<RecyclerView>(Resource.Id.recyclerViewRachunki);
+            ListaRachunkow = FindViewById<RecyclerView>(Resource.Id.recyclerViewRachunki);
             AdapterRachunkow = new(Resource.Layout.rachunek_glowny, V => new ViewHolderRachunekGlowny(V), (H, R) => H.Pokaz(R));
-            ListaRachunkow.SetLayoutManager(new LinearLayoutManager(this, LinearLayoutManager.Horizontal, false));
+            ListaRachunkow.SetLayoutManager(UkladRachunkow = new LinearLayoutManager(this, LinearLayoutManager.Horizontal, false));
             ListaRachunkow.SetAdapter(AdapterRachunkow);
             ListaRachunkow.AddOnScrollListener(new CustomScrollListener());
 
@@ -65,12 +69,29 @@ namespace SelteNex
             ListaSum.SetLayoutManager(new LinearLayoutManager(this));
             ListaSum.SetAdapter(ObiektAdapteraSuma);
 
+            var Akcje = new Dictionary<string, Action>
+            {
+                [NazwyZTlumaczeniem.TagZatwierdz] = Zatwierdz,
+                [NazwyZTlumaczeniem.TagCofnij] = Cofnij,
+                [NazwyZTlumaczeniem.TagReceptura] = PokazRecepture,
+                [NazwyZTlumaczeniem.TagLewo] = () => Przewin(-1),
+                [NazwyZTlumaczeniem.TagPrawo] = () => Przewin(1),
+                [NazwyZTlumaczeniem.TagGora] = () => Przewin(-AdapterRachunkow.ItemCount),
+                [NazwyZTlumaczeniem.TagDol] = () => Przewin(AdapterRachunkow.ItemCount),
+                [NazwyZTlumaczeniem.TagMenu] = () => new PinEntryFragment().Show(SupportFragmentManager, "PIN"),
+            };
             var MenuDolne = FindViewById<ViewGroup>(Resource.Id.menuDolne);
             for (int i = 0; i < MenuDolne.ChildCount; i++)
             {
                 var Przycisk = (TextView)MenuDolne.GetChildAt(i);
                 Przycisk.BackgroundTintList = Pomocnicza.KolorMenu;
                 Przycisk.SetTextColor(Pomocnicza.KolorFontuMenuDolnego);
+                if (Akcje.TryGetValue(Przycisk.Tag.ToString(), out var Akcja))
+                    Przycisk.Click += (s, e) =>
+                    {
+                        Biezace.ZmienCzasOstatnieKlikniecie();
+                        Akcja();
+                    };
             }
             PrzyciskWykonane = FindViewById<Button>(Resource.Id.buttonWykonane);
             PrzyciskWykonane.Click += (s, e) =>
@@ -108,13 +129,108 @@ namespace SelteNex
             RunOnUiThread(Odswiez);
         }
 
+        /// <summary>
+        /// Zaznaczenie linijek, których nie ma już na ekranie, przepada.
+        /// </summary>
         private void Odswiez()
         {
             if (Biezace.CzyAktywnaSesja)
                 Komunikat.Visibility = ViewStates.Gone;
             lock (Biezace.LockRachunki)
+            {
                 AdapterRachunkow.ZmienDane(Biezace.Rachunki.ToList());
+                var NaEkranie = Biezace.Rachunki.SelectMany(R => R.Linijki).Select(L => L.DSL_ID).ToHashSet();
+                lock (Biezace.ListaZaznaczonychIDLinijek)
+                    Biezace.ListaZaznaczonychIDLinijek.RemoveAll(X => !NaEkranie.Contains(X));
+            }
             ObiektAdapteraSuma.ZmienDane(Biezace.ListaSumaPomocnicza());
         }
+
+        private static void Komunikuj(string Nazwa) => Pomocnicza.DisplayToast(NazwyZTlumaczeniem.NazwaPoTlumaczeniu(Nazwa));
+
+        /// <summary>
+        /// Zaznaczone linijki przechodzą do następnego stanu, po pytaniu, gdy CzyPotwierdzenieZatwierdzenia.
+        /// </summary>
+        private void Zatwierdz()
+        {
+            if (Biezace.CzyListaZaznaczonychDSLJestPusta())
+                Komunikuj(NazwyZTlumaczeniem.NazwaBrakZaznaczonegoElementu);
+            else if (Biezace.CzyPotwierdzenieZatwierdzenia)
+                new AndroidX.AppCompat.App.AlertDialog.Builder(this)
+                    .SetTitle(NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.Potwierdzenie))
+                    .SetMessage(NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.CzyJestesPewny))
+                    .SetPositiveButton(NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.Tak), (s, e) => ZmienStatus())
+                    .SetNegativeButton(NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.Nie), null)
+                    .Show();
+            else
+                ZmienStatus();
+        }
+
+        private void ZmienStatus()
+        {
+            OperacjeKDS.WykonajOperacjeNaLinijkach(EnumOperacjeNaLinijce.ZmienStatus);
+        }
+
+        /// <summary>
+        /// Ostatnia operacja cofnięta w bazie; ekran pokaże ją po odczycie, o który Watek jest proszony od razu.
+        /// </summary>
+        private void Cofnij()
+        {
+            if (Biezace.ListaWykonanychOperacji.Count == 0)
+            {
+                Komunikuj(NazwyZTlumaczeniem.NazwaBrakOperacjiDoCofniecia);
+                return;
+            }
+            OperacjeKDS.CofnijOperacje();
+            Watek.Singleton.StopWaitingFull();
+        }
+
+        /// <summary>
+        /// Składniki receptury artykułu jednej zaznaczonej linijki.
+        /// </summary>
+        private void PokazRecepture()
+        {
+            List<long> Zaznaczone;
+            lock (Biezace.ListaZaznaczonychIDLinijek)
+                Zaznaczone = Biezace.ListaZaznaczonychIDLinijek.ToList();
+            if (Zaznaczone.Count != 1)
+            {
+                Komunikuj(Zaznaczone.Count == 0 ? NazwyZTlumaczeniem.NazwaBrakZaznaczonegoElementu : NazwyZTlumaczeniem.NazwaKomunikatReceptura);
+                return;
+            }
+            // PobierzRecepture zostawia poprzednią recepturę, gdy artykuł żadnej nie ma.
+            Biezace.RecepturaLista = new List<Klasy.Receptura>();
+            SQLObiekty.PobierzRecepture(Zaznaczone[0]);
+            if (Biezace.RecepturaLista.Count == 0)
+            {
+                Komunikuj(NazwyZTlumaczeniem.NazwaBrakReceptury);
+                return;
+            }
+            new AndroidX.AppCompat.App.AlertDialog.Builder(this)
+                .SetTitle(NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.NazwaReceptury))
+                .SetMessage(string.Join("\n", Biezace.RecepturaLista.Select(R => R.ART_Nazwa + "  " + Wyswietlanie.IloscWPostaciString(R.REL_Ilosc) + " " + R.JMZ)))
+                .SetPositiveButton(NazwyZTlumaczeniem.NazwaPoTlumaczeniu(NazwyZTlumaczeniem.NazwaOK), null)
+                .Show();
+        }
+
+        /// <summary>
+        /// O tyle rachunków od pierwszego widocznego, w granicach listy.
+        /// </summary>
+        private void Przewin(int OIle)
+        {
+            if (AdapterRachunkow.ItemCount > 0)
+                ListaRachunkow.SmoothScrollToPosition(Math.Clamp(UkladRachunkow.FindFirstVisibleItemPosition() + OIle, 0, AdapterRachunkow.ItemCount - 1));
+        }
+
+        /// <summary>
+        /// Dobry PIN operatora otwiera ustawienia (ConfigAcivity, gdy będzie w budowie); zły zostawia ekran główny.
+        /// </summary>
+        public void OnPinEntered(bool isPinOk)
+        {
+            if (!isPinOk)
+                Komunikuj(NazwyZTlumaczeniem.NazwaBledneHaslo);
+        }
+
+        public void OnPinCancel() { }
     }
 }

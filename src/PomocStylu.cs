@@ -57,6 +57,7 @@ namespace SelteNex
                 // the line marked.
                 lock (Biezace.ListaZaznaczonychIDLinijek) Biezace.ListaZaznaczonychIDLinijek.RemoveAll(X => X == DSL_ID);
                 p_constraintLayout.SetBackgroundResource(Resource);
+                p_constraintLayout.BackgroundTintList = null;
             }
         }
 

@@ -5,5 +5,11 @@ namespace SelteNex.Klasy
     /// </summary>
     public class Receptura
     {
+        public string ART_Nazwa { get; set; }
+        public decimal REL_Ilosc { get; set; }
+        /// <summary>
+        /// Jednostka miary zawartości składnika.
+        /// </summary>
+        public string JMZ { get; set; }
     }
 }

@@ -17,6 +17,11 @@ namespace SelteNex.ViewHolders
         {
             Wiersz = itemView.FindViewById<ConstraintLayout>(Resource.Id.constraintLayoutLinijka);
             Pola = ZnajdzPola(itemView, "pole");
+            itemView.Click += (s, e) =>
+            {
+                Biezace.ZmienCzasOstatnieKlikniecie();
+                UstawZaznaczenie();
+            };
         }
 
         public Linijka Linijka { get; private set; }
@@ -27,6 +32,13 @@ namespace SelteNex.ViewHolders
             Linijka = L;
             foreach (var K in Biezace.ListaKonfiguracjaLinijkiRachunku.Where(X => X.PozycjaLinijki is >= 1 and <= 12))
                 UstawPole(Pola[K.PozycjaLinijki - 1], K, K.DefinicjaLinijki == EnumPozycjeLinijekRachunku.Brak ? null : L.PobierzNazwePoTAGu(K.DefinicjaLinijki));
+            // Wygląd według Biezace.ListaZaznaczonychIDLinijek: stan odwrócony, a PomocStylu przełącza go z powrotem.
+            lock (Biezace.ListaZaznaczonychIDLinijek)
+            {
+                if (Biezace.ListaZaznaczonychIDLinijek.RemoveAll(X => X == L.DSL_ID) == 0)
+                    Biezace.ListaZaznaczonychIDLinijek.Add(L.DSL_ID);
+                UstawZaznaczenie();
+            }
         }
 
         /// <summary>

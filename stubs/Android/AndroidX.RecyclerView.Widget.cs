@@ -16,7 +16,7 @@ namespace AndroidX.RecyclerView.Widget
         internal readonly List<OnScrollListener> Przewijanie = new();
         private readonly List<ViewHolder> uchwyty = new();
         private bool zaplanowany;
-        private int pierwsza;
+        internal int pierwsza;
 
         public RecyclerView(Context context) : base(context) { }
 
@@ -31,6 +31,7 @@ namespace AndroidX.RecyclerView.Widget
         public virtual void SetLayoutManager(LayoutManager layout)
         {
             Uklad = layout;
+            if (layout != null) layout.Lista = this;
             Zmien(u => { });
         }
 
@@ -125,6 +126,7 @@ namespace AndroidX.RecyclerView.Widget
 
         public abstract class LayoutManager : Java.Lang.Object
         {
+            internal RecyclerView Lista;
         }
 
         public abstract class OnScrollListener : Java.Lang.Object
@@ -141,6 +143,9 @@ namespace AndroidX.RecyclerView.Widget
         public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
         public int Orientation { get; }
+
+        // The position last scrolled to, within the items; -1 with none.
+        public int FindFirstVisibleItemPosition() => Math.Min(Lista?.pierwsza ?? 0, (Lista?.PodpietyAdapter?.ItemCount ?? 0) - 1);
     }
 
     public class GridLayoutManager : LinearLayoutManager
