@@ -223,11 +223,13 @@ namespace SelteNex
         }
 
         /// <summary>
-        /// Dobry PIN operatora otwiera ustawienia (ConfigAcivity, gdy będzie w budowie); zły zostawia ekran główny.
+        /// Dobry PIN operatora otwiera ustawienia; zły zostawia ekran główny.
         /// </summary>
         public void OnPinEntered(bool isPinOk)
         {
-            if (!isPinOk)
+            if (isPinOk)
+                StartActivity(new Intent(this, typeof(ConfigAcivity)));
+            else
                 Komunikuj(NazwyZTlumaczeniem.NazwaBledneHaslo);
         }
 

@@ -23,7 +23,7 @@ public class EkranGlownyTests
         INSERT INTO AXK_ArtXKat (AXK_ID, AXK_ARTID, AXK_KATID) VALUES (1, 1, 1), (2, 2, 1), (3, 3, 1);
         INSERT INTO TOR_TypyOtwarciaRachunku (TOR_ID, TOR_CzyWymagaWskazaniaStolika) VALUES (1, true);
         INSERT INTO STO_Stoliki (STO_ID, STO_Nr) VALUES (1, 5), (2, 7);
-        INSERT INTO OPR_Operatorzy (OPR_ID, OPR_Skrot) VALUES (1, 'KDS');
+        INSERT INTO OPR_Operatorzy (OPR_ID, OPR_Skrot, OPR_PIN) VALUES (1, 'KDS', 1234);
         INSERT INTO DSN_DokumentyZmian (DSN_ID, DSN_SSGID) VALUES (1, 1);
         INSERT INTO DSR_DokumentySprzedazyRachunki (DSR_ID, DSR_NrRachunku, DSR_TORID, DSR_STOID, DSR_OPRID, DSR_DSNID) VALUES (1, 101, 1, 1, 1, 1), (2, 102, 1, 2, 1, 1);
         INSERT INTO DSL_DokumentySprzedazyLinijki (DSL_ID, DSL_Ilosc, DSL_ARTID, DSL_DataZamowienia, DSL_OPRID, DSL_DLSID, DSL_DSRID, DSL_SSPID, DSL_DSNID)

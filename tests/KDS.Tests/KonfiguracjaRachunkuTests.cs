@@ -24,7 +24,7 @@ public class KonfiguracjaRachunkuTests
         INSERT INTO AXK_ArtXKat (AXK_ID, AXK_ARTID, AXK_KATID) VALUES (1, 1, 1);
         INSERT INTO TOR_TypyOtwarciaRachunku (TOR_ID, TOR_CzyWymagaWskazaniaStolika) VALUES (1, true);
         INSERT INTO STO_Stoliki (STO_ID, STO_Nr) VALUES (1, 5);
-        INSERT INTO OPR_Operatorzy (OPR_ID, OPR_Skrot) VALUES (1, 'KDS');
+        INSERT INTO OPR_Operatorzy (OPR_ID, OPR_Skrot, OPR_PIN) VALUES (1, 'KDS', 1234);
         INSERT INTO DSN_DokumentyZmian (DSN_ID, DSN_SSGID) VALUES (1, 1);
         INSERT INTO DSR_DokumentySprzedazyRachunki (DSR_ID, DSR_NrRachunku, DSR_TORID, DSR_STOID, DSR_OPRID, DSR_DSNID) VALUES (1, 101, 1, 1, 1, 1);
         INSERT INTO DSL_DokumentySprzedazyLinijki (DSL_ID, DSL_Ilosc, DSL_ARTID, DSL_InformacjeDoKuchni, DSL_DataZamowienia, DSL_OPRID, DSL_DLSID, DSL_DSRID, DSL_SSPID, DSL_DSNID)
@@ -33,7 +33,7 @@ public class KonfiguracjaRachunkuTests
 
     private static string Wyslij(Host Host, params string[] Polecenia) => string.Concat(Polecenia.Select(Host.Wyslij));
 
-    [Fact(Skip = "MENU opens the settings with issue 7")]
+    [Fact]
     public void NumerStolikaWNaglowkuIInfoWLinijce_PodgladIKarta_CzcionkiPoRestarcie()
     {
         using var B = new Baza();
@@ -46,9 +46,10 @@ public class KonfiguracjaRachunkuTests
             Ustawienia.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(Klucz, Wartosc));
         using (var Host = new Host(Dane))
         {
-            Host.CzekajNa("#ekranGlowny");
+            Host.CzekajNa("\"101\"");
             // The first empty slot of the header gets the table number, bold, size 20.
-            Wyslij(Host, "tap buttonMenu", "tap Konfiguracja Rachunku", "tap Nagłówek", "tap Numer stolika", "tap Brak");
+            Host.Menu("1234");
+            Wyslij(Host, "tap Konfiguracja Rachunku", "tap Nagłówek", "tap Numer stolika", "tap Brak");
             Assert.Contains("\"Font dla Numer stolika\"", Host.Wyslij("dump"));
             Wyslij(Host, "type editTextWielkoscFontu 20", "tap switchPogrubienie", "tap Zapisz");
             Assert.Contains("TOAST: Pomyślnie zapisano schemat nagłówka rachunku", Host.Wyslij("tap btnZatwierdz"));
@@ -72,7 +73,8 @@ public class KonfiguracjaRachunkuTests
         var Karta = Ponownie.CzekajNa("#pole5 \"Bez cebuli\"");
         Assert.Contains("#naglowek3 \"5\"", Karta);
         Assert.Contains("#pole5 \"Bez cebuli\"", Karta);
-        var Czcionki = Wyslij(Ponownie, "tap buttonMenu", "tap Konfiguracja Rachunku", "dump", "tap textViewKonfiguracjaSkładników", "dump");
+        Ponownie.Menu("1234");
+        var Czcionki = Wyslij(Ponownie, "tap Konfiguracja Rachunku", "dump", "tap textViewKonfiguracjaSkładników", "dump");
         Ustawienia.KonfiguracjaNaStart();
         Pomocnicza.PrzypiszNoweKolory();
         foreach (var Tekst in new[] { "#textViewWybierzCzcionke \"Alex\"", "#editTextWielkoscCzcionki \"18\"", "#editTextWKCSWielkoscCzcionki \"16\"",

@@ -9,9 +9,6 @@ namespace KDS.Tests;
 [Collection("Stan aplikacji")]
 public class KonfiguracjaTests
 {
-    // Passed on a local merge with the branches system and rachunek and a MENU that opens ConfigAcivity.
-    private const string Czeka = "Waits for ConfigAcivity in the build (fRachunek, fLinijkiRachunku, fKonfiguracjaRachunku: issue 11; fKonfiguracjaSystemu: issue 9) and for MENU -> PIN -> ConfigAcivity (issue 7).";
-
     private readonly string Dane = Directory.CreateTempSubdirectory().FullName;
 
     // The station's settings, as the import leaves them, and the settings screen opened from the main screen.
@@ -26,12 +23,12 @@ public class KonfiguracjaTests
                      (EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska, "1"), (EnumDefinicjaLinijkiKonfiguracji.SkrotOperatora, "KDS") }.Concat(Inne))
             Ustawienia.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(Klucz, Wartosc));
         var Host = new Host(Dane);
-        Host.CzekajNa("#ekranGlowny");
-        Host.Wyslij("tap buttonMenu");
+        Host.CzekajNa("\"101\"");
+        Host.Menu("1234");
         return Host;
     }
 
-    [Fact(Skip = Czeka)]
+    [Fact]
     public void Menu_TrzyPozycje_WyjdzZapisujeWBazie_UstawDomyslneWracaDoImportu()
     {
         using var B = new Baza();
@@ -73,8 +70,8 @@ public class KonfiguracjaTests
 
         using (var Host = new Host(Dane))
         {
-            Host.CzekajNa("#ekranGlowny");
-            Host.Wyslij("tap buttonMenu");
+            Host.CzekajNa("\"101\"");
+            Host.Menu("1234");
             Host.Wyslij("tap Ustaw domyślne");
             Host.Wyslij("tap Nie");
             Assert.Contains("#btnUstawDomyslne", Host.Wyslij("dump"));
@@ -88,7 +85,7 @@ public class KonfiguracjaTests
         Assert.Contains("START: ReadConfigFromDbActivity", PoResecie.Start);
     }
 
-    [Fact(Skip = Czeka)]
+    [Fact]
     public void CiemnyMotyw_IDrugiKolorPoMinucie_ZostajaPoRestarcie_AnulujNicNieZmienia()
     {
         using var B = new Baza();
@@ -121,7 +118,7 @@ public class KonfiguracjaTests
         var Ekran = Ponownie.CzekajNa("\"101\"");
         Assert.Contains("#ekranGlowny bg=#FF1C282E", Ekran);
         Assert.Contains("tint=#FFF44336", Ekran);
-        Ponownie.Wyslij("tap buttonMenu");
+        Ponownie.Menu("1234");
         Ponownie.Wyslij("tap Konfiguracja Systemu");
         Ponownie.Wyslij("tap textView_ZmianaPoCzasie1");
         var Dialog = Ponownie.Wyslij("dump");

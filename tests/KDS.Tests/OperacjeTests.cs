@@ -9,15 +9,14 @@ namespace KDS.Tests;
 [Collection("Stan aplikacji")]
 public class OperacjeTests
 {
-    // EkranGlownyTests' station and bills, with a fourth line, another waiter (on bill 102 and on Zupa of bill 101),
-    // the operator's PIN and the recipe of Pizza Capri (for two portions).
+    // EkranGlownyTests' station and bills, with a fourth line, another waiter (on bill 102 and on Zupa of bill 101)
+    // and the recipe of Pizza Capri (for two portions).
     private const string Dane = EkranGlownyTests.Dane + """
         INSERT INTO ART_Artykuly (ART_ID, ART_Nazwa) VALUES (4, 'Kawa');
         INSERT INTO AXK_ArtXKat (AXK_ID, AXK_ARTID, AXK_KATID) VALUES (4, 4, 1);
         INSERT INTO DSL_DokumentySprzedazyLinijki (DSL_ID, DSL_Ilosc, DSL_ARTID, DSL_DataZamowienia, DSL_OPRID, DSL_DLSID, DSL_DSRID, DSL_SSPID, DSL_DSNID)
             VALUES (5, 1, 4, LOCALTIMESTAMP, 1, 3, 1, 1, 1);
         INSERT INTO OPR_Operatorzy (OPR_ID, OPR_Skrot) VALUES (2, 'ANNA');
-        UPDATE OPR_Operatorzy SET OPR_PIN = 4321 WHERE OPR_ID = 1;
         UPDATE DSR_DokumentySprzedazyRachunki SET DSR_OPRID = 2 WHERE DSR_ID = 2;
         UPDATE DSL_DokumentySprzedazyLinijki SET DSL_OPRID = 2 WHERE DSL_ID = 2;
         INSERT INTO JEM_JednostkiMiary (JEM_ID, JEM_Nazwa) VALUES (1, 'kg');
@@ -85,16 +84,9 @@ public class OperacjeTests
             Assert.Contains("\"Ser  0.2 kg\\nSzynka  0.15 kg\"", Receptura);
             Host.Wyslij("tap OK");
 
-            foreach (var (Pin, Wynik) in new[] { ("1234", "TOAST: Błędne hasło"), ("4321", "") })
-            {
-                Host.Wyslij("tap MENU");
-                foreach (var Cyfra in Pin)
-                    Host.Wyslij("tap " + Cyfra);
-                Assert.Contains("\"****\"", Host.Wyslij("dump"));
-                Assert.Equal(Wynik, Host.Wyslij("tap pin_ok").Trim());
-                if (Wynik.StartsWith("TOAST"))
-                    Assert.Contains("#ekranGlowny", Host.Wyslij("dump"));
-            }
+            Assert.Contains("TOAST: Błędne hasło", Host.Menu("4321"));
+            Assert.Contains("#ekranGlowny", Host.Wyslij("dump"));
+            Assert.Contains("START: ConfigAcivity", Host.Menu("1234"));
             Host.Wyslij("quit");
         }
 

@@ -48,6 +48,9 @@ public sealed class Host : IDisposable
         return wynik.ToString();
     }
 
+    // MENU, the PIN tapped on the pad and OK; all it printed.
+    public string Menu(string pin) => Wyslij("tap buttonMenu") + string.Concat(pin.Select(c => Wyslij("tap button" + c))) + Wyslij("tap pin_ok");
+
     public int Koniec()
     {
         if (!proces.WaitForExit(60_000)) throw new TimeoutException("The host did not end.\n" + bledy);
