@@ -9,8 +9,6 @@ namespace KDS.Tests;
 [Collection("Stan aplikacji")]
 public class KonfiguracjaSystemuTests
 {
-    private const string Czeka = "MENU opens the settings with issue 7";
-
     // The main screen's station and table bills, the station named, and a take-away kind of bill.
     private const string Stanowisko = EkranGlownyTests.Dane + """
         UPDATE STA_Stanowiska SET STA_Nazwa = 'Kuchnia';
@@ -34,12 +32,12 @@ public class KonfiguracjaSystemuTests
         EkranGlownyTests.Ustawienia(B);
         var Host = new Host(Application.KatalogDanych);
         Ekran = Host.CzekajNa(Czekaj);
-        Host.Wyslij("tap buttonMenu");
+        Host.Menu("1234");
         Host.Wyslij("tap Konfiguracja Systemu");
         return Host;
     }
 
-    [Fact(Skip = Czeka)]
+    [Fact]
     public void Ustawienia_PoRestarcie_ZmieniajaEkranGlowny_TestPolaczenia_ZakresLiczby()
     {
         using var B = new Baza();
@@ -86,12 +84,12 @@ public class KonfiguracjaSystemuTests
     }
 
     // Fewer than two line states are saved as "3,9" (fKonfiguracjaSystemu.OnCancel).
-    [Fact(Skip = Czeka)]
+    [Fact]
     public void ZycieRachunku_JedenStan_ZapisujeTrzyIDziewiec()
     {
         using var B = new Baza();
         B.Wykonaj(Stanowisko);
-        using var Host = Otworz(B, "#ekranGlowny", out _);
+        using var Host = Otworz(B, "\"101\"", out _);
         string Stany() => new ObslugaPrefencjiDoZapisuKonfiguracji().PobierzLinijkeKonfiguracji<string>(EnumDefinicjaLinijkiKonfiguracji.CyklZyciaRachunku);
 
         Host.Wyslij("tap textView_ZycieRachunku");
