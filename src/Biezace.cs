@@ -13,7 +13,7 @@ namespace SelteNex
         public static EnumMotywyAplikacji AktualnyMotyw { get; set; }
         public static EnumJezyk WybranyJezyk { get; set; }
         public static EnumCzcionki BiezacaCzcionka { get; set; }
-        public static EnumRodzajWagi RodzajWagi { get; set; }
+        public static EnumRodzajWagi? RodzajWagi { get; set; }
         public static EnumPoCzymZmieniamyRachunki JakZmieniamyRachunki { get; set; }
         public static string RodzajSystemu { get; set; }
         public static string Serwer { get; set; }

@@ -9,6 +9,7 @@ using SelteNex.Fragmenty;
 using SelteNex.Listeners;
 using SelteNex.Pomocnicze;
 using SelteNex.ViewHolders;
+using SelteNex.Waga;
 
 namespace SelteNex
 {
@@ -74,6 +75,7 @@ namespace SelteNex
                 [NazwyZTlumaczeniem.TagZatwierdz] = Zatwierdz,
                 [NazwyZTlumaczeniem.TagCofnij] = Cofnij,
                 [NazwyZTlumaczeniem.TagReceptura] = PokazRecepture,
+                [NazwyZTlumaczeniem.TagWaga] = OdczytajWage,
                 [NazwyZTlumaczeniem.TagLewo] = () => Przewin(-1),
                 [NazwyZTlumaczeniem.TagPrawo] = () => Przewin(1),
                 [NazwyZTlumaczeniem.TagGora] = () => Przewin(-AdapterRachunkow.ItemCount),
@@ -119,6 +121,27 @@ namespace SelteNex
         /// </summary>
         private void OpiszWykonane() => PrzyciskWykonane.Text =
             NazwyZTlumaczeniem.NazwaPoTlumaczeniu(Biezace.CzyWykonane ? NazwyZTlumaczeniem.NazwaDoWykonania : NazwyZTlumaczeniem.NazwaWykonane);
+
+        /// <summary>
+        /// WAGA: odczyt wagi skonfigurowanego rodzaju (poza wątkiem UI) wpisany jako ilość zaznaczonych
+        /// linijek, gdy wszystkie są artykułami ważonymi; wynik w komunikacie.
+        /// </summary>
+        private async void OdczytajWage()
+        {
+            var Zaznaczone = Biezace.RachunkiZLinijkamiDoOddania().SelectMany(R => R.Linijki).Where(L => Biezace.CzyListaZaznaczonychZawieraDSLID(L.DSL_ID)).ToList();
+            WagaBazowa Waga = Biezace.RodzajWagi == EnumRodzajWagi.CAS ? new WagaCOM_CAS() : null;
+            if (Zaznaczone.Count == 0 || Waga == null || Zaznaczone.Any(L => !Biezace.ListaARTID_Wazone.Contains(L.DSL_ARTID)))
+            {
+                Komunikuj(Zaznaczone.Count == 0 ? NazwyZTlumaczeniem.NazwaBrakZaznaczonegoElementu
+                    : Waga == null ? NazwyZTlumaczeniem.NazwaBrakPodlaczonejWagi : NazwyZTlumaczeniem.NazwaArtykulNiewazony);
+                return;
+            }
+            var Odczyt = await Task.Run(Waga.ReadScale);
+            Komunikuj(Odczyt.ErrorMessage.Length > 0 ? NazwyZTlumaczeniem.NazwaBladOdczytuWagi
+                : Odczyt.Result == 0 ? NazwyZTlumaczeniem.NazwaWagaWynikZero
+                : OperacjeKDS.WykonajOperacjeNaLinijkach(EnumOperacjeNaLinijce.WpiszWage, Odczyt.Result) && Biezace.ListaWykonanychOperacji.Last().Count > 0
+                    ? NazwyZTlumaczeniem.NazwaPomyslnieZapisanoWage : NazwyZTlumaczeniem.NazwaRachunekMozeBycZamkniety);
+        }
 
         /// <summary>
         /// Watek woła to ze swojego wątku, operacje na linijkach z wątku UI; karty rysuje zawsze wątek UI.
