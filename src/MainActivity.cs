@@ -189,8 +189,14 @@ namespace SelteNex
                 ZmienStatus();
         }
 
+        /// <summary>
+        /// Wydruk kuchenny idzie przed zmianą stanu, póki linijki są zaznaczone.
+        /// </summary>
         private void ZmienStatus()
         {
+            string Blad = OperacjeKDS.DrukujInfoDlaDrukarki();
+            if (Blad.Length > 0)
+                Pomocnicza.DisplayToast(Blad);
             OperacjeKDS.WykonajOperacjeNaLinijkach(EnumOperacjeNaLinijce.ZmienStatus);
         }
 
