@@ -23,9 +23,8 @@ namespace Android.App
 
     public sealed class PendingIntent : Java.Lang.Object
     {
-        internal readonly Intent Intencja;
-        private PendingIntent(Intent intent) { Intencja = intent; }
-        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(intent);
+        private PendingIntent() { }
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent();
     }
 
     public class Application : ContextWrapper
@@ -55,7 +54,7 @@ namespace Android.App
 
     // Activities live in one task, a stack on the UI thread: a start is posted and covers the top one; Finish is
     // posted and hands the result to the caller; when the last one finishes, the app ends (the host's KoniecAplikacji).
-    public class Activity : ContextThemeWrapper
+    public class Activity : ContextWrapper
     {
         internal static readonly List<Activity> Stos = new();
         internal static Action KoniecAplikacji;
@@ -68,15 +67,9 @@ namespace Android.App
         internal readonly List<Dialog> Okna = new();
 
         public bool IsFinishing { get; private set; }
-        public virtual Intent Intent { get; set; }
         public virtual Window Window => okno ??= new PhoneWindow(this);
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
-        protected virtual void OnStart() { }
-        protected virtual void OnResume() { }
-        protected virtual void OnPause() { }
-        protected virtual void OnStop() { }
-        protected virtual void OnDestroy() { }
         protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
         public virtual void OnBackPressed() => Finish();
 
@@ -104,15 +97,10 @@ namespace Android.App
         internal static void Uruchom(Intent intent, Activity wolajacy, int kodZadania)
         {
             var nowa = (Activity)Activator.CreateInstance(intent.Klasa);
-            (nowa.Intent, nowa.wolajacy, nowa.kodZadania) = (intent, wolajacy, kodZadania);
+            (nowa.wolajacy, nowa.kodZadania) = (wolajacy, kodZadania);
             Console.Out.WriteLine("START: " + intent.Klasa.Name);
-            var przykryta = Stos.LastOrDefault();
-            przykryta?.OnPause();
             Stos.Add(nowa);
             nowa.OnCreate(null);
-            nowa.OnStart();
-            nowa.OnResume();
-            przykryta?.OnStop();
         }
 
         public void SetResult(Result resultCode) => SetResult(resultCode, null);
@@ -134,19 +122,9 @@ namespace Android.App
 
         private void Zakoncz()
         {
-            bool naWierzchu = Stos.LastOrDefault() == this;
             Stos.Remove(this);
-            if (naWierzchu) OnPause();
             if (kodZadania >= 0 && wolajacy?.IsFinishing == false) wolajacy.OnActivityResult(kodZadania, KodWyniku, DaneWyniku);
-            var odkryta = naWierzchu ? Stos.LastOrDefault() : null;
-            if (odkryta?.IsFinishing == false)
-            {
-                odkryta.OnStart();
-                odkryta.OnResume();
-            }
             (this as AndroidX.Fragment.App.FragmentActivity)?.SupportFragmentManager.UsunWszystkie();
-            OnStop();
-            OnDestroy();
             Okna.Clear();
             if (Stos.Count == 0) KoniecAplikacji?.Invoke();
         }

@@ -6,13 +6,9 @@ namespace Android.Content.PM
     [Flags]
     public enum PackageInfoFlags { }
 
-    public class PackageItemInfo : Java.Lang.Object
+    public class ApplicationInfo : Java.Lang.Object
     {
         public string PackageName { get; set; }
-    }
-
-    public class ApplicationInfo : PackageItemInfo
-    {
     }
 
     public class PackageInfo : Java.Lang.Object

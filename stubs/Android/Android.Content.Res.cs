@@ -9,13 +9,8 @@ namespace Android.Content.Res
 
         internal static string Sciezka(string fileName) => Path.Combine(AppContext.BaseDirectory, "Assets", fileName);
 
-        public Stream Open(string fileName) => File.OpenRead(Sciezka(fileName));
-
         public AssetFileDescriptor OpenFd(string fileName) =>
             File.Exists(Sciezka(fileName)) ? new AssetFileDescriptor(Sciezka(fileName)) : throw new FileNotFoundException(fileName, Sciezka(fileName));
-
-        public string[] List(string path) =>
-            Directory.Exists(Sciezka(path)) ? Directory.GetFileSystemEntries(Sciezka(path)).Select(Path.GetFileName).Order().ToArray() : Array.Empty<string>();
     }
 
     public class AssetFileDescriptor : Java.Lang.Object

@@ -1,5 +1,4 @@
 // Stand-in for Android.Content (Mono.Android): contexts, intents, dialog interfaces and SharedPreferences kept in files.
-using System.Globalization;
 using System.Xml.Linq;
 using Android.Runtime;
 
@@ -19,7 +18,7 @@ namespace Android.Content
         public abstract Android.Content.Res.Resources Resources { get; }
         public abstract ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode);
         public abstract Java.Lang.Object GetSystemService(string name);
-        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.ZasobDrawable(id);
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => new Android.Graphics.Drawables.ZasobDrawable();
     }
 
     // Every context of the app shares the same package, files, assets and resources.
@@ -62,19 +61,16 @@ namespace Android.Content
     [Flags]
     public enum FileCreationMode { Private = 0 }
 
+    // Only the class to start is kept: the app reads no action and no extra back.
     public class Intent : Java.Lang.Object
     {
-        private readonly Android.OS.Bundle dodatki = new();
-
         public Intent() { }
-        public Intent(string action) { Action = action; }
+        public Intent(string action) { }
         public Intent(Context packageContext, Type type) { Klasa = type; }
 
-        public string Action { get; }
         internal Type Klasa { get; }
 
-        public virtual Intent PutExtra(string name, string value) { dodatki.PutString(name, value); return this; }
-        public virtual string GetStringExtra(string name) => dodatki.GetString(name);
+        public virtual Intent PutExtra(string name, string value) => this;
     }
 
     public class DialogClickEventArgs : EventArgs
@@ -85,8 +81,6 @@ namespace Android.Content
 
     public interface IDialogInterface : IJavaObject
     {
-        void Cancel();
-        void Dismiss();
     }
 
     public interface IDialogInterfaceOnCancelListener : IJavaObject
@@ -97,29 +91,18 @@ namespace Android.Content
     public interface ISharedPreferences : IJavaObject
     {
         IDictionary<string, object> All { get; }
-        bool Contains(string key);
         ISharedPreferencesEditor Edit();
-        bool GetBoolean(string key, bool defValue);
-        float GetFloat(string key, float defValue);
-        int GetInt(string key, int defValue);
-        long GetLong(string key, long defValue);
         string GetString(string key, string defValue);
     }
 
     public interface ISharedPreferencesEditor : IJavaObject
     {
-        void Apply();
         ISharedPreferencesEditor Clear();
         bool Commit();
-        ISharedPreferencesEditor PutBoolean(string key, bool value);
-        ISharedPreferencesEditor PutFloat(string key, float value);
-        ISharedPreferencesEditor PutInt(string key, int value);
-        ISharedPreferencesEditor PutLong(string key, long value);
         ISharedPreferencesEditor PutString(string key, string value);
-        ISharedPreferencesEditor Remove(string key);
     }
 
-    // One file a name, in Android's shared_prefs XML: <map><string name="k">v</string><int name="k" value="1" />...</map>.
+    // One file a name, in Android's shared_prefs XML: <map><string name="k">v</string>...</map> (the app puts strings only).
     // Every read goes to the file, so a new object or a new process sees what was committed.
     internal sealed class SharedPreferences : Java.Lang.Object, ISharedPreferences
     {
@@ -129,16 +112,8 @@ namespace Android.Content
         public SharedPreferences(string plik) { this.plik = plik; }
 
         public IDictionary<string, object> All => Czytaj();
-        public bool Contains(string key) => Czytaj().ContainsKey(key);
         public ISharedPreferencesEditor Edit() => new Edytor(this);
-        public bool GetBoolean(string key, bool defValue) => Pobierz(key, defValue);
-        public float GetFloat(string key, float defValue) => Pobierz(key, defValue);
-        public int GetInt(string key, int defValue) => Pobierz(key, defValue);
-        public long GetLong(string key, long defValue) => Pobierz(key, defValue);
-        public string GetString(string key, string defValue) => Pobierz(key, defValue);
-
-        // A value stored with another type throws, as Android's ClassCastException.
-        private T Pobierz<T>(string klucz, T domyslna) => Czytaj().TryGetValue(klucz, out var v) ? (T)v : domyslna;
+        public string GetString(string key, string defValue) => Czytaj().TryGetValue(key, out var v) ? (string)v : defValue;
 
         private Dictionary<string, object> Czytaj()
         {
@@ -147,18 +122,7 @@ namespace Android.Content
             {
                 if (!File.Exists(plik)) return wynik;
                 foreach (var e in XElement.Load(plik).Elements())
-                {
-                    string nazwa = (string)e.Attribute("name"), w = (string)e.Attribute("value");
-                    wynik[nazwa] = e.Name.LocalName switch
-                    {
-                        "string" => e.Value,
-                        "int" => int.Parse(w, CultureInfo.InvariantCulture),
-                        "long" => long.Parse(w, CultureInfo.InvariantCulture),
-                        "float" => float.Parse(w, CultureInfo.InvariantCulture),
-                        "boolean" => bool.Parse(w),
-                        _ => throw new InvalidDataException($"{plik}: unknown entry <{e.Name}>"),
-                    };
-                }
+                    wynik[(string)e.Attribute("name")] = e.Name.LocalName == "string" ? e.Value : throw new InvalidDataException($"{plik}: unknown entry <{e.Name}>");
             }
             return wynik;
         }
@@ -170,13 +134,7 @@ namespace Android.Content
                 var dane = wyczysc ? new Dictionary<string, object>() : Czytaj();
                 foreach (var (k, v) in zmiany)
                     if (v == null) dane.Remove(k); else dane[k] = v;
-                var mapa = new XElement("map", dane.Select(p => p.Value switch
-                {
-                    string s => new XElement("string", new XAttribute("name", p.Key), s),
-                    bool b => new XElement("boolean", new XAttribute("name", p.Key), new XAttribute("value", b ? "true" : "false")),
-                    _ => new XElement(p.Value is float ? "float" : p.Value is long ? "long" : "int", new XAttribute("name", p.Key),
-                        new XAttribute("value", Convert.ToString(p.Value, CultureInfo.InvariantCulture))),
-                }));
+                var mapa = new XElement("map", dane.Select(p => new XElement("string", new XAttribute("name", p.Key), p.Value)));
                 Directory.CreateDirectory(Path.GetDirectoryName(plik));
                 new XDocument(new XDeclaration("1.0", "utf-8", "yes"), mapa).Save(plik + ".tmp");
                 File.Move(plik + ".tmp", plik, true);
@@ -192,13 +150,7 @@ namespace Android.Content
             public Edytor(SharedPreferences preferencje) { this.preferencje = preferencje; }
 
             public ISharedPreferencesEditor Clear() { wyczysc = true; return this; }
-            public ISharedPreferencesEditor PutBoolean(string key, bool value) => Wstaw(key, value);
-            public ISharedPreferencesEditor PutFloat(string key, float value) => Wstaw(key, value);
-            public ISharedPreferencesEditor PutInt(string key, int value) => Wstaw(key, value);
-            public ISharedPreferencesEditor PutLong(string key, long value) => Wstaw(key, value);
-            public ISharedPreferencesEditor PutString(string key, string value) => Wstaw(key, value);
-            public ISharedPreferencesEditor Remove(string key) => Wstaw(key, null);
-            public void Apply() => Commit();
+            public ISharedPreferencesEditor PutString(string key, string value) { zmiany[key] = value; return this; }
 
             public bool Commit()
             {
@@ -207,8 +159,6 @@ namespace Android.Content
                 wyczysc = false;
                 return true;
             }
-
-            private ISharedPreferencesEditor Wstaw(string klucz, object wartosc) { zmiany[klucz] = wartosc; return this; }
         }
     }
 }

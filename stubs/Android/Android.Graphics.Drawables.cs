@@ -1,10 +1,9 @@
-// Stand-in for Android.Graphics.Drawables (Mono.Android): drawables keep their colour, resource id and tint.
+// Stand-in for Android.Graphics.Drawables (Mono.Android): drawables keep their colour; nothing is drawn, so a tint has no effect.
 namespace Android.Graphics.Drawables
 {
     public abstract class Drawable : Java.Lang.Object
     {
-        internal Android.Content.Res.ColorStateList TintList { get; private set; }
-        public virtual void SetTintList(Android.Content.Res.ColorStateList tint) => TintList = tint;
+        public virtual void SetTintList(Android.Content.Res.ColorStateList tint) { }
     }
 
     public class ColorDrawable : Drawable
@@ -13,10 +12,8 @@ namespace Android.Graphics.Drawables
         public virtual Color Color { get; set; }
     }
 
-    // A drawable resource (any id is taken, as the code names raw ids of a former build); 0 for a widget's own parts.
+    // A drawable resource (any id is taken, as the code names raw ids of a former build) or a widget's own part.
     internal sealed class ZasobDrawable : Drawable
     {
-        internal readonly int Id;
-        internal ZasobDrawable(int id) { Id = id; }
     }
 }

@@ -9,17 +9,11 @@ namespace Android.Graphics
 
         public Color(int argb) { this.argb = argb; }
 
-        public byte A => (byte)(argb >> 24);
         public byte R => (byte)(argb >> 16);
         public byte G => (byte)(argb >> 8);
         public byte B => (byte)argb;
 
-        public int ToArgb() => argb;
         public static implicit operator int(Color c) => c.argb;
-
-        public static Color Argb(int alpha, int red, int green, int blue) =>
-            new Color(((alpha & 0xFF) << 24) | ((red & 0xFF) << 16) | ((green & 0xFF) << 8) | (blue & 0xFF));
-        public static Color Rgb(int red, int green, int blue) => Argb(0xFF, red, green, blue);
 
         // "#RRGGBB" or "#AARRGGBB"; anything else throws, as Android's IllegalArgumentException("Unknown color").
         public static Color ParseColor(string colorString)
@@ -48,24 +42,14 @@ namespace Android.Graphics
     [Flags]
     public enum PaintFlags { UnderlineText = 8 }
 
-    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
+    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2 }
 
     public class Typeface : Java.Lang.Object
     {
-        private readonly string rodzina;
-
-        private Typeface(string rodzina, TypefaceStyle styl) { this.rodzina = rodzina; Style = styl; }
-
-        public TypefaceStyle Style { get; }
-
-        public static Typeface Create(string familyName, TypefaceStyle style) => new Typeface(familyName ?? "sans-serif", style);
-        public static Typeface Create(Typeface family, TypefaceStyle style) => new Typeface(family?.rodzina ?? "sans-serif", style);
+        private Typeface() { }
 
         // As Android, a font asset that is not there is an error ("Font asset not found").
         public static Typeface CreateFromAsset(Android.Content.Res.AssetManager mgr, string path) =>
-            File.Exists(Android.Content.Res.AssetManager.Sciezka(path)) ? new Typeface(path, TypefaceStyle.Normal)
-                : throw new Java.Lang.RuntimeException("Font asset not found " + path);
-
-        public override string ToString() => Style == TypefaceStyle.Normal ? rodzina : $"{rodzina} {Style}";
+            File.Exists(Android.Content.Res.AssetManager.Sciezka(path)) ? new Typeface() : throw new Java.Lang.RuntimeException("Font asset not found " + path);
     }
 }

@@ -1,13 +1,12 @@
-// Stand-in for Android.OS (Mono.Android): bundles, the platform version, the app's process and its one UI thread (main looper, handlers).
+// Stand-in for Android.OS (Mono.Android): bundles, the platform version, the app's process and its one UI thread (the main looper).
 namespace Android.OS
 {
-    // The UI thread: one thread runs the posted actions in order (delayed ones when due), with a
+    // The UI thread: one thread runs the posted actions in order, with a
     // SynchronizationContext on it, so await continuations of UI code come back to it.
     public sealed class Looper : Java.Lang.Object
     {
-        private readonly PriorityQueue<Action, (long czas, long numer)> kolejka = new();
+        private readonly Queue<Action> kolejka = new();
         private readonly Thread watek;
-        private long numer;
 
         private Looper()
         {
@@ -19,19 +18,19 @@ namespace Android.OS
 
         internal bool NaWatku => Thread.CurrentThread == watek;
 
-        internal void Wyslij(Action akcja, long opoznienieMs = 0)
+        internal void Wyslij(Action akcja)
         {
             lock (kolejka)
             {
-                kolejka.Enqueue(akcja, (Environment.TickCount64 + opoznienieMs, numer++));
+                kolejka.Enqueue(akcja);
                 Monitor.Pulse(kolejka);
             }
         }
 
-        // Whether an action is due now (the host waits until none is before it answers).
+        // Whether an action waits (the host waits until none does before it answers).
         internal bool MaGotowe
         {
-            get { lock (kolejka) return kolejka.TryPeek(out _, out var k) && k.czas <= Environment.TickCount64; }
+            get { lock (kolejka) return kolejka.Count > 0; }
         }
 
         // An exception from an action ends the process, as an uncaught one on Android's main thread.
@@ -43,13 +42,8 @@ namespace Android.OS
                 Action akcja;
                 lock (kolejka)
                 {
-                    while (true)
-                    {
-                        long za = kolejka.TryPeek(out akcja, out var k) ? k.czas - Environment.TickCount64 : Timeout.Infinite;
-                        if (akcja != null && za <= 0) break;
-                        Monitor.Wait(kolejka, (int)za);
-                    }
-                    kolejka.Dequeue();
+                    while (kolejka.Count == 0) Monitor.Wait(kolejka);
+                    akcja = kolejka.Dequeue();
                 }
                 akcja();
             }
@@ -70,19 +64,6 @@ namespace Android.OS
             }
 
             public override SynchronizationContext CreateCopy() => this;
-        }
-    }
-
-    public class Handler : Java.Lang.Object
-    {
-        private readonly Looper looper;
-        public Handler(Looper looper) { this.looper = looper; }
-        public bool Post(Action action) => PostDelayed(action, 0);
-
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            looper.Wyslij(action, delayMillis);
-            return true;
         }
     }
 

@@ -6,5 +6,5 @@ namespace Android.Runtime
         IntPtr Handle { get; }
     }
 
-    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
+    public enum JniHandleOwnership { }
 }

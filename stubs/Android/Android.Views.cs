@@ -15,10 +15,6 @@ namespace Android.Views
     {
     }
 
-    public class ContextThemeWrapper : ContextWrapper
-    {
-    }
-
     public abstract class LayoutInflater : Java.Lang.Object
     {
         protected LayoutInflater(Context context) { Context = context; }
@@ -124,7 +120,6 @@ namespace Android.Views
         public virtual ViewGroup.LayoutParams LayoutParameters { get; set; }
         public IViewParent Parent { get; internal set; }
         public virtual View RootView => Parent is View rodzic ? rodzic.RootView : this;
-        public IOnFocusChangeListener OnFocusChangeListener { get; set; }
 
         public virtual bool Focusable
         {
@@ -139,16 +134,10 @@ namespace Android.Views
         }
 
         public virtual void SetBackgroundColor(Color color) => Background = new ColorDrawable(color);
-        public virtual void SetBackgroundResource(int resid) => Background = new ZasobDrawable(resid);
+        public virtual void SetBackgroundResource(int resid) => Background = new ZasobDrawable();
 
         // Nothing is drawn, so padding has no effect.
         public virtual void SetPadding(int left, int top, int right, int bottom) { }
-
-        public bool Post(Action action)
-        {
-            Android.OS.Looper.MainLooper.Wyslij(action);
-            return true;
-        }
 
         public T FindViewById<T>(int id) where T : View => id == -1 ? null : (T)Szukaj(id);
         internal virtual View Szukaj(int id) => Id == id ? this : null;
@@ -162,7 +151,6 @@ namespace Android.Views
             remove => klik -= value;
         }
 
-        public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
 
         public virtual bool PerformClick() => CallOnClick();
@@ -172,13 +160,6 @@ namespace Android.Views
             var obsluga = klik;
             obsluga?.Invoke(this, EventArgs.Empty);
             return obsluga != null;
-        }
-
-        public virtual bool PerformLongClick()
-        {
-            var e = new LongClickEventArgs(LongClick != null);
-            LongClick?.Invoke(this, e);
-            return e.Handled;
         }
 
         // Touch mode: a view takes focus when it is visible, enabled and focusable in touch mode; the window's focused view loses it first.
@@ -203,19 +184,12 @@ namespace Android.Views
         {
             fokus = ma;
             FocusChange?.Invoke(this, new FocusChangeEventArgs(ma));
-            OnFocusChangeListener?.OnFocusChange(this, ma);
         }
 
         public class FocusChangeEventArgs : EventArgs
         {
             public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
             public bool HasFocus { get; }
-        }
-
-        public class LongClickEventArgs : EventArgs
-        {
-            public LongClickEventArgs(bool handled) { Handled = handled; }
-            public bool Handled { get; set; }
         }
 
         public interface IOnFocusChangeListener : IJavaObject
@@ -261,8 +235,7 @@ namespace Android.Views
 
         public class LayoutParams : Java.Lang.Object
         {
-            public LayoutParams(int width, int height) { Width = width; Height = height; }
-            public int Width { get; set; }
+            public LayoutParams(int width, int height) { Height = height; }
             public int Height { get; set; }
         }
     }

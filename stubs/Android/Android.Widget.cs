@@ -13,7 +13,6 @@ namespace Android.Widget
     public class TextView : View
     {
         private string tekst = "";
-        private Drawable[] zalaczone = new Drawable[4];
 
         public TextView(Context context) : base(context) { }
 
@@ -28,27 +27,19 @@ namespace Android.Widget
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
         public ColorStateList TextColors { get; private set; }
-        public ColorStateList HintTextColors { get; private set; }
         public int CurrentTextColor => TextColors?.DefaultColor ?? Color.Black;
         public virtual void SetTextColor(Color color) => TextColors = ColorStateList.ValueOf(color);
         public virtual void SetTextColor(ColorStateList colors) => TextColors = colors;
-        public void SetHintTextColor(Color color) => HintTextColors = ColorStateList.ValueOf(color);
-
-        // Density 1 in the stand-in: sp, dp and px are the same.
-        public virtual float TextSize { get; set; } = 14f;
-        public virtual void SetTextSize(ComplexUnitType unit, float size) => TextSize = size;
-
-        public virtual Typeface Typeface { get; set; }
-        public virtual void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = Typeface.Create(tf, style);
 
         public virtual PaintFlags PaintFlags { get; set; }
-        public virtual int MaxLines { get; private set; } = int.MaxValue;
-        public virtual void SetMaxLines(int maxLines) => MaxLines = maxLines;
-
         public virtual ColorStateList CompoundDrawableTintList { get; set; }
-        public Drawable[] GetCompoundDrawables() => (Drawable[])zalaczone.Clone();
-        public virtual void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) =>
-            zalaczone = new[] { left, top, right, bottom };
+
+        // Nothing is drawn and nothing reads these back: hint colour, size, typeface, lines and drawables have no effect.
+        public void SetHintTextColor(Color color) { }
+        public virtual void SetTextSize(ComplexUnitType unit, float size) { }
+        public virtual void SetTypeface(Typeface tf, TypefaceStyle style) { }
+        public virtual void SetMaxLines(int maxLines) { }
+        public virtual void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) { }
     }
 
     public class Button : TextView
@@ -98,10 +89,10 @@ namespace Android.Widget
     {
         public EditText(Context context) : base(context) { FocusableInTouchMode = Clickable = true; }
 
-        public int SelectionStart { get; private set; }
-
-        public virtual void SetSelection(int index) =>
-            SelectionStart = index >= 0 && index <= Text.Length ? index : throw new ArgumentOutOfRangeException(nameof(index), $"setSelection {index} beyond length {Text.Length}");
+        public virtual void SetSelection(int index)
+        {
+            if (index < 0 || index > Text.Length) throw new ArgumentOutOfRangeException(nameof(index), $"setSelection {index} beyond length {Text.Length}");
+        }
     }
 
     public class ImageView : View
@@ -160,19 +151,12 @@ namespace Android.Widget
     {
         internal readonly System.Collections.IList Pozycje;
 
-        public ArrayAdapter(Context context, int textViewResourceId, System.Collections.IList objects)
-        {
-            Context = context;
-            Zasob = ZasobListy = textViewResourceId;
-            Pozycje = objects;
-        }
+        public ArrayAdapter(Context context, int textViewResourceId, System.Collections.IList objects) { Pozycje = objects; }
 
-        public Context Context { get; }
-        internal int Zasob { get; }
-        internal int ZasobListy { get; private set; }
         public override int Count => Pozycje.Count;
         public override long GetItemId(int position) => position;
-        public virtual void SetDropDownViewResource(int resource) => ZasobListy = resource;
+        // The items show as text: the layouts for them are not read.
+        public virtual void SetDropDownViewResource(int resource) { }
     }
 
     public class ArrayAdapter<T> : ArrayAdapter
@@ -183,35 +167,11 @@ namespace Android.Widget
 
     public abstract class AdapterView : ViewGroup
     {
-        private int zgloszona = -1;
-
         protected AdapterView(Context context) : base(context) { }
 
-        public int SelectedItemPosition { get; private set; } = -1;
+        public int SelectedItemPosition { get; protected set; } = -1;
         public abstract ISpinnerAdapter Adapter { get; set; }
         public virtual long SelectedItemId => SelectedItemPosition >= 0 && Adapter != null ? Adapter.GetItemId(SelectedItemPosition) : long.MinValue;
-        public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-
-        // As Android, a new selection is reported once, on the UI thread after the change (the first item of a new adapter too).
-        protected void Zaznacz(int pozycja)
-        {
-            SelectedItemPosition = pozycja;
-            Android.OS.Looper.MainLooper.Wyslij(() =>
-            {
-                if (SelectedItemPosition < 0 || SelectedItemPosition == zgloszona) return;
-                zgloszona = SelectedItemPosition;
-                ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, zgloszona, SelectedItemId));
-            });
-        }
-
-        public class ItemSelectedEventArgs : EventArgs
-        {
-            public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
-            public AdapterView Parent { get; }
-            public View View { get; }
-            public int Position { get; }
-            public long Id { get; }
-        }
     }
 
     public abstract class AbsSpinner : AdapterView
@@ -224,10 +184,10 @@ namespace Android.Widget
         public override ISpinnerAdapter Adapter
         {
             get => adapter;
-            set { adapter = value; Zaznacz(value?.Count > 0 ? 0 : -1); }
+            set { adapter = value; SelectedItemPosition = value?.Count > 0 ? 0 : -1; }
         }
 
-        public virtual void SetSelection(int position) => Zaznacz(position);
+        public virtual void SetSelection(int position) => SelectedItemPosition = position;
     }
 
     public class Spinner : AbsSpinner

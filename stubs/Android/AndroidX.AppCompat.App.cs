@@ -7,12 +7,7 @@ namespace AndroidX.AppCompat.App
     {
     }
 
-    public class AppCompatDialog : Android.App.Dialog
-    {
-        public AppCompatDialog(Context context) : base(context) { }
-    }
-
-    public class AlertDialog : AppCompatDialog
+    public class AlertDialog : Android.App.Dialog
     {
         protected internal AlertDialog(Context context) : base(context) { }
 

@@ -28,7 +28,7 @@ namespace AndroidX.AppCompat.Widget
     {
         public SwitchCompat(Context context) : base(context) { }
 
-        public virtual Drawable ThumbDrawable { get; set; } = new ZasobDrawable(0);
-        public virtual Drawable TrackDrawable { get; set; } = new ZasobDrawable(0);
+        public virtual Drawable ThumbDrawable { get; set; } = new ZasobDrawable();
+        public virtual Drawable TrackDrawable { get; set; } = new ZasobDrawable();
     }
 }

@@ -42,45 +42,25 @@ namespace AndroidX.Fragment.App
         public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
-        public virtual void OnStart() { }
-        public virtual void OnResume() { }
-        public virtual void OnPause() { }
-        public virtual void OnStop() { }
         public virtual void OnDestroyView() { }
-        public virtual void OnDestroy() { }
-        public virtual void OnDetach() { }
     }
 
-    // Added without a container, its view goes into the dialog OnCreateDialog makes, shown from OnStart; back cancels
-    // the dialog (OnCancel) when Cancelable, and a dismissed dialog removes the fragment (OnDismiss).
-    public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener
+    // Added without a container, its view goes into the dialog OnCreateDialog makes, shown once the fragment is added;
+    // back cancels the dialog, and a dismissed dialog removes the fragment (OnDismiss).
+    public class DialogFragment : Fragment
     {
-        private bool anulowalny = true;
-
         public Android.App.Dialog Dialog { get; private set; }
 
-        public bool Cancelable
-        {
-            get => anulowalny;
-            set { anulowalny = value; Dialog?.SetCancelable(value); }
-        }
-
         public virtual Android.App.Dialog OnCreateDialog(Bundle savedInstanceState) => new Android.App.Dialog(Context);
-        public virtual void OnCancel(IDialogInterface dialog) { }
 
         public virtual void OnDismiss(IDialogInterface dialog)
         {
             if (!Usuwany) Dismiss();
         }
 
-        public override void OnStart() => Dialog?.Show();
-
         internal void UtworzDialog()
         {
             var dialog = Dialog = OnCreateDialog(null);
-            dialog.SetCancelable(anulowalny);
-            dialog.SetOnCancelListener(this);
             dialog.PoZamknieciu = () => OnDismiss(dialog);
         }
 
@@ -126,9 +106,7 @@ namespace AndroidX.Fragment.App
 
         // The last added fragment with that tag, as Android.
         public virtual Fragment FindFragmentByTag(string tag) => tag == null ? null : Dodane.LastOrDefault(f => f.Tag == tag);
-        public virtual Fragment FindFragmentById(int id) => Dodane.LastOrDefault(f => f.Kontener == id) ?? Dodane.LastOrDefault(f => f.View?.Id == id);
 
-        public virtual void PopBackStack() => Looper.MainLooper.Wyslij(() => Cofnij());
         public virtual void RegisterFragmentLifecycleCallbacks(FragmentLifecycleCallbacks cb, bool recursive) => obserwatorzy.Add((cb, recursive));
 
         // Undoes the last back stack entry (only if it added that fragment, when one is given).
@@ -166,10 +144,8 @@ namespace AndroidX.Fragment.App
             if (f.View != null)
             {
                 if (dialog != null) dialog.Dialog.SetContentView(f.View); else rodzic?.AddView(f.View);
-                f.OnViewCreated(f.View, null);
             }
-            f.OnStart();
-            f.OnResume();
+            dialog?.Dialog.Show();
         }
 
         internal void Usun(Fragment f)
@@ -178,14 +154,10 @@ namespace AndroidX.Fragment.App
             f.Usuwany = true;
             var dzieci = f.ChildFragmentManager;
             foreach (var dziecko in dzieci.Dodane.AsEnumerable().Reverse().ToList()) dzieci.Usun(dziecko);
-            f.OnPause();
-            f.OnStop();
             f.OnDestroyView();
             (f.View?.Parent as ViewGroup)?.RemoveView(f.View);
             (f as DialogFragment)?.ZamknijDialog();
             f.View = null;
-            f.OnDestroy();
-            f.OnDetach();
             Dodane.Remove(f);
             foreach (var (m, wywolania) in Obserwatorzy()) wywolania.OnFragmentDetached(m, f);
             f.Menedzer = null;
@@ -207,21 +179,20 @@ namespace AndroidX.Fragment.App
     public class FragmentTransaction : Java.Lang.Object
     {
         private readonly FragmentManager menedzer;
-        private readonly List<(Fragment fragment, int kontener, string tag, bool usunKontener)> operacje = new();
+        private readonly List<(Fragment fragment, int kontener, string tag)> operacje = new();
         private readonly List<(Fragment fragment, int kontener, string tag, bool dodany)> wykonane = new();
         private bool naStos, zatwierdzona;
 
         internal FragmentTransaction(FragmentManager menedzer) { this.menedzer = menedzer; }
 
-        public virtual FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Operacja(fragment, containerViewId, tag, false);
+        public virtual FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Operacja(fragment, containerViewId, tag);
         public virtual FragmentTransaction Add(Fragment fragment, string tag) => Add(0, fragment, tag);
-        public virtual FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Operacja(fragment, containerViewId, tag, true);
-        public virtual FragmentTransaction Remove(Fragment fragment) => Operacja(fragment, -1, null, false);
+        public virtual FragmentTransaction Remove(Fragment fragment) => Operacja(fragment, -1, null);
         public virtual FragmentTransaction AddToBackStack(string name) { naStos = true; return this; }
 
-        private FragmentTransaction Operacja(Fragment fragment, int kontener, string tag, bool usunKontener)
+        private FragmentTransaction Operacja(Fragment fragment, int kontener, string tag)
         {
-            operacje.Add((fragment, kontener, tag, usunKontener));
+            operacje.Add((fragment, kontener, tag));
             return this;
         }
 
@@ -236,9 +207,9 @@ namespace AndroidX.Fragment.App
 
         private void Wykonaj()
         {
-            foreach (var (fragment, kontener, tag, usunKontener) in operacje)
+            foreach (var (fragment, kontener, tag) in operacje)
             {
-                var usuwane = kontener == -1 ? new List<Fragment> { fragment } : usunKontener ? menedzer.Dodane.Where(f => f.Kontener == kontener).ToList() : new();
+                var usuwane = kontener == -1 ? new List<Fragment> { fragment } : new();
                 foreach (var f in usuwane.Where(menedzer.Dodane.Contains))
                 {
                     wykonane.Add((f, f.Kontener, f.Tag, false));

@@ -5,12 +5,10 @@ using Android.Views;
 
 namespace AndroidX.RecyclerView.Widget
 {
-    // Every item counts as visible: a layout pass on the UI thread (after SetAdapter, SetLayoutManager or a Notify...)
+    // Every item counts as visible: a layout pass on the UI thread (after SetAdapter, SetLayoutManager or NotifyDataSetChanged)
     // makes a holder for each position, binds the new and changed ones and shows their item views in order.
     public class RecyclerView : ViewGroup
     {
-        private const int Spoczynek = 0, Wytracanie = 2;
-
         internal Adapter PodpietyAdapter;
         internal LayoutManager Uklad;
         internal readonly List<OnScrollListener> Przewijanie = new();
@@ -36,19 +34,12 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public virtual void AddOnScrollListener(OnScrollListener listener) => Przewijanie.Add(listener);
-        public virtual void ScrollToPosition(int position) => Przewin(position, false);
-        public virtual void SmoothScrollToPosition(int position) => Przewin(position, true);
 
-        private void Przewin(int pozycja, bool plynnie) => Looper.MainLooper.Wyslij(() =>
+        public virtual void SmoothScrollToPosition(int position) => Looper.MainLooper.Wyslij(() =>
         {
-            int dy = pozycja - pierwsza;
-            pierwsza = pozycja;
-            foreach (var s in Przewijanie.ToList())
-            {
-                if (plynnie) s.OnScrollStateChanged(this, Wytracanie);
-                s.OnScrolled(this, 0, dy);
-                if (plynnie) s.OnScrollStateChanged(this, Spoczynek);
-            }
+            int dy = position - pierwsza;
+            pierwsza = position;
+            foreach (var s in Przewijanie.ToList()) s.OnScrolled(this, 0, dy);
         });
 
         // A change of the holders' list (null: a holder still to make) and a layout pass later.
@@ -70,12 +61,11 @@ namespace AndroidX.RecyclerView.Widget
             while (uchwyty.Count < ile) uchwyty.Add(null);
             for (int i = 0; i < ile; i++)
             {
-                int typ = PodpietyAdapter.GetItemViewType(i);
                 var h = uchwyty[i];
-                if (h == null || h.Typ != typ)
+                if (h == null)
                 {
-                    h = uchwyty[i] = PodpietyAdapter.OnCreateViewHolder(this, typ);
-                    (h.Typ, h.Nieaktualny) = (typ, true);
+                    h = uchwyty[i] = PodpietyAdapter.OnCreateViewHolder(this, 0);
+                    h.Nieaktualny = true;
                 }
                 h.Pozycja = i;
                 if (h.Nieaktualny) PodpietyAdapter.OnBindViewHolder(h, i);
@@ -93,35 +83,21 @@ namespace AndroidX.RecyclerView.Widget
 
             protected Adapter() { }
             public abstract int ItemCount { get; }
-            public virtual int GetItemViewType(int position) => 0;
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
 
             public void NotifyDataSetChanged() => Zmien(u => u.ForEach(h => { if (h != null) h.Nieaktualny = true; }));
-            public void NotifyItemChanged(int position) => Zmien(u => { if (position < u.Count && u[position] != null) u[position].Nieaktualny = true; });
-            public void NotifyItemInserted(int position) => Zmien(u => u.Insert(Math.Min(position, u.Count), null));
-
-            public void NotifyItemRemoved(int position) => Zmien(u =>
-            {
-                if (position >= u.Count) return;
-                if (u[position] != null) u[position].Pozycja = -1;
-                u.RemoveAt(position);
-            });
-
             private void Zmien(Action<List<ViewHolder>> zmiana) => Looper.MainLooper.Wyslij(() => Listy.ForEach(l => l.Zmien(zmiana)));
         }
 
         public abstract class ViewHolder : Java.Lang.Object
         {
-            internal int Typ;
             internal bool Nieaktualny;
 
             public ViewHolder(View itemView) { ItemView = itemView; }
             public View ItemView { get; }
             internal int Pozycja { get; set; } = -1;
             public int AdapterPosition => Pozycja;
-            public int LayoutPosition => Pozycja;
-            public int BindingAdapterPosition => Pozycja;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
@@ -132,7 +108,6 @@ namespace AndroidX.RecyclerView.Widget
         public abstract class OnScrollListener : Java.Lang.Object
         {
             public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
-            public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState) { }
         }
     }
 
@@ -141,8 +116,7 @@ namespace AndroidX.RecyclerView.Widget
         public const int Horizontal = 0, Vertical = 1;
 
         public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
-        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
-        public int Orientation { get; }
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { }
 
         // The position last scrolled to, within the items; -1 with none.
         public int FindFirstVisibleItemPosition() => Math.Min(Lista?.pierwsza ?? 0, (Lista?.PodpietyAdapter?.ItemCount ?? 0) - 1);
@@ -150,16 +124,12 @@ namespace AndroidX.RecyclerView.Widget
 
     public class GridLayoutManager : LinearLayoutManager
     {
-        public GridLayoutManager(Context context, int spanCount) : base(context) { SpanCount = spanCount; }
-        public int SpanCount { get; }
+        public GridLayoutManager(Context context, int spanCount) : base(context) { }
     }
 
     public class ItemTouchHelper : Java.Lang.Object
     {
         public const int Up = 1, Down = 2, Left = 4, Right = 8, Start = 16, End = 32;
-
-        internal readonly Callback Wywolania;
-        public ItemTouchHelper(Callback callback) { Wywolania = callback; }
 
         public abstract class Callback : Java.Lang.Object
         {

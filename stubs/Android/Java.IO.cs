@@ -6,7 +6,6 @@ namespace Java.IO
         private readonly string sciezka;
         public File(string pathname) { sciezka = pathname; }
         public string AbsolutePath => System.IO.Path.GetFullPath(sciezka);
-        public override string ToString() => sciezka;
     }
 
     public sealed class FileDescriptor : Java.Lang.Object

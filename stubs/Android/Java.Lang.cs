@@ -21,8 +21,6 @@ namespace Java.Lang
             private readonly string tekst;
             public Napis(string tekst) { this.tekst = tekst; }
             public override string ToString() => tekst;
-            public override bool Equals(object obj) => obj is Napis n && n.tekst == tekst;
-            public override int GetHashCode() => tekst.GetHashCode();
         }
     }
 
@@ -30,9 +28,6 @@ namespace Java.Lang
     {
         internal readonly int Wartosc;
         public Integer(int value) { Wartosc = value; }
-        public override string ToString() => Wartosc.ToString(System.Globalization.CultureInfo.InvariantCulture);
-        public override bool Equals(object obj) => obj is Integer i && i.Wartosc == Wartosc;
-        public override int GetHashCode() => Wartosc;
     }
 
     public class Throwable : System.Exception, IJavaObject

@@ -1,11 +1,14 @@
-// Stand-in for Java.Util (Mono.Android binding): a UUID read from its text.
+// Stand-in for Java.Util (Mono.Android binding): a UUID checked from its text (the value is not read back).
 namespace Java.Util
 {
     public sealed class UUID : Java.Lang.Object
     {
-        private readonly Guid wartosc;
-        private UUID(Guid wartosc) { this.wartosc = wartosc; }
-        public static UUID FromString(string name) => new UUID(Guid.Parse(name));
-        public override string ToString() => wartosc.ToString();
+        private UUID() { }
+
+        public static UUID FromString(string name)
+        {
+            Guid.Parse(name);
+            return new UUID();
+        }
     }
 }

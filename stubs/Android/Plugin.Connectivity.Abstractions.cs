@@ -1,7 +1,7 @@
 // Stand-in for Plugin.Connectivity.Abstractions (Xam.Plugin.Connectivity): the connectivity interface.
 namespace Plugin.Connectivity.Abstractions
 {
-    public interface IConnectivity : IDisposable
+    public interface IConnectivity
     {
         bool IsConnected { get; }
     }

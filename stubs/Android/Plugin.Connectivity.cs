@@ -11,7 +11,6 @@ namespace Plugin.Connectivity
         private sealed class Lacznosc : IConnectivity
         {
             public bool IsConnected => NetworkInterface.GetIsNetworkAvailable();
-            public void Dispose() { }
         }
     }
 }
