@@ -11,39 +11,17 @@ namespace KDS.Tests;
 [Collection("Stan aplikacji")]
 public class KonfiguracjaRachunkuTests
 {
-    private const string Stanowisko = """
-        INSERT INTO ZMI_Zmienne (ZMI_IloscKDS) VALUES (1);
-        INSERT INTO LOK_Lokale (LOK_ID) VALUES (1);
-        INSERT INTO SSG_StanowiskaSprzedazyGrupy (SSG_ID, SSG_Nr, SSG_LOKID) VALUES (1, 1, 1);
-        INSERT INTO SSP_StanowiskaSprzedazy (SSP_ID, SSP_Nazwa, SSP_SSGID) VALUES (1, 'Sala', 1);
-        INSERT INTO STA_Stanowiska (STA_ID, STA_Nr, STA_SSPID) VALUES (1, 1, 1);
-        INSERT INTO PSZ_PrintSpoolerZamowienia (PSZ_ID, PSZ_Nazwa, PSZ_STAID) VALUES (1, 'KUCHNIA', 1);
-        INSERT INTO KAT_Kategorie (KAT_ID, KAT_Nazwa) VALUES (1, 'Dania');
-        INSERT INTO PXS_PszXSsp (PXS_ID, PXS_PSZID, PXS_SSPID, PXS_KATID) VALUES (1, 1, 1, 1);
-        INSERT INTO ART_Artykuly (ART_ID, ART_Nazwa) VALUES (1, 'Pizza Capri');
-        INSERT INTO AXK_ArtXKat (AXK_ID, AXK_ARTID, AXK_KATID) VALUES (1, 1, 1);
-        INSERT INTO TOR_TypyOtwarciaRachunku (TOR_ID, TOR_CzyWymagaWskazaniaStolika) VALUES (1, true);
-        INSERT INTO STO_Stoliki (STO_ID, STO_Nr) VALUES (1, 5);
-        INSERT INTO OPR_Operatorzy (OPR_ID, OPR_Skrot, OPR_PIN) VALUES (1, 'KDS', 1234);
-        INSERT INTO DSN_DokumentyZmian (DSN_ID, DSN_SSGID) VALUES (1, 1);
-        INSERT INTO DSR_DokumentySprzedazyRachunki (DSR_ID, DSR_NrRachunku, DSR_TORID, DSR_STOID, DSR_OPRID, DSR_DSNID) VALUES (1, 101, 1, 1, 1, 1);
-        INSERT INTO DSL_DokumentySprzedazyLinijki (DSL_ID, DSL_Ilosc, DSL_ARTID, DSL_InformacjeDoKuchni, DSL_DataZamowienia, DSL_OPRID, DSL_DLSID, DSL_DSRID, DSL_SSPID, DSL_DSNID)
-            VALUES (1, 1, 1, 'Bez cebuli', LOCALTIMESTAMP, 1, 3, 1, 1, 1);
-        """;
-
     private static string Wyslij(Host Host, params string[] Polecenia) => string.Concat(Polecenia.Select(Host.Wyslij));
 
     [Fact]
     public void NumerStolikaWNaglowkuIInfoWLinijce_PodgladIKarta_CzcionkiPoRestarcie()
     {
         using var B = new Baza();
-        B.Wykonaj(Stanowisko);
-        var Dane = Application.KatalogDanych = Directory.CreateTempSubdirectory().FullName;
+        // The main screen's station and bills, the Pizza Capri line of bill 101 (table 5) with kitchen info.
+        B.Wykonaj(EkranGlownyTests.Dane + "UPDATE DSL_DokumentySprzedazyLinijki SET DSL_InformacjeDoKuchni = 'Bez cebuli' WHERE DSL_ID = 1;");
+        EkranGlownyTests.Ustawienia(B);
+        var Dane = Application.KatalogDanych;
         var Ustawienia = new ObslugaPrefencjiDoZapisuKonfiguracji();
-        foreach (var (Klucz, Wartosc) in new[] { (EnumDefinicjaLinijkiKonfiguracji.Serwer, B.Adres), (EnumDefinicjaLinijkiKonfiguracji.BazaDanych, B.Nazwa),
-                     (EnumDefinicjaLinijkiKonfiguracji.User, Baza.Login), (EnumDefinicjaLinijkiKonfiguracji.Haslo, Baza.Haslo), (EnumDefinicjaLinijkiKonfiguracji.NazwaPSZ, "KUCHNIA"),
-                     (EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska, "1"), (EnumDefinicjaLinijkiKonfiguracji.SkrotOperatora, "KDS") })
-            Ustawienia.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(Klucz, Wartosc));
         using (var Host = new Host(Dane))
         {
             Host.CzekajNa("\"101\"");

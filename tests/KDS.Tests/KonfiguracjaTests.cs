@@ -9,20 +9,15 @@ namespace KDS.Tests;
 [Collection("Stan aplikacji")]
 public class KonfiguracjaTests
 {
-    private readonly string Dane = Directory.CreateTempSubdirectory().FullName;
+    private string Dane;
 
     // The station's settings, as the import leaves them, and the settings screen opened from the main screen.
     private Host Ustawienia(Baza B, params (EnumDefinicjaLinijkiKonfiguracji, string)[] Inne)
     {
         // The main screen's station and bills, their lines ordered five minutes ago.
         B.Wykonaj(EkranGlownyTests.Dane + "UPDATE DSL_DokumentySprzedazyLinijki SET DSL_DataZamowienia = LOCALTIMESTAMP - INTERVAL '5 minutes';");
-        Application.KatalogDanych = Dane;
-        var Ustawienia = new ObslugaPrefencjiDoZapisuKonfiguracji();
-        foreach (var (Klucz, Wartosc) in new[] { (EnumDefinicjaLinijkiKonfiguracji.Serwer, B.Adres), (EnumDefinicjaLinijkiKonfiguracji.BazaDanych, B.Nazwa),
-                     (EnumDefinicjaLinijkiKonfiguracji.User, Baza.Login), (EnumDefinicjaLinijkiKonfiguracji.Haslo, Baza.Haslo), (EnumDefinicjaLinijkiKonfiguracji.NazwaPSZ, "KUCHNIA"),
-                     (EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska, "1"), (EnumDefinicjaLinijkiKonfiguracji.SkrotOperatora, "KDS") }.Concat(Inne))
-            Ustawienia.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(Klucz, Wartosc));
-        var Host = new Host(Dane);
+        EkranGlownyTests.Ustawienia(B, Inne);
+        var Host = new Host(Dane = Application.KatalogDanych);
         Host.CzekajNa("\"101\"");
         Host.Menu("1234");
         return Host;
@@ -60,10 +55,7 @@ public class KonfiguracjaTests
         // The import screen of a new tablet lists the configuration under the station's PSZ name and takes it.
         using (var Nowy = new Host(Directory.CreateTempSubdirectory().FullName))
         {
-            foreach (var (Pole, Tekst) in new[] { ("editSerwer", B.Adres), ("editUser", Baza.Login), ("editPassword", Baza.Haslo), ("editDatabase", B.Nazwa) })
-                Nowy.Wyslij($"type {Pole} {Tekst}");
-            Nowy.Wyslij("tap buttonZapisz");
-            Nowy.CzekajNa("\"KUCHNIA\"");
+            StartTests.Zapisz(Nowy, B, Baza.Haslo, "\"KUCHNIA\"");
             Nowy.Wyslij("tap KUCHNIA");
             Assert.Contains("#ekranGlowny", Nowy.CzekajNa("#ekranGlowny"));
         }

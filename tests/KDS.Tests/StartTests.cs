@@ -12,7 +12,7 @@ public class StartTests
     private readonly string Dane = Directory.CreateTempSubdirectory().FullName;
 
     // Types the four fields, taps Zapisz and waits for what shows the text.
-    private static string Zapisz(Host Host, Baza B, string Haslo, string Czekaj)
+    internal static string Zapisz(Host Host, Baza B, string Haslo, string Czekaj)
     {
         foreach (var (Pole, Tekst) in new[] { ("editSerwer", B.Adres), ("editUser", Baza.Login), ("editPassword", Haslo), ("editDatabase", B.Nazwa) })
             Host.Wyslij($"type {Pole} {Tekst}");

@@ -20,22 +20,17 @@ public sealed class Baza : IDisposable
         Serwer = TdsServer.Start(0, Pg, Login, Haslo);
     }
 
-    public int Wykonaj(string sql, params object[] parametry)
-    {
-        using var polaczenie = new NpgsqlConnection(Pg + ";Pooling=false;Database=" + Nazwa);
-        polaczenie.Open();
-        using var polecenie = new NpgsqlCommand(sql, polaczenie);
-        foreach (var p in parametry) polecenie.Parameters.Add(new NpgsqlParameter { Value = p });
-        return polecenie.ExecuteNonQuery();
-    }
+    public int Wykonaj(string sql, params object[] parametry) => Polecenie(sql, parametry, p => p.ExecuteNonQuery());
 
-    public object Wartosc(string sql, params object[] parametry)
+    public object Wartosc(string sql, params object[] parametry) => Polecenie(sql, parametry, p => p.ExecuteScalar());
+
+    private T Polecenie<T>(string sql, object[] parametry, Func<NpgsqlCommand, T> wykonaj)
     {
         using var polaczenie = new NpgsqlConnection(Pg + ";Pooling=false;Database=" + Nazwa);
         polaczenie.Open();
         using var polecenie = new NpgsqlCommand(sql, polaczenie);
         foreach (var p in parametry) polecenie.Parameters.Add(new NpgsqlParameter { Value = p });
-        return polecenie.ExecuteScalar();
+        return wykonaj(polecenie);
     }
 
     public void Dispose()
