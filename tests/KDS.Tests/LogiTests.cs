@@ -1,6 +1,7 @@
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using Android.App;
+using KDS.Tests.Pomoc;
 using SelteNex;
 using SmtpStandIn;
 using Xunit;
@@ -15,6 +16,26 @@ public class LogiTests
     readonly string Poczta = Directory.CreateTempSubdirectory().FullName;
 
     public LogiTests() => Application.KatalogDanych = Directory.CreateTempSubdirectory().FullName;
+
+    [Fact]
+    public async Task WyslijLogiMailem_PoZapisanymBledzie_WysylaJedenListZWersjamiUstawieniamiSchematamiILogami()
+    {
+        using var Db = new Baza();
+        using var Smtp = SerwerPoczty();
+        var Ustawienia = ObslugaPrefencjiDoZapisuKonfiguracji.Singleton;
+        Ustawienia.WyczyscListyKonfiguracji();
+        Ustawienia.KonfiguracjaNaStart();
+        SQLDostep.CreateConnectionString(Db.Adres, Db.Nazwa, Baza.Login, Baza.Haslo);
+        Biezace.NazwaRestauracji = "Bistro";
+        Ustawienia.Zapisz_LOG(new LOG { Kontent = "Błąd odczytu" }, new InvalidOperationException("brak stolika 7"));
+
+        await OperacjeKDS.WyslijLogiMailem("42");
+
+        string List = Wiadomosc();
+        Assert.Contains("Subject: LOGI KDS: Bistro", List);
+        foreach (string Tekst in new[] { "WERSJA KDS 42", "Microsoft SQL Server 16.0", "DomyslnyKolorRachunku : #c0e43c", Biezace.ListaKonfiguracjiRachunku[0].ToString(), Biezace.ListaKonfiguracjaLinijkiRachunku[0].ToString(), "brak stolika 7" })
+            Assert.Contains(Tekst, List);
+    }
 
     [Fact]
     public void Usun_LOGIOstanie7Dni_UsuwaTylkoPlikiStarszeNizTydzien()
