@@ -69,8 +69,7 @@ public sealed class SerwerSmtp : IDisposable
     async Task Obsluz(Stream strumien)
     {
         var (we, wy) = Czytnik(strumien);
-        bool tls = false, zalogowany = false;
-        bool nadawca = false;
+        bool tls = false, zalogowany = false, nadawca = false;
         int odbiorcy = 0;
         await wy.WriteLineAsync($"220 {nazwa} ESMTP ready");
         while (await we.ReadLineAsync() is string linia)
