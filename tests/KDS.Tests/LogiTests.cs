@@ -18,22 +18,26 @@ public class LogiTests
     public LogiTests() => Application.KatalogDanych = Directory.CreateTempSubdirectory().FullName;
 
     [Fact]
-    public async Task WyslijLogiMailem_PoZapisanymBledzie_WysylaJedenListZWersjamiUstawieniamiSchematamiILogami()
+    public void WyslijLogi_PoZapisanymBledzie_NieNicNieWysyla_TakWysylaJedenListZWersjamiUstawieniamiSchematamiILogami()
     {
-        using var Db = new Baza();
+        using var B = new Baza();
+        B.Wykonaj(EkranGlownyTests.Dane + "INSERT INTO PAR_Parametry (PAR_FirmaNazwa1) VALUES ('Bistro Capri'); INSERT INTO HIW_HistoriaWersji (HIW_WersjaProgramu) VALUES ('2025.10');");
+        EkranGlownyTests.Ustawienia(B);
+        new ObslugaPrefencjiDoZapisuKonfiguracji().Zapisz_LOG(new LOG { Kontent = "Błąd odczytu" }, new InvalidOperationException("brak stolika 7"));
         using var Smtp = SerwerPoczty();
-        var Ustawienia = ObslugaPrefencjiDoZapisuKonfiguracji.Singleton;
-        Ustawienia.WyczyscListyKonfiguracji();
-        Ustawienia.KonfiguracjaNaStart();
-        SQLDostep.CreateConnectionString(Db.Adres, Db.Nazwa, Baza.Login, Baza.Haslo);
-        Biezace.NazwaRestauracji = "Bistro";
-        Ustawienia.Zapisz_LOG(new LOG { Kontent = "Błąd odczytu" }, new InvalidOperationException("brak stolika 7"));
+        using var Host = new Host(Application.KatalogDanych);
+        Host.CzekajNa("\"101\"");
+        Host.Menu("1234");
 
-        await OperacjeKDS.WyslijLogiMailem("42");
+        Assert.Contains("Czy chcesz wysłać logi?", Host.Wyslij("tap Wyślij logi") + Host.Wyslij("dump"));
+        Host.Wyslij("tap Nie");
+        Host.Wyslij("tap Wyślij logi");
+        Host.Wyslij("tap Tak");
 
+        // Wiadomosc takes the folder's only message: "Nie" sent none.
         string List = Wiadomosc();
-        Assert.Contains("Subject: LOGI KDS: Bistro", List);
-        foreach (string Tekst in new[] { "WERSJA KDS 42", "Microsoft SQL Server 16.0", "DomyslnyKolorRachunku : #c0e43c", Biezace.ListaKonfiguracjiRachunku[0].ToString(), Biezace.ListaKonfiguracjaLinijkiRachunku[0].ToString(), "brak stolika 7" })
+        Assert.Contains("Subject: LOGI KDS: Bistro Capri", List);
+        foreach (string Tekst in new[] { "WERSJA KDS 1", "2025.10", "Microsoft SQL Server 16.0", "DomyslnyKolorRachunku : #c0e43c", "\"DefinicjaRachunku\":\"NumerZamowienia\"", "\"DefinicjaLinijki\":\"NazwaArtykulu\"", "brak stolika 7" })
             Assert.Contains(Tekst, List);
     }
 
