@@ -20,13 +20,10 @@ static class Program
         try
         {
             string nazwa = Ustawienie("nazwa", "KDS_SMTP_NAZWA", "smtp.gmail.com");
-            using var serwer = SerwerSmtp.Start(nazwa, int.Parse(Ustawienie("port", "KDS_SMTP_PORT", "587")),
+            var serwer = new SerwerSmtp(nazwa, int.Parse(Ustawienie("port", "KDS_SMTP_PORT", "587")),
                 Ustawienie("poczta", "KDS_SMTP_POCZTA", "poczta"), Ustawienie("cert", "KDS_SMTP_CERT", SerwerSmtp.DomyslnyKatalogCertyfikatu));
             Console.WriteLine($"SMTP stand-in for {nazwa} on 127.0.0.1:{serwer.Port}: messages in {serwer.Poczta}, certificate in {serwer.PlikCertyfikatu}.");
-            var koniec = new ManualResetEventSlim();
-            Console.CancelKeyPress += (_, e) => { e.Cancel = true; koniec.Set(); };
-            AppDomain.CurrentDomain.ProcessExit += (_, _) => koniec.Set();
-            koniec.Wait();
+            Thread.Sleep(Timeout.Infinite); // until Ctrl+C or kill
             return 0;
         }
         catch (Exception e) when (e is FormatException or System.Net.Sockets.SocketException)

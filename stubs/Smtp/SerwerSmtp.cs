@@ -1,7 +1,7 @@
 // Stand-in for the mail provider's SMTP server (submission with STARTTLS and a login): EHLO, STARTTLS,
 // AUTH LOGIN/PLAIN (any account: it stands in for the provider, it checks nothing), MAIL, RCPT, DATA,
 // RSET, NOOP, QUIT; each message is kept as it came in, one .eml file in the mail folder. Tests start it
-// in-process: using var smtp = SerwerSmtp.Start("smtp.gmail.com", 587, folder, certificateFolder);
+// in-process: using var smtp = new SerwerSmtp("smtp.gmail.com", 587, folder, certificateFolder);
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
@@ -17,7 +17,6 @@ public sealed class SerwerSmtp : IDisposable
     public const string DomyslnyKatalogCertyfikatu = "/tmp/kds-smtp-cert";
 
     readonly TcpListener nasluch;
-    readonly CancellationTokenSource stop = new();
     readonly string nazwa;
     readonly X509Certificate2 certyfikat;
     int licznik;
@@ -29,7 +28,9 @@ public sealed class SerwerSmtp : IDisposable
     /// <summary>The certificate made at start, as PEM: the file the run trusts.</summary>
     public string PlikCertyfikatu { get; }
 
-    SerwerSmtp(string nazwa, int port, string poczta, string katalogCertyfikatu)
+    /// <summary>Makes a certificate for <paramref name="nazwa"/>, writes it to the certificate folder and
+    /// serves SMTP on 127.0.0.1:<paramref name="port"/> until disposed.</summary>
+    public SerwerSmtp(string nazwa, int port, string poczta, string katalogCertyfikatu)
     {
         this.nazwa = nazwa;
         Poczta = Directory.CreateDirectory(poczta).FullName;
@@ -39,34 +40,24 @@ public sealed class SerwerSmtp : IDisposable
         nasluch = new TcpListener(IPAddress.Loopback, port);
         nasluch.Start();
         Port = ((IPEndPoint)nasluch.LocalEndpoint).Port;
-    }
-
-    /// <summary>Makes a certificate for <paramref name="nazwa"/>, writes it to the certificate folder and
-    /// starts listening on 127.0.0.1:<paramref name="port"/>.</summary>
-    public static SerwerSmtp Start(string nazwa, int port, string poczta, string katalogCertyfikatu)
-    {
-        var s = new SerwerSmtp(nazwa, port, poczta, katalogCertyfikatu);
-        _ = s.Akceptuj();
-        return s;
+        _ = Akceptuj();
     }
 
     async Task Akceptuj()
     {
-        while (!stop.IsCancellationRequested)
-        {
-            TcpClient k;
-            try { k = await nasluch.AcceptTcpClientAsync(stop.Token); }
-            catch (Exception) { return; }
-            _ = Task.Run(async () =>
-            {
-                using (k)
-                    try { await Obsluz(k.GetStream()); }
-                    catch (Exception e) when (e is IOException or AuthenticationException or SocketException) { }
-            });
-        }
+        // Ends when Dispose stops the listener.
+        try { while (true) _ = Obsluz(await nasluch.AcceptTcpClientAsync()); }
+        catch (Exception e) when (e is SocketException or ObjectDisposedException) { }
     }
 
-    async Task Obsluz(Stream strumien)
+    async Task Obsluz(TcpClient klient)
+    {
+        using (klient)
+            try { await Sesja(klient.GetStream()); }
+            catch (Exception e) when (e is IOException or AuthenticationException or SocketException) { }
+    }
+
+    async Task Sesja(Stream strumien)
     {
         var (we, wy) = Czytnik(strumien);
         bool tls = false, zalogowany = false, nadawca = false;
@@ -180,9 +171,5 @@ public sealed class SerwerSmtp : IDisposable
     }
 
     /// <summary>Stops listening.</summary>
-    public void Dispose()
-    {
-        stop.Cancel();
-        nasluch.Stop();
-    }
+    public void Dispose() => nasluch.Stop();
 }

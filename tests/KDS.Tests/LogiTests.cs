@@ -75,7 +75,7 @@ public class LogiTests
 
     SerwerSmtp SerwerPoczty()
     {
-        var Smtp = SerwerSmtp.Start("smtp.gmail.com", 587, Poczta, SerwerSmtp.DomyslnyKatalogCertyfikatu);
+        var Smtp = new SerwerSmtp("smtp.gmail.com", 587, Poczta, SerwerSmtp.DomyslnyKatalogCertyfikatu);
         // .NET rereads the trusted roots at most every 5 s: wait until they hold the new certificate.
         using var Certyfikat = X509CertificateLoader.LoadCertificateFromFile(Smtp.PlikCertyfikatu);
         for (int i = 0; i < 70 && !Certyfikat.Verify(); i++) Thread.Sleep(100);
