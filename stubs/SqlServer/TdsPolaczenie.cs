@@ -12,7 +12,7 @@ namespace SqlServerStandIn;
 
 sealed class TdsPolaczenie(TdsServer serwer, Stream siec)
 {
-    const byte Wynik = 0x04, Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
+    internal const byte Wynik = 0x04, Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
     Stream? tls;
     Stream Kanal => tls ?? siec;
     int rozmiarPakietu = 4096;
@@ -323,16 +323,15 @@ sealed class Odpowiedz
 
     public void Done(byte token, int status, int polecenie, long ile)
     {
-        if (token != DoneProcToken) ostatniDone = (int)m.Position + 1;
+        if (token != TdsPolaczenie.DoneProc) ostatniDone = (int)m.Position + 1;
         B(token); U16(status); U16(polecenie); w.Write(ile);
     }
-    const byte DoneProcToken = 0xFE;
 
     /// <summary>End of a batch: the last DONE loses its "more" bit, or a DONE is added.</summary>
     public void Koniec()
     {
         w.Flush();
-        if (ostatniDone < 0) Done(0xFD, 0, 0, 0);
+        if (ostatniDone < 0) Done(TdsPolaczenie.Done, 0, 0, 0);
         else m.GetBuffer()[ostatniDone] &= 0xFE;
     }
 
