@@ -124,7 +124,7 @@ sealed class TdsPolaczenie(TdsServer serwer, Stream siec)
         catch (Exception e) when (e is not IOException)
         {
             var b = e is BladSql bs ? bs : e is PostgresException pe ? Przetlumacz(pe) : new BladSql(50000, e.Message);
-            odp.Komunikat(0xAA, b.Numer, b.Klasa, b.Message);
+            odp.Komunikat(0xAA, b.Numer, 16, b.Message);
             odp.Done(rpc ? DoneProc : Done, 2, 0, 0);
         }
         await Wyslij(Wynik, odp.Bajty());

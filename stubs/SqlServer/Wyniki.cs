@@ -13,10 +13,9 @@ enum TypTds { TinyInt, SmallInt, Int, BigInt, Bit, Decimal, Float, DateTime, NVa
 sealed record Kolumna(string Nazwa, TypTds Typ, byte Skala = 0, bool Max = false);
 
 /// <summary>An error as SQL Server would number it; it goes back to the client as an ERROR token.</summary>
-sealed class BladSql(int numer, string tresc, byte klasa = 16) : Exception(tresc)
+sealed class BladSql(int numer, string tresc) : Exception(tresc)
 {
     public int Numer { get; } = numer;
-    public byte Klasa { get; } = klasa;
 }
 
 sealed class ZbiorWynikow(List<Kolumna> kolumny, List<object?[]> wiersze)
