@@ -110,7 +110,7 @@ sealed class Wsad
 
     readonly Sesja sesja;
     readonly Dictionary<string, Zmienna> zmienne = new(StringComparer.OrdinalIgnoreCase);
-    readonly Dictionary<string, string> nazwy = new(Schemat.Nazwy, StringComparer.OrdinalIgnoreCase);
+    readonly Dictionary<string, string> nazwy = new(StringComparer.OrdinalIgnoreCase);
     List<Token> t = [];
     int i;
     bool koniec;
@@ -348,7 +348,7 @@ sealed class Wsad
                 if (r.RecordsAffected >= 0) Wyniki.Add((long)r.RecordsAffected);
                 return Math.Max(r.RecordsAffected, 0);
             }
-            var z = ZbiorWynikow.Czytaj(r, n => nazwy.TryGetValue(n, out var o) ? o : n, sesja.Tinyint);
+            var z = ZbiorWynikow.Czytaj(r, n => nazwy.TryGetValue(n, out var o) || Schemat.Nazwy.TryGetValue(n, out o) ? o : n, sesja.Tinyint);
             Wyniki.Add(json ? z.JakoJson() : z);
             return z.Wiersze.Count;
         });
