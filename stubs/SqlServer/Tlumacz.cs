@@ -83,6 +83,18 @@ static class Tlumacz
         throw new BladSql(102, "Incorrect syntax: missing ')'.");
     }
 
+    // The index of the first token outside parentheses that jest accepts, else t.Count.
+    public static int Szukaj(List<Token> t, Func<int, bool> jest)
+    {
+        for (int i = 0, gl = 0; i < t.Count; i++)
+        {
+            if (t[i].JestSymbol("(")) gl++;
+            else if (t[i].JestSymbol(")")) gl--;
+            else if (gl == 0 && jest(i)) return i;
+        }
+        return t.Count;
+    }
+
     // Splits tokens at commas outside parentheses.
     public static List<List<Token>> Podziel(List<Token> t)
     {
@@ -124,13 +136,9 @@ static class Tlumacz
                 i = Zamkniecie(wej, i + 1);
             else t.Add(wej[i]);
         }
-        json = false;
-        for (int i = 0, gl = 0; i + 1 < t.Count; i++)
-        {
-            if (t[i].JestSymbol("(")) gl++;
-            else if (t[i].JestSymbol(")")) gl--;
-            else if (gl == 0 && t[i].Jest("FOR") && t[i + 1].Jest("JSON")) { json = true; t.RemoveRange(i, t.Count - i); }
-        }
+        int forJson = Szukaj(t, i => i + 1 < t.Count && t[i].Jest("FOR") && t[i + 1].Jest("JSON"));
+        json = forJson < t.Count;
+        t.RemoveRange(forJson, t.Count - forJson);
         string? limit = null;
         int top = t.Count > 1 && t[0].Jest("SELECT") ? (t[1].Jest("DISTINCT") || t[1].Jest("ALL") ? 2 : 1) : -1;
         if (top > 0 && top < t.Count && t[top].Jest("TOP"))

@@ -319,13 +319,7 @@ sealed class Wsad
         List<string>? cele = null;
         if (tokeny.Count > 2 && tokeny[0].Jest("SELECT") && tokeny[1].Rodzaj == RodzajTokenu.Zmienna && tokeny[2].JestSymbol("="))
         {
-            int from = tokeny.Count, gl = 0;
-            for (int k = 1; k < tokeny.Count && from == tokeny.Count; k++)
-            {
-                if (tokeny[k].JestSymbol("(")) gl++;
-                else if (tokeny[k].JestSymbol(")")) gl--;
-                else if (gl == 0 && tokeny[k].Jest("FROM")) from = k;
-            }
+            int from = Tlumacz.Szukaj(tokeny, k => tokeny[k].Jest("FROM"));
             var pozycje = Tlumacz.Podziel(tokeny[1..from]);
             cele = pozycje.Select(p => p[0].Tekst).ToList();
             var nowe = new List<Token> { tokeny[0] };
