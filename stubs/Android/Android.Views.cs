@@ -139,8 +139,16 @@ namespace Android.Views
         // Nothing is drawn, so padding has no effect.
         public virtual void SetPadding(int left, int top, int right, int bottom) { }
 
-        public T FindViewById<T>(int id) where T : View => id == -1 ? null : (T)Szukaj(id);
-        internal virtual View Szukaj(int id) => Id == id ? this : null;
+        public T FindViewById<T>(int id) where T : View => id == -1 ? null : (T)Drzewo().Select(w => w.widok).FirstOrDefault(v => v.Id == id);
+
+        // This view and those below it, depth first, with their depth; with widoczne, one not visible is left out with all below it.
+        internal IEnumerable<(View widok, int glebokosc)> Drzewo(bool widoczne = false, int glebokosc = 0)
+        {
+            if (widoczne && Visibility != ViewStates.Visible) yield break;
+            yield return (this, glebokosc);
+            for (int i = 0; this is ViewGroup g && i < g.ChildCount; i++)
+                foreach (var w in g.GetChildAt(i).Drzewo(widoczne, glebokosc + 1)) yield return w;
+        }
 
         private EventHandler klik;
 
@@ -163,8 +171,8 @@ namespace Android.Views
         }
 
         // Touch mode: a view takes focus when it is visible, enabled and focusable in touch mode; the window's focused view loses it first.
-        public virtual bool HasFocus => fokus;
-        internal virtual View Skupiony => fokus ? this : null;
+        public virtual bool HasFocus => Skupiony != null;
+        internal View Skupiony => Drzewo().Select(w => w.widok).FirstOrDefault(v => v.fokus);
 
         public bool RequestFocus()
         {
@@ -228,10 +236,6 @@ namespace Android.Views
             foreach (var v in dzieci) v.Parent = null;
             dzieci.Clear();
         }
-
-        public override bool HasFocus => base.HasFocus || dzieci.Any(d => d.HasFocus);
-        internal override View Skupiony => base.Skupiony ?? dzieci.Select(d => d.Skupiony).FirstOrDefault(v => v != null);
-        internal override View Szukaj(int id) => base.Szukaj(id) ?? dzieci.Select(d => d.Szukaj(id)).FirstOrDefault(v => v != null);
 
         public class LayoutParams : Java.Lang.Object
         {

@@ -34,7 +34,7 @@ for (string linia; (linia = Console.ReadLine()) != null;)
             NaWatkuUi(() => { });
             break;
         case "dump":
-            NaWatkuUi(() => Console.Out.Write(string.Concat(Widoczne(Okno()).Select(w => new string(' ', 2 * w.glebokosc) + Opis(w.widok) + "\n"))));
+            NaWatkuUi(() => Console.Out.Write(string.Concat(Widoczne().Select(w => new string(' ', 2 * w.glebokosc) + Opis(w.widok) + "\n"))));
             break;
         case "tap":
             NaWatkuUi(() => Dotknij(reszta));
@@ -77,13 +77,7 @@ static (Activity, Dialog) Gora() => (Activity.Stos.LastOrDefault(), Activity.Sto
 
 static View Okno() => Gora() is var (a, d) ? (d?.Window ?? a?.Window)?.DecorView : null;
 
-static IEnumerable<(View widok, int glebokosc)> Widoczne(View v, int glebokosc = 0)
-{
-    if (v == null || v.Visibility != ViewStates.Visible) yield break;
-    yield return (v, glebokosc);
-    for (int i = 0; v is ViewGroup g && i < g.ChildCount; i++)
-        foreach (var w in Widoczne(g.GetChildAt(i), glebokosc + 1)) yield return w;
-}
+static IEnumerable<(View widok, int glebokosc)> Widoczne() => Okno()?.Drzewo(true) ?? [];
 
 static string Nazwa(int id) => Android.Content.Res.Resources.Nazwa("id", id);
 
@@ -108,7 +102,7 @@ static string Linia(string s) => s?.Replace("\r", "\\r").Replace("\n", "\\n");
 // The first visible view with that id name, else the first with that text.
 static View Znajdz(string co, bool poTekscie)
 {
-    var widoki = Widoczne(Okno()).Select(w => w.widok).ToList();
+    var widoki = Widoczne().Select(w => w.widok).ToList();
     return widoki.FirstOrDefault(v => Nazwa(v.Id) == co) ?? (poTekscie ? widoki.FirstOrDefault(v => v is TextView t && t.Text == co) : null);
 }
 
