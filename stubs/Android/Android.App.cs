@@ -76,12 +76,7 @@ namespace Android.App
         public virtual void SetContentView(int layoutResID) =>
             SetContentView(((LayoutInflater)GetSystemService(LayoutInflaterService)).Inflate(layoutResID, null));
 
-        public virtual void SetContentView(View view)
-        {
-            var dekor = (ViewGroup)Window.DecorView;
-            dekor.RemoveAllViews();
-            dekor.AddView(view);
-        }
+        public virtual void SetContentView(View view) => Window.UstawTresc(view);
 
         public T FindViewById<T>(int id) where T : View => Window.DecorView.FindViewById<T>(id);
 
@@ -144,12 +139,7 @@ namespace Android.App
         public virtual Window Window => okno ??= new PhoneWindow(Context);
         public virtual bool IsShowing { get; private set; }
 
-        public virtual void SetContentView(View view)
-        {
-            var dekor = (ViewGroup)Window.DecorView;
-            dekor.RemoveAllViews();
-            dekor.AddView(view);
-        }
+        public virtual void SetContentView(View view) => Window.UstawTresc(view);
 
         public virtual void SetCancelable(bool flag) => Anulowalny = flag;
         public virtual void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) => sluchaczAnulowania = listener;

@@ -86,6 +86,14 @@ namespace Android.Views
     {
         public abstract View DecorView { get; }
         public abstract void SetBackgroundDrawable(Drawable drawable);
+
+        // The content view replaces what the decor view held.
+        internal void UstawTresc(View tresc)
+        {
+            var dekor = (ViewGroup)DecorView;
+            dekor.RemoveAllViews();
+            dekor.AddView(tresc);
+        }
     }
 
     // The window of an activity or a dialog: its decor view holds the content.
