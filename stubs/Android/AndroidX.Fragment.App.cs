@@ -209,15 +209,16 @@ namespace AndroidX.Fragment.App
         {
             foreach (var (fragment, kontener, tag) in operacje)
             {
-                var usuwane = kontener == -1 ? new List<Fragment> { fragment } : new();
-                foreach (var f in usuwane.Where(menedzer.Dodane.Contains))
+                if (kontener != -1)
                 {
-                    wykonane.Add((f, f.Kontener, f.Tag, false));
-                    menedzer.Usun(f);
+                    menedzer.Dodaj(fragment, kontener, tag);
+                    wykonane.Add((fragment, kontener, tag, true));
                 }
-                if (kontener == -1) continue;
-                menedzer.Dodaj(fragment, kontener, tag);
-                wykonane.Add((fragment, kontener, tag, true));
+                else if (menedzer.Dodane.Contains(fragment))
+                {
+                    wykonane.Add((fragment, fragment.Kontener, fragment.Tag, false));
+                    menedzer.Usun(fragment);
+                }
             }
             if (naStos) menedzer.StosWstecz.Add(this);
         }
