@@ -25,10 +25,21 @@ namespace SelteNex
         public static string OPR_Skrot { get; set; }
         public static string ParametryPodlaczeniaWagi { get; set; }
         public static string KonfiguracjaRachunku { get; set; }
+        private static string konfiguracjaTypowLinijek;
+        private static byte[] typyLinijek = Array.Empty<byte>();
         /// <summary>
-        /// Stany linijek obsługiwane przez ten KDS, np. "3,9".
+        /// Stany linijek obsługiwane przez ten KDS, np. "3,9"; przy zapisie rozbierane na MozliweTypyLinijek.
         /// </summary>
-        public static string KonfiguracjaTypowLinijek { get; set; }
+        public static string KonfiguracjaTypowLinijek
+        {
+            get => konfiguracjaTypowLinijek;
+            set
+            {
+                konfiguracjaTypowLinijek = value;
+                typyLinijek = (value ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
+                    .Select(X => byte.TryParse(X, out byte Stan) ? Stan : (byte)0).Where(X => X > 0).Distinct().OrderBy(X => X).ToArray();
+            }
+        }
         public static int TypRobota { get; set; }
         public static string ParametryRobota { get; set; }
         public static int WielkoscCzcionki { get; set; }
@@ -84,9 +95,7 @@ namespace SelteNex
         /// <summary>
         /// Stany z KonfiguracjaTypowLinijek rosnąco.
         /// </summary>
-        public static byte[] MozliweTypyLinijek() => (KonfiguracjaTypowLinijek ?? string.Empty)
-            .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
-            .Select(X => byte.TryParse(X, out byte Stan) ? Stan : (byte)0).Where(X => X > 0).Distinct().OrderBy(X => X).ToArray();
+        public static byte[] MozliweTypyLinijek() => typyLinijek;
 
         /// <summary>
         /// Linijki w toku mają stan od minimalnego do maksymalnego (bez niego), wykonane co najmniej maksymalny.
