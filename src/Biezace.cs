@@ -87,10 +87,20 @@ namespace SelteNex
         public static string PrinterFontSize_KtoPrzyjalZamowienie { get; set; }
         public static string PrinterFontSize_Linijki { get; set; }
 
-        public static List<KonfiguracjaRachunku> ListaKonfiguracjiRachunku => ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematRachunku();
-        public static List<KonfiguracjaLinijkiRachunku> ListaKonfiguracjaLinijkiRachunku => ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematLinijekRachunku();
+        private static List<KonfiguracjaRachunku> listaKonfiguracjiRachunku;
+        private static List<KonfiguracjaLinijkiRachunku> listaKonfiguracjaLinijkiRachunku;
+        /// <summary>
+        /// Schematy nagłówka i linijki, czytane raz (karta i każda jej linijka wiązana przy każdym odświeżeniu)
+        /// aż do WyczyscListyKonfiguracji, tak jak ObslugaPrefencjiDoZapisuKonfiguracji.ListaKonfiguracjaOgolnej.
+        /// </summary>
+        public static List<KonfiguracjaRachunku> ListaKonfiguracjiRachunku => listaKonfiguracjiRachunku ??= ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematRachunku();
+        public static List<KonfiguracjaLinijkiRachunku> ListaKonfiguracjaLinijkiRachunku => listaKonfiguracjaLinijkiRachunku ??= ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematLinijekRachunku();
 
-        public static void WyczyscListyKonfiguracji() => ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.WyczyscListyKonfiguracji();
+        public static void WyczyscListyKonfiguracji()
+        {
+            (listaKonfiguracjiRachunku, listaKonfiguracjaLinijkiRachunku) = (null, null);
+            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.WyczyscListyKonfiguracji();
+        }
 
         /// <summary>
         /// Stany z KonfiguracjaTypowLinijek rosnąco.

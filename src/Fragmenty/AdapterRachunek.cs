@@ -46,13 +46,14 @@ namespace SelteNex.Fragmenty
         }
 
         /// <summary>
-        /// Zapisuje wszystkie miejsca listy (nagłówka albo linijki).
+        /// Zapisuje wszystkie miejsca listy (nagłówka albo linijki); karty wczytają schemat od nowa.
         /// </summary>
         public void Zapisz()
         {
             foreach (var K in Lista)
                 _ = K is KonfiguracjaRachunku R ? ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.ZapiszSchematRachunku(R)
                     : ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.ZapiszSchematLinijekRachunku((KonfiguracjaLinijkiRachunku)K);
+            Biezace.WyczyscListyKonfiguracji();
         }
 
         /// <summary>

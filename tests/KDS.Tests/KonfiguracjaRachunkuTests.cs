@@ -33,9 +33,11 @@ public class KonfiguracjaRachunkuTests
             Assert.Contains("TOAST: Pomyślnie zapisano schemat nagłówka rachunku", Host.Wyslij("tap btnZatwierdz"));
             Assert.Contains("#naglowek3 \"21\"", Wyslij(Host, "tap btnPodglad", "dump", "back"));
 
-            // A line field, previewed before saving, then saved by leaving the editor.
+            // A line field, previewed before saving (under the header just saved), then saved by leaving the editor.
             Wyslij(Host, "tap Lista", "tap Info. dla kuchni", "tap Brak", "tap Zapisz");
-            Assert.Contains("#pole5 \"Info. dla kuchni\"", Wyslij(Host, "tap btnPodglad", "dump", "back"));
+            var PodgladLinijki = Wyslij(Host, "tap btnPodglad", "dump", "back");
+            Assert.Contains("#pole5 \"Info. dla kuchni\"", PodgladLinijki);
+            Assert.Contains("#naglowek3 \"21\"", PodgladLinijki);
             Assert.Contains("TOAST: Pomyślnie zapisano schemat linijek rachunku", Host.Wyslij("tap Lista"));
 
             Wyslij(Host, "tap textViewWybierzCzcionke", "tap Alex", "type editTextWielkoscCzcionki 18");
