@@ -3,8 +3,8 @@ using Android.Runtime;
 namespace SelteNex.Fragmenty
 {
     /// <summary>
-    /// Wspólna podstawa fragmentów konfiguracji: OnCreateView wywołuje po kolei ZnajdzObiekty,
-    /// WpiszNazwy, Pokoloruj i PodepnijZdarzenia; fragment nadpisuje te, których potrzebuje.
+    /// Wspólna podstawa fragmentów konfiguracji: kroki ZnajdzObiekty, WpiszNazwy, Pokoloruj i PodepnijZdarzenia,
+    /// które każdy fragment woła w swoim OnCreateView; fragment nadpisuje te, których potrzebuje.
     /// </summary>
     public abstract class FragmentBazowy : AndroidX.Fragment.App.Fragment
     {
