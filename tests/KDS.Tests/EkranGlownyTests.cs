@@ -67,7 +67,8 @@ public class EkranGlownyTests
         Assert.DoesNotContain("#linearLayoutGarmazerka", Rachunki);
 
         B.Wykonaj("INSERT INTO DSL_DokumentySprzedazyLinijki (DSL_ID, DSL_Ilosc, DSL_ARTID, DSL_DataZamowienia, DSL_OPRID, DSL_DLSID, DSL_DSRID, DSL_SSPID, DSL_DSNID) VALUES (5, 3, 1, LOCALTIMESTAMP, 1, 3, 2, 1, 1)");
-        Assert.Contains("#pole3 \"3\"", Host.CzekajNa("SOUND: Audio2.mp3"));
+        Host.CzekajNa("SOUND: Audio2.mp3");
+        Assert.Contains("#pole3 \"3\"", Host.Wyslij("dump"));
 
         B.Wykonaj("UPDATE DSL_DokumentySprzedazyLinijki SET DSL_DLSID = 12, DSL_DataStorna = LOCALTIMESTAMP WHERE DSL_ID = 2");
         Host.CzekajNa("SOUND: Audio3.mp3");

@@ -32,7 +32,8 @@ public class WagaTests
 
         Host.Wyslij("tap COFNIJ");
         Assert.Equal(1.000m, Ilosc(B));
-        Assert.DoesNotContain("1.25", Host.CzekajNa("#pole3 \"1\"") + Host.Wyslij("dump"));
+        Host.CzekajNa("#pole3 \"1\"");
+        Assert.DoesNotContain("1.25", Host.Wyslij("dump"));
     }
 
     [Fact]
