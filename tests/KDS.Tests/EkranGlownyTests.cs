@@ -78,4 +78,44 @@ public class EkranGlownyTests
         Assert.DoesNotContain("SOUND", Wykonane);
         Assert.DoesNotContain("\"Pizza Capri\"", Host.Wyslij("dump"));
     }
+
+    // Issue 18: bill 101's set (course 2, beside Zupa) with two standard, one added (50 g) and one removed component;
+    // the switches of the system settings, read at the next start, and one tap on a component selecting the course.
+    [Fact]
+    public void Skladniki_PodLinijka_PrzelacznikiPoRestarcie_DotkniecieZaznaczaKolejnosc()
+    {
+        using var B = new Baza();
+        B.Wykonaj(Dane + """
+            INSERT INTO JEM_JednostkiMiary (JEM_ID, JEM_Nazwa) VALUES (1, 'g');
+            INSERT INTO ART_Artykuly (ART_ID, ART_Nazwa, ART_JEMIDSprzedazy) VALUES (5, 'Zestaw obiadowy', NULL), (6, 'Rosół', NULL), (7, 'Kotlet', NULL), (8, 'Ser', 1), (9, 'Cebula', NULL);
+            INSERT INTO AXK_ArtXKat (AXK_ID, AXK_ARTID, AXK_KATID) SELECT a, a, 1 FROM generate_series(5, 9) a;
+            UPDATE DSL_DokumentySprzedazyLinijki SET DSL_KolejnoscPodawania = 2 WHERE DSL_ID = 2;
+            INSERT INTO DSL_DokumentySprzedazyLinijki (DSL_ID, DSL_DSLIDPowiazana, DSL_DLTID, DSL_Zawartosc, DSL_ARTID, DSL_KolejnoscPodawania, DSL_Ilosc, DSL_DataZamowienia, DSL_OPRID, DSL_DLSID, DSL_DSRID, DSL_SSPID, DSL_DSNID)
+                SELECT i, p, t, z, a, 2, 1, LOCALTIMESTAMP, 1, 3, 1, 1, 1 FROM (VALUES (6, NULL, 7, 1, 5), (7, 6, 4, 1, 6), (8, 6, 4, 1, 7), (9, 6, 5, 50, 8), (10, 6, 6, 1, 9)) AS t (i, p, t, z, a);
+            """);
+        Ustawienia(B);
+        using (var Host = new Host(Application.KatalogDanych))
+        {
+            Host.CzekajNa("Cebula");
+            var Karta = Host.Wyslij("dump");
+            foreach (var Tekst in new[] { "\"Zestaw obiadowy\"", "\"1 x Rosół\"", "\"1 x Kotlet\"", "\"+ 1 x Ser\"", "\"- 1 x Cebula\"" })
+                Assert.Contains(Tekst, Karta);
+            Host.Menu("1234");
+            Host.Wyslij("tap Konfiguracja Systemu");
+            foreach (var Przelacznik in new[] { "CzyPokazywacTylkoZmienione", "CzyPokazywacZawartoscSkladnika", "CzyZaznaczacCalaKolejnosc" })
+                Host.Wyslij("tap SwitchCompat_" + Przelacznik);
+        }
+
+        using (var Host = new Host(Application.KatalogDanych))
+        {
+            Host.CzekajNa("Cebula");
+            var Karta = Host.Wyslij("dump");
+            Assert.Contains("\"+ 1 x Ser 50 g\"", Karta);
+            Assert.Contains("\"- 1 x Cebula\"", Karta);
+            Assert.DoesNotContain("Rosół", Karta);
+            Host.Wyslij("tap + 1 x Ser 50 g");
+            Host.Wyslij("tap ZATWIERDZ");
+            Assert.Equal("3,9,9", string.Join(",", new[] { 1, 2, 6 }.Select(i => B.Wartosc("SELECT DSL_DLSID FROM DSL_DokumentySprzedazyLinijki WHERE DSL_ID = $1", (long)i))));
+        }
+    }
 }
