@@ -115,7 +115,7 @@ public class EkranGlownyTests
             Assert.DoesNotContain("Rosół", Karta);
             Host.Wyslij("tap + 1 x Ser 50 g");
             Host.Wyslij("tap ZATWIERDZ");
-            Assert.Equal("3,9,9", string.Join(",", new[] { 1, 2, 6 }.Select(i => B.Wartosc("SELECT DSL_DLSID FROM DSL_DokumentySprzedazyLinijki WHERE DSL_ID = $1", (long)i))));
+            Assert.Equal("3,9,9", OperacjeTests.Stany(B, 1, 2, 6));
         }
     }
 }

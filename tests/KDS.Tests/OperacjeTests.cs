@@ -25,7 +25,10 @@ public class OperacjeTests
         INSERT INTO REL_RecepturyLinijki (REL_RENID, REL_ARTID, REL_Ilosc) VALUES (1, 10, 0.4), (1, 11, 0.3);
         """;
 
-    private static string Stany(Baza B) => string.Join(",", new[] { 1, 2, 3, 5 }.Select(i => B.Wartosc("SELECT DSL_DLSID FROM DSL_DokumentySprzedazyLinijki WHERE DSL_ID = $1", (long)i)));
+    private static string Stany(Baza B) => Stany(B, 1, 2, 3, 5);
+
+    // The states of the lines given, in that order, joined with ",".
+    internal static string Stany(Baza B, params int[] Id) => string.Join(",", Id.Select(i => B.Wartosc("SELECT DSL_DLSID FROM DSL_DokumentySprzedazyLinijki WHERE DSL_ID = $1", (long)i)));
 
     // The tint of a line's row (the selection's highlight) from a dump, "" without one.
     private static string Podswietlenie(string Zrzut, string Artykul)
