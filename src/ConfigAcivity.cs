@@ -516,19 +516,14 @@ namespace SelteNex
                     case "LEWO":
                         // Preview goes to whichever receipt editor is present, looked up by
                         // fragment tag. The single-line editor wins when both exist.
+                        // The editor found stays shown, so it is used and not disposed.
                         if (SupportFragmentManager.FindFragmentByTag("RACHUNEKEDYCJA") is fRachunek rach1)
                         {
-                            using (rach1)
-                            {
-                                rach1?.Podejrzyj();
-                            }
+                            rach1?.Podejrzyj();
                         }
                         else if (SupportFragmentManager.FindFragmentByTag("RACHUNEKLISTAEDYCJA") is fLinijkiRachunku rach2)
                         {
-                            using (rach2)
-                            {
-                                rach2?.Podejrzyj();
-                            }
+                            rach2?.Podejrzyj();
                         }
                         break;
                     case "PRAWO":
@@ -598,10 +593,7 @@ namespace SelteNex
                         // preview.
                         if (SupportFragmentManager.FindFragmentByTag("RACHUNEKEDYCJA") is fRachunek rach3)
                         {
-                            using (rach3)
-                            {
-                                rach3?.Zapisz();
-                            }
+                            rach3?.Zapisz();
                         }
                         else if (SupportFragmentManager.FindFragmentByTag("RACHUNEKLISTAEDYCJA") is fLinijkiRachunku rach4)
                         {

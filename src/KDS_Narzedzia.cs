@@ -76,8 +76,8 @@ public static class KDS_Narzedzia
     }
 
     /// <summary>
-    /// The "C2" format follows the current culture's currency symbol and placement. Prefixing "0"
-    /// for amounts between -1 and 1 is applied to that whole formatted text.
+    /// The "C2" format follows the current culture's currency symbol and placement. The "0" for
+    /// amounts between -1 and 1 is prefixed only when that text lacks it before the decimal separator.
     /// </summary>
     public static string KwotaDecimalToString(decimal Kwota)
     {
@@ -91,7 +91,7 @@ public static class KDS_Narzedzia
         {
             tenstr = Kwota.ToString("C2");
         }
-        if (Kwota < 1 && Kwota > -1)
+        if (Kwota < 1 && Kwota > -1 && !tenstr.Contains("0" + System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator))
         {
             tenstr = "0" + tenstr;
         }

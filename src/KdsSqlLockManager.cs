@@ -115,7 +115,8 @@ namespace SelteNex
             try
             {
                 // Sleeps check for cancellation every 200 ms, so the worker normally ends well
-                // within 5 s unless a SQL command is still running.
+                // within 5 s unless a SQL command is still running; one that runs longer cleans
+                // up after itself when it ends.
                 if (t != null && t.IsAlive)
                     t.Join(TimeSpan.FromSeconds(5));
             }
@@ -189,6 +190,17 @@ namespace SelteNex
                     // ostatnia obrona: w pętli nie dopuszczamy do wyjątku poza loop
                     DisposeConnection_NoThrow();
                     SleepInterruptible(_reconnectDelay, ct);
+                }
+            }
+
+            // A worker that outlived Stop's join closes what it opened or acquired after Stop.
+            lock (_gate)
+            {
+                if (_worker == null)
+                {
+                    DisposeConnection_NoThrow();
+                    AcquiredResource = null;
+                    AcquiredIndex = null;
                 }
             }
         }

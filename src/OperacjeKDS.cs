@@ -410,20 +410,23 @@ public static class OperacjeKDS
 
                         //KONIEC WYSYŁANIE WIADOMOŚCI DO KELNERA
 
-                        foreach (long R in DSR_ListaDoOdswierzenia)
-                        {
-                            ViewHolderRachunekGlowny VR = Biezace.PodajViewHolderRachunku(R, out Rachunek RA);
-                            if (VR != null)
+                        // The bills and their lines change under LockRachunki, which the worker
+                        // thread takes to read them.
+                        lock (Biezace.LockRachunki)
+                            foreach (long R in DSR_ListaDoOdswierzenia)
                             {
-                                VR.ZmienStatusy(StareStany);
-                                // A bill with no lines left after its statuses are refreshed is
-                                // dropped from the current bill list.
-                                if (RA.Linijki.Count == 0)
+                                ViewHolderRachunekGlowny VR = Biezace.PodajViewHolderRachunku(R, out Rachunek RA);
+                                if (VR != null)
                                 {
-                                    Biezace.Rachunki.Remove(RA);
+                                    VR.ZmienStatusy(StareStany);
+                                    // A bill with no lines left after its statuses are refreshed is
+                                    // dropped from the current bill list.
+                                    if (RA.Linijki.Count == 0)
+                                    {
+                                        Biezace.Rachunki.Remove(RA);
+                                    }
                                 }
                             }
-                        }
 
                         if (DSR_ListaDoOdswierzenia.Count > 0)
                         {
@@ -433,8 +436,8 @@ public static class OperacjeKDS
                                 Biezace.EkranGlowny.ReakcjaNaAktualizacjeDanych(false);
                         }
                         // This waits synchronously on the adapter update while the selection lock
-                        // is still held. It runs even when no line changed.
-                        _ = Biezace.EkranGlowny.ObiektAdapteraSuma.ZmienDane(Biezace.ListaSumaPomocnicza()).Result;
+                        // is still held. It runs even when no line changed, when the main screen is set.
+                        _ = Biezace.EkranGlowny?.ObiektAdapteraSuma.ZmienDane(Biezace.ListaSumaPomocnicza()).Result;
                     }
                     break;
             }

@@ -45,9 +45,9 @@ namespace SelteNex
         }
         // Language=English makes the server format dates and messages in English for this session.
         // PrzesunSemafor sends its date as a literal string, so the session language matters
-        // there. Values are inserted without escaping, so a semicolon inside any of them changes
-        // the meaning of the string.
-        SQLDostep.connectionString = string.Format("Server={0};Database={1};User Id={2};Password={3};Encrypt=True;TrustServerCertificate=True;Language=English;Application Name=SelteNex;", (object) myServerName, (object) myDataBase, (object) myUsername, (object) myPassword);
+        // there. The builder quotes the values, so a semicolon inside any of them stays part of it.
+        SQLDostep.connectionString = new SqlConnectionStringBuilder() { DataSource = myServerName, InitialCatalog = myDataBase, UserID = myUsername, Password = myPassword,
+          Encrypt = true, TrustServerCertificate = true, CurrentLanguage = "English", ApplicationName = "SelteNex" }.ConnectionString;
         return true;
       }
       catch (Exception ex)
@@ -580,8 +580,8 @@ namespace SelteNex
     {
       if (string.IsNullOrEmpty(SQLDostep.connectionString))
         return (System.Data.DataSet) null;
-      // One DataSet is kept across attempts, so a partial Fill from a failed attempt may stay in
-      // it when a later attempt or the final return hands it back.
+      // One DataSet is kept across attempts and emptied before each Fill, so a retry does not add
+      // to the rows of a failed attempt; the final return hands back what the last attempt read.
       System.Data.DataSet dataSet1 = new System.Data.DataSet();
       for (int index = 3; index > 0; --index)
       {
@@ -605,6 +605,7 @@ namespace SelteNex
               using (SqlDataAdapter selectCommand = new SqlDataAdapter(p_strKomenda, dbConnection))
               {
                 SQLDostep.DodajParametry(selectCommand.SelectCommand, p_parametry);
+                dataSet1.Reset();
                 selectCommand.Fill(dataSet1);
                 return dataSet1;
               }

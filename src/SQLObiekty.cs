@@ -101,7 +101,7 @@ namespace SelteNex
 		/// </summary>
 		/// <param name="DSL_ID">ID dokumentu linijki</param>
 		/// <param name="STA_ID">ID stanowiska</param>
-		/// <param name="OPR_ID">ID operatora (dla wagi 1)</param>
+		/// <param name="OPR_ID">ID operatora</param>
 		/// <param name="Waga">nowa waga</param>
 		public static int DSL_ZmienWage(long DSL_ID, int STA_ID, int OPR_ID, decimal Waga)
 		{
@@ -110,7 +110,7 @@ namespace SelteNex
 				var parametry = new[] {
 						new SqlParameter("@p_biDSL_ID", System.Data.SqlDbType.BigInt) {Value=DSL_ID },
 						new SqlParameter("@p_iSTA_ID", System.Data.SqlDbType.Int) {Value=STA_ID },
-						new SqlParameter("@p_iOPR_ID", System.Data.SqlDbType.Int) {Value=1 },
+						new SqlParameter("@p_iOPR_ID", System.Data.SqlDbType.Int) {Value=OPR_ID },
 						new SqlParameter("@p_decNowaIlosc", System.Data.SqlDbType.Decimal) {Value=Waga },
 						new SqlParameter("@RETURN_VALUE", System.Data.SqlDbType.Int) {Direction =ParameterDirection.ReturnValue }
 							};

@@ -169,8 +169,13 @@ namespace SelteNex
                 {
                     SQLObiekty.ZaktualizujRachunki(RachunkiListaNaPoczatek);
 
-                    var IDLinijek_Koniec = Biezace.Rachunki.SelectMany(r => r.Linijki).Select(l => l.DSL_ID).Distinct().ToList();
-                    var IDRachunkow_Koniec = Biezace.Rachunki.Select(X => X.DSR_ID).Distinct().ToList();
+                    List<long> IDLinijek_Koniec;
+                    List<long> IDRachunkow_Koniec;
+                    lock (Biezace.LockRachunki)
+                    {
+                        IDLinijek_Koniec = Biezace.Rachunki.SelectMany(r => r.Linijki).Select(l => l.DSL_ID).Distinct().ToList();
+                        IDRachunkow_Koniec = Biezace.Rachunki.Select(X => X.DSR_ID).Distinct().ToList();
+                    }
 
                     // Added means IDs present now but not before; cancellation means IDs that
                     // vanished, at either order or line level.
@@ -309,14 +314,15 @@ namespace SelteNex
                         _waitHandle.WaitOne(2500);
                     }
 
-                    // Recolours orders by age every 50 s when no sync has reset the timer; this
-                    // walks Rachunki without LockRachunki.
+                    // Recolours orders by age every 50 s when no sync has reset the timer, under
+                    // LockRachunki.
                     if (DateTime.Now.Subtract(OstatniaZmianaKoloru).TotalSeconds > 50)
                     {
-                        foreach (var rachunek in Biezace.Rachunki)
-                        {
-                            ObslugaKoloru.UstawKolorRachunkuFull(rachunek);
-                        }
+                        lock (Biezace.LockRachunki)
+                            foreach (var rachunek in Biezace.Rachunki)
+                            {
+                                ObslugaKoloru.UstawKolorRachunkuFull(rachunek);
+                            }
                         OstatniaZmianaKoloru = DateTime.Now;
                     }
 

@@ -64,7 +64,11 @@ namespace SelteNex.Fragmenty
         #endregion
 
         #region Pole_NaTablety
-        public nint Handle => 0;
+        /// <summary>
+        /// The fragment's own peer handle, so that passing it as the cancel listener hands the Java
+        /// side this fragment.
+        /// </summary>
+        public new nint Handle => base.Handle;
         #endregion
         #region Pole_Właściwości
         private AndroidX.Fragment.App.FragmentManager FragmentManagerAktywnosci { get => this.Activity?.SupportFragmentManager; }

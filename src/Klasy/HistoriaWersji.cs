@@ -12,11 +12,9 @@ namespace SelteNex.Klasy
         public DateTime Data { get; set; }
 
         /// <summary>
-        /// This is declared without override, so it hides object.ToString. The pipe format is
-        /// produced only when the call is made through a HistoriaWersji reference. Seconds are
-        /// dropped, so a round trip loses them.
+        /// Seconds are dropped, so a round trip loses them.
         /// </summary>
-        public string ToString()
+        public override string ToString()
         {
             return Wersja + "|" + Data.ToString("yyyy.MM.dd HH:mm");
         }
@@ -30,10 +28,6 @@ namespace SelteNex.Klasy
             // So does an empty string, which splits into one part.
             if (parts.Length != 2) return false;
 
-            // Wersja is set before the date is checked. A false result can therefore leave the new
-            // version next to the old date.
-            Wersja = parts[0];
-
             // TryParse uses the current culture, so whether the "yyyy.MM.dd" form written above is
             // read back depends on the device settings.
             if (!DateTime.TryParse(parts[1], out DateTime d))
@@ -42,6 +36,8 @@ namespace SelteNex.Klasy
             }
             else
             {
+                // Wersja is set only with its date, so a false result leaves both as they were.
+                Wersja = parts[0];
                 Data = d;
             }
 

@@ -169,13 +169,15 @@ namespace SelteNex.NowePobieranie
             czyNowe = false;
             czyByloCokolwiek = false;
             long ts;
+            HashSet<long> dsnCopy;
             lock (_stateLock)
             {
                 ts = DSR_TS;
+                // The DSN ids are copied under the lock, as for lines, so the query works on a
+                // stable set.
+                dsnCopy = DSNID.ToHashSet();
             }
-            // The DSN set is passed to the query without copying and is read outside the lock, so
-            // a concurrent PobierzDSN can change it during the call.
-            using var ds = SQLDostep.NS_DSR(ts, DSNID);
+            using var ds = SQLDostep.NS_DSR(ts, dsnCopy);
             if (!TryGetFirstTable(ds, out var t) || t == null) return false;
             lock (_stateLock)
             {
@@ -236,10 +238,10 @@ namespace SelteNex.NowePobieranie
             {
                 ssgIdsCopy = _ssgIds.ToList();
                 lastCache = DSNID.ToHashSet();
-                // DSNID is cleared before the per-group queries and refilled one id at a time, so
-                // until this method returns other threads can see a partial set.
-                DSNID.Clear();
             }
+            // The per-group queries fill a new set, which replaces DSNID at once below, so other
+            // threads never see a partial set.
+            HashSet<long> noweDsn = new();
             // ODCZYT TYLKO NIETERAZNIEISTNIEJĄCYCH WPISÓW
             foreach (var id in ssgIdsCopy)
             {
@@ -248,18 +250,15 @@ namespace SelteNex.NowePobieranie
                 long v = SQLDostep.NS_DSNDlaSSG(id);
                 if (v > 0)
                 {
-                    lock (_stateLock)
-                    {
-                        if (!DSNID.Contains(v)) DSNID.Add(v);
-                    }
+                    noweDsn.Add(v);
                 }
             }
-            HashSet<long> noweDsn;
             bool doOdczytu;
             lock (_stateLock)
             {
+                DSNID.Clear();
+                DSNID.UnionWith(noweDsn);
                 doOdczytu = DSNID.Count > 0;
-                noweDsn = DSNID.ToHashSet();
             }
             // Bills and lines are pruned only when some earlier DSN disappeared; a purely added
             // DSN leaves the cache as it is and the next incremental read fills it.

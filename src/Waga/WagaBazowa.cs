@@ -113,7 +113,7 @@ namespace SelteNex.Waga
                     manager.RequestPermission(driver.Device, pendingIntent);
                     ComunicatError = "No permission to connect with device.";
                     ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LOG(new LOG() { Czas = DateTime.Now, Kontent = ComunicatError, Typ = EnumTypLog.Exception }, null, "DeviceConnectionStruct FindDevice");
-                    return new DeviceConnectionStruct(null, null, string.Empty);
+                    return new DeviceConnectionStruct(null, null, ComunicatError);
                 }
               
                 ComunicatError = "Could not create connection with device.";
