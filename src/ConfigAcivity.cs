@@ -149,6 +149,18 @@ namespace SelteNex
             
         }
 
+        /// <summary>
+        /// Back with no editor step to undo asks what Wyjdź asks: the worker thread stopped in
+        /// OnCreate runs again only after the app's restart.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            if (SupportFragmentManager.BackStackEntryCount > 0)
+                base.OnBackPressed();
+            else
+                Pokliknieciu(BtnWyjdz);
+        }
+
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);

@@ -47,6 +47,8 @@ public static class OperacjeKDS
             LogiDoPrzeslania += $"{n}" + "\n";
         }
 
+        // The settings are read anew, with what the settings screen has written since they were read.
+        ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.WyczyscListyKonfiguracji();
         foreach (KonfiguracjaLinijka X in ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.ListaKonfiguracjaOgolnej)
         {
             // For an id with no enum name, Enum.GetName returns null, and the interpolation prints

@@ -147,6 +147,8 @@ namespace SelteNex
     {
       if (!SQLDostep.CzyMoznaZapisacKonfiguracjeWBazie())
         return false;
+      // The settings are read anew, with what the settings screen has written since they were read.
+      ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.WyczyscListyKonfiguracji();
       string str1 = string.Empty;
       // The data of the general line with Id 13 becomes the first argument for every saved row. If
       // no such line exists, the key stays an empty string. When several match, the last one wins.
@@ -678,6 +680,18 @@ namespace SelteNex
                 using (SqlCommand sqlCommand = new SqlCommand(p_strKomenda, dbConnection))
                 {
                   SQLDostep.DodajParametry(sqlCommand, p_parametry);
+                  // The server splits a long FOR JSON text over rows of 2033 characters, which are
+                  // joined back here; any other query gives its first value.
+                  if (p_strKomenda.Contains("FOR JSON"))
+                  {
+                    System.Text.StringBuilder json = new System.Text.StringBuilder();
+                    using (SqlDataReader reader = sqlCommand.ExecuteReader())
+                    {
+                      while (reader.Read())
+                        json.Append(reader.GetString(0));
+                    }
+                    return json.ToString();
+                  }
                   object obj = sqlCommand.ExecuteScalar();
                   // A DBNull result gives an empty string through ToString, the same as no row.
                   // Callers cannot tell NULL from missing.

@@ -259,6 +259,13 @@ namespace SelteNex.NowePobieranie
                 DSNID.Clear();
                 DSNID.UnionWith(noweDsn);
                 doOdczytu = DSNID.Count > 0;
+                // A DSN new to the set (a new shift, or one back after a failed read that pruned its
+                // rows) may hold rows under the watermarks, so bills and lines are read from the start.
+                if (noweDsn.Except(lastCache).Any())
+                {
+                    DSR_TS = 0;
+                    DSL_TS = 0;
+                }
             }
             // Bills and lines are pruned only when some earlier DSN disappeared; a purely added
             // DSN leaves the cache as it is and the next incremental read fills it.

@@ -107,6 +107,8 @@ namespace AndroidX.Fragment.App
         // The last added fragment with that tag, as Android.
         public virtual Fragment FindFragmentByTag(string tag) => tag == null ? null : Dodane.LastOrDefault(f => f.Tag == tag);
 
+        public virtual int BackStackEntryCount => StosWstecz.Count;
+
         public virtual void RegisterFragmentLifecycleCallbacks(FragmentLifecycleCallbacks cb, bool recursive) => obserwatorzy.Add((cb, recursive));
 
         // Undoes the last back stack entry (only if it added that fragment, when one is given).

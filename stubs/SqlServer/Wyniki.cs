@@ -62,8 +62,8 @@ sealed class ZbiorWynikow(List<Kolumna> kolumny, List<object?[]> wiersze)
         return new ZbiorWynikow(kolumny, wiersze);
     }
 
-    /// <summary>FOR JSON AUTO: an array of objects named by the columns, NULLs left out, in one row
-    /// (none for no rows).</summary>
+    /// <summary>FOR JSON AUTO: an array of objects named by the columns, NULLs left out, in rows of
+    /// 2033 characters as SQL Server sends it (none for no rows).</summary>
     public ZbiorWynikow JakoJson()
     {
         var wiersze = new List<object?[]>();
@@ -95,9 +95,10 @@ sealed class ZbiorWynikow(List<Kolumna> kolumny, List<object?[]> wiersze)
                 }
                 j.WriteEndArray();
             }
-            wiersze.Add([System.Text.Encoding.UTF8.GetString(m.ToArray())]);
+            var tekst = System.Text.Encoding.UTF8.GetString(m.ToArray());
+            for (int i = 0; i < tekst.Length; i += 2033)
+                wiersze.Add([tekst.Substring(i, Math.Min(2033, tekst.Length - i))]);
         }
-        bool max = wiersze.Count > 0 && ((string)wiersze[0][0]!).Length > 4000;
-        return new ZbiorWynikow([new Kolumna("JSON_F52E2B61-18A1-11d1-B105-00805F49916B", TypTds.NVarChar, 0, max)], wiersze);
+        return new ZbiorWynikow([new Kolumna("JSON_F52E2B61-18A1-11d1-B105-00805F49916B", TypTds.NVarChar)], wiersze);
     }
 }

@@ -84,6 +84,15 @@ public class BazaDanychTests : IDisposable
         var Po = Bufor.GetListaDSL().ToDictionary(X => X.DSL_ID);
         Assert.Equal(3m, Po[100].DSL_Ilosc);
         Assert.All(Linie.Where(X => X.DSL_ID != 100), X => Assert.Same(X, Po[X.DSL_ID]));
+
+        // The shift lost to one failed read and back: all its bills and lines are read again, not only the line changed meanwhile.
+        SQLDostep.CreateConnectionString(B.Adres, B.Nazwa, Baza.Login, "inne");
+        Assert.False(Bufor.PobierzDSN());
+        SQLDostep.CreateConnectionString(B.Adres, B.Nazwa, Baza.Login, Baza.Haslo);
+        B.Wykonaj("UPDATE DSL_DokumentySprzedazyLinijki SET DSL_Ilosc = 2 WHERE DSL_ID = 103");
+        Assert.True(Bufor.PobierzDSN() && Bufor.PobierzDSR(out _, out _) && Bufor.PobierzDSL(out _, out _));
+        Assert.Equal(new long[] { 10, 11 }, Bufor.GetListaDSR().Select(X => X.DSR_ID).Order());
+        Assert.Equal(new long[] { 100, 101, 102, 103, 104 }, Bufor.GetListaDSL().Select(X => X.DSL_ID).Order());
     }
 
     [Fact]

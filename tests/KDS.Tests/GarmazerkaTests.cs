@@ -12,7 +12,12 @@ public class GarmazerkaTests
     public void Garmazerka_StanyZBazy_IloscUstawionaZListy()
     {
         using var B = new Baza();
-        B.Wykonaj(EkranGlownyTests.Dane + "INSERT INTO SXA_StanyArtykulow (SXA_STAID, SXA_ARTID, SXA_Ilosc) VALUES (1, 3, 12), (1, 2, 3.5);");
+        // Forty more articles make the list's JSON longer than the 2033 characters of one row.
+        B.Wykonaj(EkranGlownyTests.Dane + """
+            INSERT INTO SXA_StanyArtykulow (SXA_STAID, SXA_ARTID, SXA_Ilosc) VALUES (1, 3, 12), (1, 2, 3.5);
+            INSERT INTO ART_Artykuly (ART_ID, ART_Nazwa) SELECT g, 'Sałatka ' || g FROM generate_series(10, 49) g;
+            INSERT INTO SXA_StanyArtykulow (SXA_STAID, SXA_ARTID, SXA_Ilosc) SELECT 1, g, 1 FROM generate_series(10, 49) g;
+            """);
         EkranGlownyTests.Ustawienia(B, (EnumDefinicjaLinijkiKonfiguracji.CzyWyswietlacGarmazerke, "true"));
         string Ilosc() => B.Wartosc("SELECT SXA_Ilosc::text FROM SXA_StanyArtykulow WHERE SXA_ARTID = 3").ToString();
 

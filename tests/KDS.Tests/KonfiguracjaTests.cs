@@ -42,6 +42,11 @@ public class KonfiguracjaTests
                 Otwarty = Widok;
             }
 
+            // The clock switch turned on, and Back asking what Wyjdź asks.
+            Host.Wyslij("tap Konfiguracja Systemu");
+            Host.Wyslij("tap SwitchCompat_CzyPokazywacZegar");
+            Assert.Contains("Czy na pewno chcesz wyjść z konfiguracji?", Host.Wyslij("back") + Host.Wyslij("dump"));
+            Host.Wyslij("tap Nie");
             Assert.Contains("Czy na pewno chcesz wyjść z konfiguracji?", Host.Wyslij("tap Wyjdź") + Host.Wyslij("dump"));
             Host.Wyslij("tap Nie");
             Assert.Contains("#btnWyjdz", Host.Wyslij("dump"));
@@ -51,6 +56,7 @@ public class KonfiguracjaTests
             Assert.Equal(0, Host.Koniec());
         }
         Assert.NotEqual("0", ZapisaneWBazie());
+        Assert.Equal("true", B.Wartosc("SELECT PKD_Wartosc FROM PKD_KonfiguracjeKDS WHERE PKD_Parametr = 'CzyPokazywacZegar'"));
 
         // The import screen of a new tablet lists the configuration under the station's PSZ name and takes it.
         using (var Nowy = new Host(Directory.CreateTempSubdirectory().FullName))

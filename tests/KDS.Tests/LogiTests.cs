@@ -28,6 +28,8 @@ public class LogiTests
         using var Host = new Host(Application.KatalogDanych);
         Host.CzekajNa("\"101\"");
         Host.Menu("1234");
+        Host.Wyslij("tap Konfiguracja Systemu");
+        Host.Wyslij("tap SwitchCompat_CzyPokazywacZegar");
 
         Assert.Contains("Czy chcesz wysłać logi?", Host.Wyslij("tap Wyślij logi") + Host.Wyslij("dump"));
         Host.Wyslij("tap Nie");
@@ -37,7 +39,7 @@ public class LogiTests
         // Wiadomosc takes the folder's only message: "Nie" sent none.
         string List = Wiadomosc();
         Assert.Contains("Subject: LOGI KDS: Bistro Capri", List);
-        foreach (string Tekst in new[] { "WERSJA KDS 1", "2025.10", "Microsoft SQL Server 16.0", "DomyslnyKolorRachunku : #c0e43c", "\"DefinicjaRachunku\":\"NumerZamowienia\"", "\"DefinicjaLinijki\":\"NazwaArtykulu\"", "brak stolika 7" })
+        foreach (string Tekst in new[] { "WERSJA KDS 1", "2025.10", "Microsoft SQL Server 16.0", "DomyslnyKolorRachunku : #c0e43c", "CzyPokazywacZegar : true", "\"DefinicjaRachunku\":\"NumerZamowienia\"", "\"DefinicjaLinijki\":\"NazwaArtykulu\"", "brak stolika 7" })
             Assert.Contains(Tekst, List);
     }
 
