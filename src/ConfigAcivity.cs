@@ -139,8 +139,10 @@ namespace SelteNex
             catch (Exception ex)
             {
                 // The logger itself may throw. Its failure is swallowed so the error handler
-                // cannot raise a second exception out of async void.
+                // cannot raise a second exception out of async void. A failed exit save takes the
+                // non-cancelable closing dialog down, so the settings can be used again.
                 try { ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LOG(new LOG() { Kontent = "Błąd w OnDialogYesClick" }, ex, "ConfigActivity.OnDialogYesClick()"); } catch { }
+                RunOnUiThread(() => { try { _closingDialog?.Dismiss(); } catch { } });
             }
         }
 

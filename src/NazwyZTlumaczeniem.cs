@@ -902,7 +902,7 @@ namespace SelteNex
                         case TrzeciKolorRachunku:
                             return "اللون الثالث للفاتورة";
                         case PoCzasieOdDodaniaRachunku:
-                            return "وقت المسطرة (دقيقة)";
+                            return "منذ إضافة الفاتورة";
                         case DoWydaniaRachunku:
                             return "جاهز لتسليم الطلب";
                         case KolorPodswietleniaLinijki:

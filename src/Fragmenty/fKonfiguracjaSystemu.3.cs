@@ -263,10 +263,8 @@ namespace SelteNex.Fragmenty
                     // Un-highlighting also drops focus from the inline edit fields, so no numeric
                     // editor stays open for an option that is no longer selected.
                     ListatViewEdit.ForEach(X => { X.ClearFocus(); });
-                    // Only in the high contrast theme does a second tap on a highlighted option
-                    // clear the highlight and skip opening its editor. In the other theme
-                    // CzyUkrywacKlawiature stays true, so the editor opens on every tap, including
-                    // the one that removes the highlight.
+                    // A second tap on a highlighted option clears the highlight and skips opening
+                    // its editor, in either theme.
                     CzyUkrywacKlawiature = false;
                 }
 
@@ -293,6 +291,8 @@ namespace SelteNex.Fragmenty
                     Klikniety.BackgroundTintList = Pomocnicza.KolorTlaAplikacji;
                     Klikniety.SetTextColor(Pomocnicza.KolorFontuMenuDolnego);
                     Klikniety.CompoundDrawableTintList = Pomocnicza.KolorIkonySpinnera;
+                    ListatViewEdit.ForEach(X => { X.ClearFocus(); });
+                    CzyUkrywacKlawiature = false;
                 }
 
                 // The other theme resets the remaining options to the application background

@@ -143,6 +143,7 @@ namespace SelteNex.Fragmenty
                     break;
             }
 
+            ListaSwitchy.Clear();
             ListaSwitchy.Add(ImageView_Switch1);
             ListaSwitchy.Add(ImageView_Switch2);
             ListaSwitchy.Add(ImageView_Switch3);

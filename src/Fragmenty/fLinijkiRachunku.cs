@@ -153,6 +153,7 @@ namespace SelteNex.Fragmenty
 
         public new void Dispose()
         {
+            base.Dispose();
         }
     }
 }

@@ -792,6 +792,7 @@ namespace SelteNex.Fragmenty
 
         public new void Dispose()
         {
+            base.Dispose();
         }
 
     }

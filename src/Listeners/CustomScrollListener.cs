@@ -9,10 +9,10 @@ namespace SelteNex.Listeners
         public override void OnScrolled(RecyclerView recyclerView, int dx, int dy)
         {
             base.OnScrolled(recyclerView, dx, dy);
-            // Called on every scroll callback, including the one RecyclerView sends with dx and dy
-            // both 0 after a layout pass. So a list refreshed without any touch also resets the
-            // last-activity time.
-            Biezace.ZmienCzasOstatnieKlikniecie();
+            // The callback RecyclerView sends with dx and dy both 0 after a layout pass is no
+            // scroll, so a list refreshed without any touch leaves the last-activity time.
+            if (dx != 0 || dy != 0)
+                Biezace.ZmienCzasOstatnieKlikniecie();
         }
     }
 }
