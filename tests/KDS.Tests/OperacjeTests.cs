@@ -78,9 +78,9 @@ public class OperacjeTests
             Host.Wyslij("tap Pizza Capri");
             Host.Wyslij("tap COFNIJ");
             Assert.Equal("3,3,3,3", Stany(B));
-            Host.CzekajNa("#pole2 \"Zamówiony\"");
-            var Odswiezone = Host.Wyslij("dump");
-            Assert.DoesNotContain("Do odebrania", Odswiezone);
+            // Kawa shows "Zamówiony" throughout, so the wait is for the three lines to leave "Do odebrania".
+            var Odswiezone = Host.CzekajAzZniknie("Do odebrania");
+            Assert.Equal(4, Odswiezone.Split("#pole2 \"Zamówiony\"").Length - 1);
             Assert.NotEqual("", Podswietlenie(Odswiezone, "Pizza Capri"));
 
             var Receptura = Host.Wyslij("tap RECEPTURA") + Host.Wyslij("dump");

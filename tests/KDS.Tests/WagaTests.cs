@@ -32,8 +32,7 @@ public class WagaTests
 
         Host.Wyslij("tap COFNIJ");
         Assert.Equal(1.000m, Ilosc(B));
-        Host.CzekajNa("#pole3 \"1\"");
-        Assert.DoesNotContain("1.25", Host.Wyslij("dump"));
+        Assert.DoesNotContain("1.25", Host.CzekajAzZniknie("1.25"));
     }
 
     [Fact]

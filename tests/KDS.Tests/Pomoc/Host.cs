@@ -48,6 +48,14 @@ public sealed class Host : IDisposable
         return wynik.ToString();
     }
 
+    // Dumps once a second until tekst is gone from the screen (at most sekundy times); the last dump.
+    public string CzekajAzZniknie(string tekst, int sekundy = 40)
+    {
+        string zrzut;
+        for (int i = 0; (zrzut = Wyslij("dump")).Contains(tekst) && i < sekundy; i++) Wyslij("wait 1");
+        return zrzut;
+    }
+
     // MENU, the PIN tapped on the pad and OK; all it printed.
     public string Menu(string pin) => Wyslij("tap buttonMenu") + string.Concat(pin.Select(c => Wyslij("tap button" + c))) + Wyslij("tap pin_ok");
 
