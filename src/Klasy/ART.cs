@@ -58,7 +58,8 @@ namespace SelteNex.Klasy
 			// There is no null check or try here, unlike CTL or DSL. A null row or a missing
 			// column throws to the caller. The category comes from the column "KAT_ID", not an
 			// "ART_" column, so the query must select or join it under that name.
-			ART result = new()
+			// Unlike the try-based mappers, this never returns null.
+			return new()
 			{
 				ART_ID = WalkaZNullami.Int2Int(row["ART_ID"]),
 				ART_Nr = WalkaZNullami.Int2Int(row["ART_Nr"]),
@@ -71,8 +72,6 @@ namespace SelteNex.Klasy
 				ART_Timestamp = WalkaZNullami.Long2Long(row["ART_Timestamp"]),
 				KATID = WalkaZNullami.Int2Int(row["KAT_ID"]),
 			};
-			// Unlike the try-based mappers, this never returns null.
-			return result;
 		}
 	}
 }

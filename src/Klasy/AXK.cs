@@ -18,14 +18,13 @@ namespace SelteNex.Klasy
 		/// </summary>
 		public static AXK FromDataRow(DataRow row)
 		{
-			var result = new AXK
+			return new AXK
 			{
 				AXK_ID = WalkaZNullami.Int2Int(row["AXK_ID"]),
 				AXK_KATID = WalkaZNullami.Int2Int(row["AXK_KATID"]),
 				AXK_ARTID = WalkaZNullami.Int2Int(row["AXK_ARTID"]),
 				AXK_TS = WalkaZNullami.Long2Long(row["AXK_TS"]),
 			};
-			return result;
 		}
 	}
 }

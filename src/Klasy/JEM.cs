@@ -25,13 +25,12 @@ namespace SelteNex.Klasy
 		/// </summary>
 		public static JEM FromDataRow(DataRow row)
 		{
-			var result = new JEM
+			return new JEM
 			{
 				JEM_ID = WalkaZNullami.Byte2Byte(row["JEM_ID"]),
 				JEM_Nazwa = WalkaZNullami.String2String(row["JEM_Nazwa"]),
 				JEM_Timestamp = WalkaZNullami.Long2Long(row["JEM_Timestamp"])
 			};
-			return result;
 		}
 	}
 }

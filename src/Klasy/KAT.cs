@@ -20,7 +20,7 @@ namespace SelteNex.Klasy
 		public static KAT FromDataRow(DataRow row)
 		{
 			// Throws on a null row or a missing column, including KAT_KGRID.
-			var result = new KAT
+			return new KAT
 			{
 				KAT_ID = WalkaZNullami.Int2Int(row["KAT_ID"]),
 				KAT_Nazwa = WalkaZNullami.String2String(row["KAT_Nazwa"]),
@@ -28,7 +28,6 @@ namespace SelteNex.Klasy
 				KAT_Timestamp = WalkaZNullami.Long2Long(row["KAT_Timestamp"]),
 				KAT_KGRID = WalkaZNullami.Int2Int(row["KAT_KGRID"])
 			};
-			return result;
 		}
 	}
 }

@@ -27,13 +27,12 @@ namespace SelteNex.Klasy
 		public static PSZ FromDataRow(DataRow row)
 		{
 			// Throws on a null row or a missing column, with no empty-object fallback.
-			PSZ result = new()
+			return new()
 			{
 				PSZ_ID = WalkaZNullami.Int2Int(row["PSZ_ID"]),
 				PSZ_Nazwa = WalkaZNullami.String2String(row["PSZ_Nazwa"]),
 				PSZ_CzyRazemZZestawamiWybieracSkladniki = WalkaZNullami.Bool2Bool(row["PSZ_CzyRazemZZestawamiWybieracSkladniki"])
 			};
-			return result;
 		}
 	}
 }

@@ -32,14 +32,13 @@ namespace SelteNex.Klasy
 		{
 			// Every ID column must be present. A null in any of them is left to
 			// WalkaZNullami.Int2Int.
-			PXS result = new()
+			return new()
 			{
 				PXS_ID = WalkaZNullami.Int2Int(row["PXS_ID"]),
 				PXS_PSZID = WalkaZNullami.Int2Int(row["PXS_PSZID"]),
 				PXS_KATID = WalkaZNullami.Int2Int(row["PXS_KATID"]),
 				PXS_SSPID = WalkaZNullami.Int2Int(row["PXS_SSPID"])
 			};
-			return result;
 		}
 	}
 }

@@ -95,7 +95,9 @@ namespace SelteNex.Klasy
         {
             // Byte columns pass through Byte2Byte, so a stored value outside 0..255 silently
             // becomes 0 and is indistinguishable from a real 0.
-            TOR T = new TOR
+            // Text columns use UniwersalnyString, so a non-text column read here would come back
+            // formatted, e.g. a bit column as "0" or "1".
+            return new TOR
             {
                 TOR_ID = WalkaZNullami.Byte2Byte(R["TOR_ID"]),
                 TOR_Skrot = WalkaZNullami.UniwersalnyString(R["TOR_Skrot"]),
@@ -125,9 +127,6 @@ namespace SelteNex.Klasy
                 TOR_DFNr = WalkaZNullami.Byte2Byte(R["TOR_DFNr"]),
                 TOR_TS = WalkaZNullami.Long2Long(R["TOR_TS"]),
             };
-            // Text columns use UniwersalnyString, so a non-text column read here would come back
-            // formatted, e.g. a bit column as "0" or "1".
-            return T;
         }
     }
 }

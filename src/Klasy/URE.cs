@@ -43,13 +43,12 @@ namespace SelteNex.Klasy
                 Tab = Tab.Substring(0, 3).ToUpper();
             else Tab = Tab.ToUpper();
 
-            URE T = new URE
+            return new URE
             {
                 URE_TabelaNazwa = Tab,
                 URE_TabelaID = WalkaZNullami.Long2Long(row["URE_TabelaID"]),
                 URE_TS = WalkaZNullami.Long2Long(row["URE_TS"]),
             };
-            return T;
         }
     }
 }
