@@ -73,21 +73,21 @@ namespace SelteNex
     /// </summary>
     public static string PobierzInfoOS4H() => SQLDostep.PobierzString("SELECT TOP 1 * FROM dbo.HIW_HistoriaWersji WITH (NOLOCK) ORDER BY HIW_Data DESC FOR JSON AUTO");
 
-    public static string PobierzIDStanowiska(string STA_Nr) => SQLDostep.PobierzString("SELECT TOP 1 STA_ID FROM STA_Stanowiska WITH (NOLOCK) WHERE STA_Nr=@p0", new object[] { (object) STA_Nr });
+    public static string PobierzIDStanowiska(string STA_Nr) => SQLDostep.PobierzString("SELECT TOP 1 STA_ID FROM STA_Stanowiska WITH (NOLOCK) WHERE STA_Nr=@p0", new object[] { STA_Nr });
 
-    public static string PobierzIDStanowiskaSprzedazy(string STA_ID) => SQLDostep.PobierzString("SELECT TOP 1 STA_SSPID FROM STA_Stanowiska WITH (NOLOCK) WHERE STA_ID=@p0", new object[] { (object) STA_ID });
+    public static string PobierzIDStanowiskaSprzedazy(string STA_ID) => SQLDostep.PobierzString("SELECT TOP 1 STA_SSPID FROM STA_Stanowiska WITH (NOLOCK) WHERE STA_ID=@p0", new object[] { STA_ID });
 
     /// <summary>
     /// ISNULL keeps the description non-null when the station has no sales point. Without it the
     /// concatenation with NULL would yield NULL and the caller would get an empty string.
     /// </summary>
-    public static string PobierzOpisStanowiska(string STA_Nr) => SQLDostep.PobierzString("SELECT STA_Nazwa + ' ' + ISNULL(SSP_Nazwa, '') FROM dbo.STA_Stanowiska WITH (NOLOCK) LEFT OUTER JOIN dbo.SSP_StanowiskaSprzedazy WITH (NOLOCK) ON STA_SSPID = SSP_ID WHERE STA_Nr=@p0", new object[] { (object) STA_Nr });
+    public static string PobierzOpisStanowiska(string STA_Nr) => SQLDostep.PobierzString("SELECT STA_Nazwa + ' ' + ISNULL(SSP_Nazwa, '') FROM dbo.STA_Stanowiska WITH (NOLOCK) LEFT OUTER JOIN dbo.SSP_StanowiskaSprzedazy WITH (NOLOCK) ON STA_SSPID = SSP_ID WHERE STA_Nr=@p0", new object[] { STA_Nr });
 
     /// <summary>
     /// The filter is on PSZ_Nazwa and the result is the same column, so this returns the argument
     /// back when such a spooler exists and an empty string when it does not.
     /// </summary>
-    public static string PobierzOpisPSZ(string PSZ_Skrot) => SQLDostep.PobierzString("SELECT PSZ_Nazwa FROM dbo.PSZ_PrintSpoolerZamowienia WITH (NOLOCK) WHERE PSZ_Nazwa=@p0", new object[] { (object) PSZ_Skrot });
+    public static string PobierzOpisPSZ(string PSZ_Skrot) => SQLDostep.PobierzString("SELECT PSZ_Nazwa FROM dbo.PSZ_PrintSpoolerZamowienia WITH (NOLOCK) WHERE PSZ_Nazwa=@p0", new object[] { PSZ_Skrot });
 
     public static List<string> PobierzListeKonfiguracji()
     {
@@ -97,7 +97,7 @@ namespace SelteNex
         List<string> listaKonfiguracji = new List<string>();
         if (dataSet != null && dataSet.Tables.Count > 0)
         {
-          foreach (System.Data.DataRow row in (System.Data.InternalDataCollectionBase) dataSet.Tables[0].Rows)
+          foreach (System.Data.DataRow row in dataSet.Tables[0].Rows)
             listaKonfiguracji.Add(WalkaZNullami.String2String(row["PKD_PSZNazwa"]));
         }
         return listaKonfiguracji;
@@ -109,16 +109,16 @@ namespace SelteNex
       // Returns null, not an empty list, when the save procedure is absent. Callers must
       // distinguish "feature unavailable" (null) from "nothing saved" (empty).
       if (!SQLDostep.CzyMoznaZapisacKonfiguracjeWBazie())
-        return (List<DaneKonfiguracjiDoZapisuDoSQL>) null;
+        return null;
       // A null or empty name falls back to the current spooler name in Biezace.
       if (string.IsNullOrEmpty(PSZ_Nazwa))
         PSZ_Nazwa = Biezace.NazwaPSZ;
       List<DaneKonfiguracjiDoZapisuDoSQL> konfiguracjeKdsList = new List<DaneKonfiguracjiDoZapisuDoSQL>();
-      using (System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("select * from fnPKD_PobierzKonfiguracjeKDS(@p0)", new object[] { (object) PSZ_Nazwa }))
+      using (System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("select * from fnPKD_PobierzKonfiguracjeKDS(@p0)", new object[] { PSZ_Nazwa }))
       {
         if (dataSet != null && dataSet.Tables.Count > 0 && dataSet.Tables[0].Rows.Count > 0)
         {
-          foreach (System.Data.DataRow row in (System.Data.InternalDataCollectionBase) dataSet.Tables[0].Rows)
+          foreach (System.Data.DataRow row in dataSet.Tables[0].Rows)
             konfiguracjeKdsList.Add(new DaneKonfiguracjiDoZapisuDoSQL(row));
         }
       }
@@ -161,17 +161,17 @@ namespace SelteNex
       {
         // The parameter name is the enum member name for the Id. Enum.GetName returns null for an
         // undefined Id, and DodajParametry then sends that as DBNull.
-        using (System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,1,@p1,@p2 select @I as I", new object[] { (object) str1, (object) Enum.GetName(typeof (EnumDefinicjaLinijkiKonfiguracji), (object) konfiguracjaLinijka.Id), (object) konfiguracjaLinijka.Dane }))
+        using (System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,1,@p1,@p2 select @I as I", new object[] { str1, Enum.GetName(typeof (EnumDefinicjaLinijkiKonfiguracji), konfiguracjaLinijka.Id), konfiguracjaLinijka.Dane }))
         {
           // A procedure result of zero or less stops the whole save at once. A missing or empty
           // result set is not treated as failure, and the loop continues.
-          if (dataSet != null && dataSet.Tables.Count > 0 && (dataSet.Tables[0].Rows.Count > 0 && WalkaZNullami.Int2Int((object) dataSet.Tables[0].Rows[0]["I"]) <= 0))
+          if (dataSet != null && dataSet.Tables.Count > 0 && (dataSet.Tables[0].Rows.Count > 0 && WalkaZNullami.Int2Int(dataSet.Tables[0].Rows[0]["I"]) <= 0))
             return false;
         }
       }
       foreach (KonfiguracjaRachunku konfiguracjaRachunku in ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematRachunku())
       {
-        System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,2,@p1,@p2 select @I as I", new object[] { (object) str1, (object) konfiguracjaRachunku.DefinicjaRachunku.ToString(), (object) konfiguracjaRachunku.ToStringData() });
+        System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,2,@p1,@p2 select @I as I", new object[] { str1, konfiguracjaRachunku.DefinicjaRachunku.ToString(), konfiguracjaRachunku.ToStringData() });
         try
         {
           if (dataSet != null && dataSet.Tables.Count > 0 && (dataSet.Tables[0].Rows.Count > 0 && WalkaZNullami.Int2Int(dataSet.Tables[0].Rows[0]["I"]) <= 0))
@@ -184,7 +184,7 @@ namespace SelteNex
       }
       foreach (KonfiguracjaLinijkiRachunku konfiguracjaLinijkiRachunku in ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematLinijekRachunku())
       {
-        System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,3,@p1,@p2 select @I as I", new object[] { (object) str1, (object) konfiguracjaLinijkiRachunku.DefinicjaLinijki.ToString(), (object) konfiguracjaLinijkiRachunku.ToStringData() });
+        System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,3,@p1,@p2 select @I as I", new object[] { str1, konfiguracjaLinijkiRachunku.DefinicjaLinijki.ToString(), konfiguracjaLinijkiRachunku.ToStringData() });
         try
         {
           if (dataSet != null && dataSet.Tables.Count > 0 && (dataSet.Tables[0].Rows.Count > 0 && WalkaZNullami.Int2Int(dataSet.Tables[0].Rows[0]["I"]) <= 0))
@@ -259,7 +259,7 @@ namespace SelteNex
       // matched either by the current name or by that station.
       if (string.IsNullOrEmpty(Nr))
         Nr = Biezace.Nr_Stanowska;
-      return SQLDostep.PobierzDataSet("SELECT PSZ_ID, PSZ_Nazwa, PSZ_CzyRazemZZestawamiWybieracSkladniki FROM PSZ_PrintSpoolerZamowienia WITH (NOLOCK) WHERE PSZ_Nazwa=@p0 OR PSZ_STAID=(SELECT STA_ID FROM STA_Stanowiska WHERE STA_Nr=@p1)", new object[] { (object) Biezace.NazwaPSZ, (object) Nr });
+      return SQLDostep.PobierzDataSet("SELECT PSZ_ID, PSZ_Nazwa, PSZ_CzyRazemZZestawamiWybieracSkladniki FROM PSZ_PrintSpoolerZamowienia WITH (NOLOCK) WHERE PSZ_Nazwa=@p0 OR PSZ_STAID=(SELECT STA_ID FROM STA_Stanowiska WHERE STA_Nr=@p1)", new object[] { Biezace.NazwaPSZ, Nr });
     }
 
     /// <summary>
@@ -272,17 +272,17 @@ namespace SelteNex
       // Returns null for an empty list, because "IN ()" would be invalid SQL. This differs from
       // NS_DSL, which returns an empty DataSet.
       if (SSP == null || SSP.Count == 0)
-        return (System.Data.DataSet) null;
+        return null;
       // Ints are joined into the IN list directly, e.g. [3, 7] gives "IN (3,7)". Duplicates are
       // harmless because of DISTINCT.
-      return SQLDostep.PobierzDataSet("SELECT DISTINCT SSP_SSGID FROM dbo.SSP_StanowiskaSprzedazy WITH (NOLOCK) WHERE SSP_ID IN (" + string.Join<int>(",", (IEnumerable<int>) SSP) + ")");
+      return SQLDostep.PobierzDataSet("SELECT DISTINCT SSP_SSGID FROM dbo.SSP_StanowiskaSprzedazy WITH (NOLOCK) WHERE SSP_ID IN (" + string.Join<int>(",", SSP) + ")");
     }
 
     public static System.Data.DataSet NS_SSGFull(List<int> SSP)
     {
       if (SSP == null || SSP.Count == 0)
-        return (System.Data.DataSet) null;
-      return SQLDostep.PobierzDataSet("SELECT SSP_ID, SSP_Nazwa, SSP_Skrot, SSG_ID, SSG_Nr FROM dbo.SSP_StanowiskaSprzedazy WITH (NOLOCK) JOIN SSG_StanowiskaSprzedazyGrupy ON SSP_SSGID = SSG_ID WHERE SSP_ID IN (" + string.Join<int>(",", (IEnumerable<int>) SSP) + ")");
+        return null;
+      return SQLDostep.PobierzDataSet("SELECT SSP_ID, SSP_Nazwa, SSP_Skrot, SSG_ID, SSG_Nr FROM dbo.SSP_StanowiskaSprzedazy WITH (NOLOCK) JOIN SSG_StanowiskaSprzedazyGrupy ON SSP_SSGID = SSG_ID WHERE SSP_ID IN (" + string.Join<int>(",", SSP) + ")");
     }
 
     public static System.Data.DataSet NS_PXS(int PSZID) => SQLDostep.PobierzDataSet("SELECT PXS_ID, PXS_PSZID, PXS_SSPID, PXS_KATID FROM PXS_PszXSsp WITH (NOLOCK) WHERE PXS_PSZID=" + PSZID.ToString());
@@ -319,7 +319,7 @@ namespace SelteNex
       // reading Tables[0].
       if (ListaDSN == null || ListaDSN.Count == 0)
         return new System.Data.DataSet();
-      string str = string.Join<long>(",", (IEnumerable<long>) ListaDSN);
+      string str = string.Join<long>(",", ListaDSN);
       // The LEFT JOINs keep lines that have no order state row or no recipe, leaving those columns
       // NULL. The filter covers only the given shift documents and rows newer than the watermark.
       return SQLDostep.PobierzDataSet("SELECT     DSL.DSL_ID,     DSL.DSL_DSLIDPowiazana,     DSL.DSL_NrPozycji,     DSL.DSL_KolejnoscPodawania,     DSL.DSL_NrGoscia,     DSL.DSL_Ilosc,     DSL.DSL_Zawartosc,     DSL.DSL_ARTID,     DSL.DSL_CenaSprzedazyBrutto,     DSL.DSL_Opis,     DSL.DSL_InformacjeDoKuchni,     DSL.DSL_IloscCzesciDzielona,     DSL.DSL_IloscCzesciKrojona,     DSL.DSL_IloscTalerzy,     DSL.DSL_RENID,     DSL.DSL_DataOperacji,     DSL.DSL_DataZamowienia,     DSL.DSL_DataPrzygotowania,     DSL.DSL_OPRID,     DSL.DSL_DLTID,     DSL.DSL_DLSID,     DSL.DSL_DSRID,     DSL.DSL_DataStorna,     DSL.DSL_IloscWydrukowanaNaZamowieniu,     DSL.DSL_DSLID2StopienPowiazania,     DSL.DSL_CTLID,     DSL.DSL_SSPID,     CONVERT(BIGINT, DSL.DSL_Timestamp) AS DSL_Timestamp,     DSZ.DSZ_PrzygotowanoOstatecznie,     DSZ.DSZ_RozpoczetoProdukcje,     DSZ.DSZ_ZakonczonoProdukcje,     DSZ.DSZ_PrzygotowanoWstepnie,     DSZ.DSZ_OdebranoZadanieWykonczenia,     DSZ.DSZ_Wydano,     CONVERT(BIGINT, DSZ.DSZ_Timestamp) AS DSZ_Timestamp,     REN_Nazwa AS DSL_NazwaReceptury FROM     DSL_DokumentySprzedazyLinijki AS DSL WITH (NOLOCK) LEFT OUTER JOIN     DSZ_DokumentySprzedazyZamowienia AS DSZ WITH (NOLOCK)     ON DSL.DSL_ID = DSZ.DSZ_ID LEFT OUTER JOIN     REN_RecepturyNaglowki WITH (NOLOCK) ON DSL.DSL_RENID = REN_ID WHERE     DSL.DSL_DSNID IN (" + str + ")     AND CONVERT(BIGINT, DSL.DSL_Timestamp) > " + Timestamp.ToString());
@@ -329,7 +329,7 @@ namespace SelteNex
     {
       if (ListaDSN == null || ListaDSN.Count == 0)
         return new System.Data.DataSet();
-      string str = string.Join<long>(",", (IEnumerable<long>) ListaDSN);
+      string str = string.Join<long>(",", ListaDSN);
       // Each address part contributes only when non-null, because NULL + '->' stays NULL and
       // ISNULL turns it into ''. For example, city "A", area NULL, street "B", number "5" gives
       // "A->B 5".
@@ -347,17 +347,17 @@ namespace SelteNex
       return dataSet != null && dataSet.Tables.Count > 0 && (dataSet.Tables[0].Rows.Count > 0 && !(dataSet.Tables[0].Rows[0][0].ToString() != "1"));
     }
 
-    public static string PobierzNazweRestauracji(int STA_ID) => SQLDostep.PobierzString(string.Format("SELECT PAR_FirmaNazwa1 FROM fnPAR_OdczytajParametry({0})", (object) STA_ID));
+    public static string PobierzNazweRestauracji(int STA_ID) => SQLDostep.PobierzString(string.Format("SELECT PAR_FirmaNazwa1 FROM fnPAR_OdczytajParametry({0})", STA_ID));
 
-    public static string PobierzIloscCyfrNrR(int STA_ID) => SQLDostep.PobierzString(string.Format("SELECT dbo.fnKNF_PodajWartosc('P.IloscCyfr', 0, {0})", (object) STA_ID));
+    public static string PobierzIloscCyfrNrR(int STA_ID) => SQLDostep.PobierzString(string.Format("SELECT dbo.fnKNF_PodajWartosc('P.IloscCyfr', 0, {0})", STA_ID));
 
-    public static string PobierzPINPoOPR(int OPR_ID) => SQLDostep.PobierzString(string.Format("SELECT TOP 1 OPR_PIN FROM OPR_Operatorzy WITH (NOLOCK) WHERE OPR_ID={0}", (object) OPR_ID));
+    public static string PobierzPINPoOPR(int OPR_ID) => SQLDostep.PobierzString(string.Format("SELECT TOP 1 OPR_PIN FROM OPR_Operatorzy WITH (NOLOCK) WHERE OPR_ID={0}", OPR_ID));
 
-    public static string PobierzIDOperatora(string OPR_Skrot) => SQLDostep.PobierzString("SELECT TOP 1 OPR_ID FROM OPR_Operatorzy WITH (NOLOCK) WHERE OPR_CzyZablokowany=0 AND OPR_Skrot=@p0", new object[] { (object) OPR_Skrot });
+    public static string PobierzIDOperatora(string OPR_Skrot) => SQLDostep.PobierzString("SELECT TOP 1 OPR_ID FROM OPR_Operatorzy WITH (NOLOCK) WHERE OPR_CzyZablokowany=0 AND OPR_Skrot=@p0", new object[] { OPR_Skrot });
 
     public static string PobierzIloscMiejscPoPrzecinkuDlaKwot() => SQLDostep.PobierzString("SELECT TOP 1 ZMI_TrzyCyfroweKwoty FROM ZMI_Zmienne WITH (NOLOCK)");
 
-    public static string PobierzIloscPorcjiPoRENID(int RENID) => SQLDostep.PobierzString(string.Format("SELECT REN_IloscPorcji FROM REN_RecepturyNaglowki WITH (NOLOCK) WHERE REN_ID = {0}", (object) RENID));
+    public static string PobierzIloscPorcjiPoRENID(int RENID) => SQLDostep.PobierzString(string.Format("SELECT REN_IloscPorcji FROM REN_RecepturyNaglowki WITH (NOLOCK) WHERE REN_ID = {0}", RENID));
 
     public static System.Data.DataSet PobierzRachunkiZBazy(
       long STA_ID,
@@ -369,18 +369,18 @@ namespace SelteNex
       string str = "SELECT * FROM fnDSR_RachunkiDlaAndroidKDS({0},{1},@p0,{2},{3})";
       // The ints are formatted into the text, while the spooler names string is passed as @p0,
       // because only strings need to be parameterised.
-      return SQLDostep.PobierzDataSet(string.Format(str, (object) STA_ID, (object) OPR_ID, (object) iMin, (object) iMax), new object[] { (object) NazwyPSZ });
+      return SQLDostep.PobierzDataSet(string.Format(str, STA_ID, OPR_ID, iMin, iMax), new object[] { NazwyPSZ });
     }
 
     public static System.Data.DataSet PobierzARTID_Wazone() => SQLDostep.PobierzDataSet("SELECT ART_ID FROM ART_Artykuly WITH (NOLOCK) WHERE ART_CzyWazony = 1");
 
-    public static string PobierzReceptureArtykulu(int ART_ID) => SQLDostep.PobierzString(string.Format("SELECT * FROM fnRELPobierzRecepturyLinijki({0}) FOR JSON AUTO", (object) ART_ID));
+    public static string PobierzReceptureArtykulu(int ART_ID) => SQLDostep.PobierzString(string.Format("SELECT * FROM fnRELPobierzRecepturyLinijki({0}) FOR JSON AUTO", ART_ID));
 
     /// <summary>
     /// The image column is returned through ToString. For a binary column that gives the type name,
     /// not the bytes.
     /// </summary>
-    public static string PobierzObrazekArtykulu(int DSL_ARTID) => SQLDostep.PobierzString(string.Format("SELECT OBR_Image FROM OBR_Obrazki WITH (NOLOCK) INNER JOIN ART_Artykuly WITH (NOLOCK) ON ART_OBRIDMaly = OBR_ID WHERE ART_ID = {0}", (object) DSL_ARTID));
+    public static string PobierzObrazekArtykulu(int DSL_ARTID) => SQLDostep.PobierzString(string.Format("SELECT OBR_Image FROM OBR_Obrazki WITH (NOLOCK) INNER JOIN ART_Artykuly WITH (NOLOCK) ON ART_OBRIDMaly = OBR_ID WHERE ART_ID = {0}", DSL_ARTID));
 
     public static CzasySemafora fnSEM_Semafory()
     {
@@ -403,11 +403,11 @@ namespace SelteNex
       return czasySemafora;
     }
 
-    public static string PobierzStanZamowienia(long DSL_ID) => SQLDostep.PobierzString(string.Format("SELECT DSL_DLSID, DSL_DataStorna FROM DSL_DokumentySprzedazyLinijki WITH (NOLOCK) WHERE DSL_ID={0} FOR JSON AUTO", (object) DSL_ID));
+    public static string PobierzStanZamowienia(long DSL_ID) => SQLDostep.PobierzString(string.Format("SELECT DSL_DLSID, DSL_DataStorna FROM DSL_DokumentySprzedazyLinijki WITH (NOLOCK) WHERE DSL_ID={0} FOR JSON AUTO", DSL_ID));
 
     public static string fnHIW_AktualnaWersja() => SQLDostep.PobierzString("SELECT HIW_WersjaProgramu FROM fnHIW_AktualnaWersja()");
 
-    public static string PobierzGarmazerka_StanyArtykulow(int STA_ID) => SQLDostep.PobierzString(string.Format("SELECT * FROM dbo.fnSXA_ListaDlaNowegoKDS({0}) FOR JSON AUTO", (object) STA_ID));
+    public static string PobierzGarmazerka_StanyArtykulow(int STA_ID) => SQLDostep.PobierzString(string.Format("SELECT * FROM dbo.fnSXA_ListaDlaNowegoKDS({0}) FOR JSON AUTO", STA_ID));
 
     public static System.Data.DataSet PobierzLinijkiZBazy(
       long STA_ID,
@@ -418,7 +418,7 @@ namespace SelteNex
     {
       // Ordering by the linked-line id lets parent and child lines arrive next to each other.
       string str = "SELECT * FROM fnDSL_LinijkiDlaAndroidKDS({0},{1},@p0,{2},{3}) ORDER BY DSL_DSLIDPowiazana";
-      return SQLDostep.PobierzDataSet(string.Format(str, (object) STA_ID, (object) OPR_ID, (object) iMin, (object) iMax), new object[] { (object) NazwyPSZ });
+      return SQLDostep.PobierzDataSet(string.Format(str, STA_ID, OPR_ID, iMin, iMax), new object[] { NazwyPSZ });
     }
 
     public static string PobierzCzasZBazy() => SQLDostep.PobierzString("SELECT GETDATE()");
@@ -459,7 +459,7 @@ namespace SelteNex
               SQLDostep.OstatniBlad = ex.Message;
               try
               {
-                ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LOG(new LOG("SQL exception w WykonajProcedure.", EnumTypLog.Exception), (Exception) ex, nameof (WykonajProcedure));
+                ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LOG(new LOG("SQL exception w WykonajProcedure.", EnumTypLog.Exception), ex, nameof (WykonajProcedure));
               }
               catch
               {
@@ -573,15 +573,15 @@ namespace SelteNex
       // exactly these names. A null value is sent as DBNull, and AddWithValue infers each SQL type
       // from the CLR value.
       for (int index = 0; index < p_parametry.Length; ++index)
-        p_sqlKomenda.Parameters.AddWithValue("@p" + index.ToString(), p_parametry[index] ?? (object) DBNull.Value);
+        p_sqlKomenda.Parameters.AddWithValue("@p" + index.ToString(), p_parametry[index] ?? DBNull.Value);
     }
 
-    public static System.Data.DataSet PobierzDataSet(string p_strKomenda) => SQLDostep.PobierzDataSet(p_strKomenda, (object[]) null);
+    public static System.Data.DataSet PobierzDataSet(string p_strKomenda) => SQLDostep.PobierzDataSet(p_strKomenda, null);
 
     private static System.Data.DataSet PobierzDataSet(string p_strKomenda, object[] p_parametry)
     {
       if (string.IsNullOrEmpty(SQLDostep.connectionString))
-        return (System.Data.DataSet) null;
+        return null;
       // One DataSet is kept across attempts and emptied before each Fill, so a retry does not add
       // to the rows of a failed attempt; the final return hands back what the last attempt read.
       System.Data.DataSet dataSet1 = new System.Data.DataSet();
@@ -617,7 +617,7 @@ namespace SelteNex
               SQLDostep.OstatniBlad = ex.Message;
               try
               {
-                ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LOG(new LOG("SQL exception occurred.", EnumTypLog.Exception), (Exception) ex, nameof (PobierzDataSet));
+                ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LOG(new LOG("SQL exception occurred.", EnumTypLog.Exception), ex, nameof (PobierzDataSet));
               }
               catch
               {
@@ -652,7 +652,7 @@ namespace SelteNex
       return dataSet1;
     }
 
-    public static string PobierzString(string p_strKomenda) => SQLDostep.PobierzString(p_strKomenda, (object[]) null);
+    public static string PobierzString(string p_strKomenda) => SQLDostep.PobierzString(p_strKomenda, null);
 
     private static string PobierzString(string p_strKomenda, object[] p_parametry)
     {
@@ -706,7 +706,7 @@ namespace SelteNex
               SQLDostep.OstatniBlad = ex.Message;
               try
               {
-                ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LOG(new LOG("SQL exception occurred.", EnumTypLog.Exception), (Exception) ex, nameof (PobierzString));
+                ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LOG(new LOG("SQL exception occurred.", EnumTypLog.Exception), ex, nameof (PobierzString));
               }
               catch
               {
