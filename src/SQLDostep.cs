@@ -149,19 +149,20 @@ namespace SelteNex
         return false;
       // The settings are read anew, with what the settings screen has written since they were read.
       ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.WyczyscListyKonfiguracji();
-      string str1 = string.Empty;
-      // The data of the general line with Id 13 becomes the first argument for every saved row. If
-      // no such line exists, the key stays an empty string. When several match, the last one wins.
+      string nazwaPSZ = string.Empty;
+      // The data of the general line NazwaPSZ (Id 13) becomes the first argument for every saved
+      // row. If no such line exists, the key stays an empty string. When several match, the last one
+      // wins.
       foreach (KonfiguracjaLinijka konfiguracjaLinijka in ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.ListaKonfiguracjaOgolnej)
       {
-        if (konfiguracjaLinijka.Id == 13)
-          str1 = konfiguracjaLinijka.Dane;
+        if (konfiguracjaLinijka.Id == (int) EnumDefinicjaLinijkiKonfiguracji.NazwaPSZ)
+          nazwaPSZ = konfiguracjaLinijka.Dane;
       }
       foreach (KonfiguracjaLinijka konfiguracjaLinijka in ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.ListaKonfiguracjaOgolnej)
       {
         // The parameter name is the enum member name for the Id. Enum.GetName returns null for an
         // undefined Id, and DodajParametry then sends that as DBNull.
-        using (System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,1,@p1,@p2 select @I as I", new object[] { str1, Enum.GetName(typeof (EnumDefinicjaLinijkiKonfiguracji), konfiguracjaLinijka.Id), konfiguracjaLinijka.Dane }))
+        using (System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,1,@p1,@p2 select @I as I", new object[] { nazwaPSZ, Enum.GetName(typeof (EnumDefinicjaLinijkiKonfiguracji), konfiguracjaLinijka.Id), konfiguracjaLinijka.Dane }))
         {
           // A procedure result of zero or less stops the whole save at once. A missing or empty
           // result set is not treated as failure, and the loop continues.
@@ -171,7 +172,7 @@ namespace SelteNex
       }
       foreach (KonfiguracjaRachunku konfiguracjaRachunku in ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematRachunku())
       {
-        System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,2,@p1,@p2 select @I as I", new object[] { str1, konfiguracjaRachunku.DefinicjaRachunku.ToString(), konfiguracjaRachunku.ToStringData() });
+        System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,2,@p1,@p2 select @I as I", new object[] { nazwaPSZ, konfiguracjaRachunku.DefinicjaRachunku.ToString(), konfiguracjaRachunku.ToStringData() });
         try
         {
           if (dataSet != null && dataSet.Tables.Count > 0 && (dataSet.Tables[0].Rows.Count > 0 && WalkaZNullami.Int2Int(dataSet.Tables[0].Rows[0]["I"]) <= 0))
@@ -184,7 +185,7 @@ namespace SelteNex
       }
       foreach (KonfiguracjaLinijkiRachunku konfiguracjaLinijkiRachunku in ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Lista_SchematLinijekRachunku())
       {
-        System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,3,@p1,@p2 select @I as I", new object[] { str1, konfiguracjaLinijkiRachunku.DefinicjaLinijki.ToString(), konfiguracjaLinijkiRachunku.ToStringData() });
+        System.Data.DataSet dataSet = SQLDostep.PobierzDataSet("declare @I int EXEC @I=spPKD_ZapiszParametry @p0,3,@p1,@p2 select @I as I", new object[] { nazwaPSZ, konfiguracjaLinijkiRachunku.DefinicjaLinijki.ToString(), konfiguracjaLinijkiRachunku.ToStringData() });
         try
         {
           if (dataSet != null && dataSet.Tables.Count > 0 && (dataSet.Tables[0].Rows.Count > 0 && WalkaZNullami.Int2Int(dataSet.Tables[0].Rows[0]["I"]) <= 0))
