@@ -605,11 +605,11 @@ namespace SelteNex
               // A fixed 50 ms pause is added before every query. It also appears in PobierzString
               // and TestPolaczniaZBazaWatek.
               Thread.Sleep(50);
-              using (SqlDataAdapter selectCommand = new SqlDataAdapter(p_strKomenda, dbConnection))
+              using (SqlDataAdapter dataAdapter = new SqlDataAdapter(p_strKomenda, dbConnection))
               {
-                SQLDostep.DodajParametry(selectCommand.SelectCommand, p_parametry);
+                SQLDostep.DodajParametry(dataAdapter.SelectCommand, p_parametry);
                 dataSet1.Reset();
-                selectCommand.Fill(dataSet1);
+                dataAdapter.Fill(dataSet1);
                 return dataSet1;
               }
             }
