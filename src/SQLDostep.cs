@@ -367,10 +367,9 @@ namespace SelteNex
       int iMin,
       int iMax)
     {
-      string str = "SELECT * FROM fnDSR_RachunkiDlaAndroidKDS({0},{1},@p0,{2},{3})";
       // The ints are formatted into the text, while the spooler names string is passed as @p0,
       // because only strings need to be parameterised.
-      return SQLDostep.PobierzDataSet(string.Format(str, STA_ID, OPR_ID, iMin, iMax), new object[] { NazwyPSZ });
+      return SQLDostep.PobierzDataSet(string.Format("SELECT * FROM fnDSR_RachunkiDlaAndroidKDS({0},{1},@p0,{2},{3})", STA_ID, OPR_ID, iMin, iMax), new object[] { NazwyPSZ });
     }
 
     public static System.Data.DataSet PobierzARTID_Wazone() => SQLDostep.PobierzDataSet("SELECT ART_ID FROM ART_Artykuly WITH (NOLOCK) WHERE ART_CzyWazony = 1");
@@ -418,8 +417,7 @@ namespace SelteNex
       int iMax)
     {
       // Ordering by the linked-line id lets parent and child lines arrive next to each other.
-      string str = "SELECT * FROM fnDSL_LinijkiDlaAndroidKDS({0},{1},@p0,{2},{3}) ORDER BY DSL_DSLIDPowiazana";
-      return SQLDostep.PobierzDataSet(string.Format(str, STA_ID, OPR_ID, iMin, iMax), new object[] { NazwyPSZ });
+      return SQLDostep.PobierzDataSet(string.Format("SELECT * FROM fnDSL_LinijkiDlaAndroidKDS({0},{1},@p0,{2},{3}) ORDER BY DSL_DSLIDPowiazana", STA_ID, OPR_ID, iMin, iMax), new object[] { NazwyPSZ });
     }
 
     public static string PobierzCzasZBazy() => SQLDostep.PobierzString("SELECT GETDATE()");
