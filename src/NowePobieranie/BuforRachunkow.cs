@@ -346,7 +346,7 @@ namespace SelteNex.NowePobieranie
             {
                 var o = Klasy.TOR.FromDataRow(r);
                 if (o.TOR_ID <= 0) continue;
-                _tor[(int)o.TOR_ID] = o;
+                _tor[o.TOR_ID] = o;
             }
             TOR_TS = _tor.Count == 0 ? 0 : _tor.Values.Max(x => x.TOR_TS);
             return true;
@@ -388,7 +388,7 @@ namespace SelteNex.NowePobieranie
             {
                 var o = Klasy.JEM.FromDataRow(r);
                 if (o.JEM_ID <= 0) continue;
-                _jem[(int)o.JEM_ID] = o;
+                _jem[o.JEM_ID] = o;
             }
             JEM_TS = _jem.Count == 0 ? 0 : _jem.Values.Max(x => x.JEM_Timestamp);
             return true;
@@ -568,7 +568,7 @@ namespace SelteNex.NowePobieranie
                 pszLocal = _psz;
             }
             // bezpiecznie odczytaj TOR (usunął ktoś albo jeszcze niedociągnięty)
-            var tor = torLocal.TryGetValue((int)n.DSR_TORID, out var tv) ? tv : new Klasy.TOR();
+            var tor = torLocal.TryGetValue(n.DSR_TORID, out var tv) ? tv : new Klasy.TOR();
             // bezpiecznie odczytaj Stolik (usunął ktoś albo jeszcze niedociągnięty)
             var stolik = Biezace.ListaStolikow?.Values.FirstOrDefault(x => x.ID == n.DSR_STOID) ?? new Klasy.Stolik();
             // bezpiecznie odczytaj OPR (usunął ktoś albo jeszcze niedociągnięty)
