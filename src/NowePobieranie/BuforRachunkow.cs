@@ -606,9 +606,9 @@ namespace SelteNex.NowePobieranie
             {
                 if (artLocal.TryGetValue(dsl.DSL_ARTID, out var art))
                 {
-                    var ctl = ctlLocal.TryGetValue(dsl.DSL_CTLID, out var tv2) ? tv2 : new Klasy.CTL();
+                    var ctl = ctlLocal.TryGetValue(dsl.DSL_CTLID, out var cv) ? cv : new Klasy.CTL();
                     var ssp = sspLocal.TryGetValue(dsl.DSL_SSPID, out var sv) ? sv : new Klasy.SSP();
-                    var opra = oprLocal.TryGetValue(dsl.DSL_OPRID, out var ochr) ? ochr : new Klasy.OPR();
+                    var opra = oprLocal.TryGetValue(dsl.DSL_OPRID, out var ov2) ? ov2 : new Klasy.OPR();
 
                     var sl = new Linijka
                     {
