@@ -297,8 +297,8 @@ public static class OperacjeKDS
                         // live selection.
                         List<long> ListaLinijekDoZmiany = Biezace.ListaZaznaczonychIDLinijek.Select(X => X).ToList();
 
-                        List<KeyValuePair<long, byte>> StareStany = new List<KeyValuePair<long, byte>>();
-                        byte Pomocnicza = 0;
+                        List<KeyValuePair<long, byte>> NoweStany = new List<KeyValuePair<long, byte>>();
+                        byte StaryStan = 0;
                         List<byte> ListaKolejkowaniaDania = new List<byte> { 7, 8, 9 };
                         //WYSYŁANIE WIADOMOŚCI DO KELNERA
                         SortedList<int, List<KlasaDoWysylaniaWiadomosciDlaKelnera>> Sl = new();
@@ -308,12 +308,12 @@ public static class OperacjeKDS
                         foreach (long DSL in ListaLinijekDoZmiany)
                         {
 
-                            if (ZmienStanZamowienia(DSL, out byte StaryStan))
+                            if (ZmienStanZamowienia(DSL, out byte NowyStan))
                             {
                                 // The status name is taken from the first changed line only, and
                                 // that one name heads every waiter message in this call.
                                 if (NazwaZmienianegoStatutu.Length == 0)
-                                    NazwaZmienianegoStatutu = Biezace.NazwaStatusu(StaryStan);
+                                    NazwaZmienianegoStatutu = Biezace.NazwaStatusu(NowyStan);
                                 ViewHolderLinijkiRachunku V = Biezace.PodajViewHolderLinijkiRachunku(DSL, out Linijka L, out Rachunek RN);
                                 if (V != null)
                                 {
@@ -321,7 +321,7 @@ public static class OperacjeKDS
                                     int OperatorDlaKtoregoWiadomoscOStanie = 0;
                                     // Waiter messages are collected only when the flag is on and
                                     // the state returned for the line is 7, 8 or 9.
-                                    if (ListaKolejkowaniaDania.Contains(StaryStan) && Biezace.CzyWysylacWiadomoscDoKelnera)
+                                    if (ListaKolejkowaniaDania.Contains(NowyStan) && Biezace.CzyWysylacWiadomoscDoKelnera)
                                     {
                                         OperatorDlaKtoregoWiadomoscOStanie = L.DSL_OPRID;
                                         // When the line's operator and the bill's operator differ,
@@ -343,8 +343,8 @@ public static class OperacjeKDS
                                     }
                                     //KONIEC WYSYŁANIA WIADOMOŚCI DO KELNERA
 
-                                    StareStany.Add(new KeyValuePair<long, byte>(DSL, StaryStan));
-                                    Pomocnicza = L.DSL_DLSID;
+                                    NoweStany.Add(new KeyValuePair<long, byte>(DSL, NowyStan));
+                                    StaryStan = L.DSL_DLSID;
 
 
                                     V.UstawZaznaczenie();
@@ -353,7 +353,7 @@ public static class OperacjeKDS
                                         DSR_ListaDoOdswierzenia.Add(L.DSL_DSRID);
                                     }
                                 }
-                                H.Add(new HistoriaWykonanaOperacja(EnumRodzajOperacjiHistorycznej.ZmianaStatusu, DSL, 0, Pomocnicza));
+                                H.Add(new HistoriaWykonanaOperacja(EnumRodzajOperacjiHistorycznej.ZmianaStatusu, DSL, 0, StaryStan));
                             }
                         }
 
@@ -420,7 +420,7 @@ public static class OperacjeKDS
                                 ViewHolderRachunekGlowny VR = Biezace.PodajViewHolderRachunku(R, out Rachunek RA);
                                 if (VR != null)
                                 {
-                                    VR.ZmienStatusy(StareStany);
+                                    VR.ZmienStatusy(NoweStany);
                                     // A bill with no lines left after its statuses are refreshed is
                                     // dropped from the current bill list.
                                     if (RA.Linijki.Count == 0)
