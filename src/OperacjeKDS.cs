@@ -145,12 +145,12 @@ public static class OperacjeKDS
     /// </summary>
     public static bool GarmazerkaZmienIlosc(Garmazerka Obiekt)
     {
-        int Operator = ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.PobierzLinijkeKonfiguracji<int>(EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska);
+        int NumerStanowiska = ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.PobierzLinijkeKonfiguracji<int>(EnumDefinicjaLinijkiKonfiguracji.NumerStanowiska);
 
-        if (Operator <= 0)
+        if (NumerStanowiska <= 0)
             return false;
 
-        return SQLObiekty.SXA_SetQuantity(Obiekt, Operator) > 0;
+        return SQLObiekty.SXA_SetQuantity(Obiekt, NumerStanowiska) > 0;
     }
 
     /// <summary>
