@@ -303,7 +303,7 @@ public static class OperacjeKDS
                         //WYSYŁANIE WIADOMOŚCI DO KELNERA
                         SortedList<int, List<KlasaDoWysylaniaWiadomosciDlaKelnera>> Sl = new();
                         List<KlasaDoWysylaniaWiadomosciDlaKelnera> PomocnicaX;
-                        string NazwaZmienianegoStatutu = string.Empty;
+                        string NazwaZmienianegoStatusu = string.Empty;
                         //KONIEC WYSYŁANIA WIADOMOŚCI DO KELNERA
                         foreach (long DSL in ListaLinijekDoZmiany)
                         {
@@ -312,8 +312,8 @@ public static class OperacjeKDS
                             {
                                 // The status name is taken from the first changed line only, and
                                 // that one name heads every waiter message in this call.
-                                if (NazwaZmienianegoStatutu.Length == 0)
-                                    NazwaZmienianegoStatutu = Biezace.NazwaStatusu(NowyStan);
+                                if (NazwaZmienianegoStatusu.Length == 0)
+                                    NazwaZmienianegoStatusu = Biezace.NazwaStatusu(NowyStan);
                                 ViewHolderLinijkiRachunku V = Biezace.PodajViewHolderLinijkiRachunku(DSL, out Linijka L, out Rachunek RN);
                                 if (V != null)
                                 {
@@ -367,7 +367,7 @@ public static class OperacjeKDS
                                 // Parts of the message are separated by "|". Each waiter, being a
                                 // key of Sl, receives exactly one message.
                                 string TrescWiadomosci = NazwyZTlumaczeniem.NazwaPoTlumaczeniu("Zmiana statusu") + ":"
-                                                        + NazwaZmienianegoStatutu + "|";
+                                                        + NazwaZmienianegoStatusu + "|";
                                 OperatorDlaKtoregoWiadomoscOStanie = Linijki[0].OPRID;
                                 long Sprawdzajka = 0;
                                 // Lines are ordered by bill id so that each bill's header is
@@ -494,17 +494,17 @@ public static class OperacjeKDS
         // one. If no greater type exists, FirstOrDefault yields 0, and that 0 is what is sent to
         // the database. Otherwise the single operation type chosen by the user is applied to every
         // line.
-        byte NowySatanLinijki = Biezace.CzyZmianaTypowOperacjiPoKolei ?
+        byte NowyStanLinijki = Biezace.CzyZmianaTypowOperacjiPoKolei ?
             Biezace.MozliweTypyLinijek().FirstOrDefault(X => X > Pomocnicza) : Biezace.WybranyTypOperacji;
 
-        if (SQLObiekty.DSL_ZmienStanZamowienia(DSL_ID, Biezace.STA_ID, Biezace.OPR_ID, NowySatanLinijki) <= 0)
+        if (SQLObiekty.DSL_ZmienStanZamowienia(DSL_ID, Biezace.STA_ID, Biezace.OPR_ID, NowyStanLinijki) <= 0)
         {
             return false;
         }
 
         // On success the out value is overwritten with the state just written, replacing the one
         // read from the line.
-        DLS_ID = NowySatanLinijki;
+        DLS_ID = NowyStanLinijki;
         return true;
     }
 
