@@ -41,8 +41,7 @@ public static class OperacjeKDS
     {
 
         string LogiDoPrzeslania = $"WERSJA KDS {NumerWersji}" + "\n" + SQLDostep.PobierzInfoOS4H() + "\n";
-        List<string> Wersje = SQLDostep.WersjaSQL();
-        foreach (string n in Wersje)
+        foreach (string n in SQLDostep.WersjaSQL())
         {
             LogiDoPrzeslania += $"{n}" + "\n";
         }
