@@ -82,15 +82,15 @@ namespace SelteNex
 		/// <summary>
 		/// edytuje artykuł w procedurze spSXA_DodajART = usuwa go jeżeli jest 0 (SXA_Ilosc)
 		/// </summary>
-		public static int Garmazerka_EdytujArtykul(int OPR_ID, decimal DLS_ID)
+		public static int Garmazerka_EdytujArtykul(int ART_ID, decimal Ilosc)
 		{
 			var parametry = new SqlParameter[5];
 			using (SqlCommand cmd = new SqlCommand("spSXA_DodajART"))
 			{
 				parametry[0] = new SqlParameter("@p_STA_ID", System.Data.SqlDbType.BigInt) { Value = Biezace.STA_ID };
 				parametry[1] = new SqlParameter("@p_OPRID", System.Data.SqlDbType.Int) { Value = Biezace.OPR_ID };
-				parametry[2] = new SqlParameter("@p_ARTID", System.Data.SqlDbType.Int) { Value = OPR_ID };
-				parametry[3] = new SqlParameter("@p_Ilosc", System.Data.SqlDbType.Decimal) { Value = DLS_ID };
+				parametry[2] = new SqlParameter("@p_ARTID", System.Data.SqlDbType.Int) { Value = ART_ID };
+				parametry[3] = new SqlParameter("@p_Ilosc", System.Data.SqlDbType.Decimal) { Value = Ilosc };
 				parametry[4] = new SqlParameter("@RETURN_VALUE", System.Data.SqlDbType.Int) { Direction = ParameterDirection.ReturnValue };
 				cmd.Parameters.AddRange(parametry);
 				return SQLDostep.WykonajProcedure(cmd);
