@@ -393,8 +393,7 @@ namespace SelteNex
 			string Dane = SQLDostep.PobierzGarmazerka_StanyArtykulow(Biezace.STA_ID);
 			try
 			{
-				var JSo = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Garmazerka>>(Dane);
-				return JSo ?? new List<Garmazerka>();
+				return Newtonsoft.Json.JsonConvert.DeserializeObject<List<Garmazerka>>(Dane) ?? new List<Garmazerka>();
 			}
 			catch (Exception)
 			{
