@@ -18,7 +18,7 @@ public static class KDS_Narzedzia
         // Weighted brightness with a 186 threshold. For "#FAFF00": 250*0.299 + 255*0.587 + 0 =
         // 224.4, above 186, so black text is chosen; for "#1B313D" the result is about 44, so
         // white is chosen.
-        if (((double)R * 0.299 + (double)G * 0.587 + (double)B * 0.114 > 186.0))
+        if (R * 0.299 + G * 0.587 + B * 0.114 > 186.0)
         {
             return "#000000";
         }
@@ -30,7 +30,7 @@ public static class KDS_Narzedzia
     public static decimal ZaokraglenieKwoty(decimal Kwota)
     {
         // Banker's rounding: with two decimal places 2.345 becomes 2.34 and 2.355 becomes 2.36.
-        return Math.Round(Kwota, (int)Wyswietlanie.IloscCyfrDziesietnychDlaKwot, MidpointRounding.ToEven);
+        return Math.Round(Kwota, Wyswietlanie.IloscCyfrDziesietnychDlaKwot, MidpointRounding.ToEven);
     }
     /// <summary>
     /// The text is returned unchanged; going over 50 characters is only reported through CzyBlad.
