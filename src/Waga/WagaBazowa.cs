@@ -197,12 +197,12 @@ namespace SelteNex.Waga
             if (IloscBytow <= 10) return -1;
             if (Dane[2] == 83)
             {
-                var test = System.Text.Encoding.ASCII.GetString(Dane, 0, IloscBytow);
-                var test2 = test.Substring(3, 7).Trim();
+                var ramka = System.Text.Encoding.ASCII.GetString(Dane, 0, IloscBytow);
+                var tekstWagi = ramka.Substring(3, 7).Trim();
                 // Both separators become Kropka before parsing; TryParse uses the current culture,
                 // so the result depends on the device locale.
-                var test3 = test2.Replace(".", WagaBazowa.Kropka).Replace(",", WagaBazowa.Kropka).Replace(" ", string.Empty);
-                if (Decimal.TryParse(test3, out decimal result))
+                var tekstDoParsowania = tekstWagi.Replace(".", WagaBazowa.Kropka).Replace(",", WagaBazowa.Kropka).Replace(" ", string.Empty);
+                if (Decimal.TryParse(tekstDoParsowania, out decimal result))
                 {
                     return result;
                 }
