@@ -228,7 +228,7 @@ namespace SelteNex.Waga
             var connection = connectionStruct.Connection;
            
             byte[] DaneDoWyslania = new byte[1];
-            DaneDoWyslania[0] = (byte)0x05;
+            DaneDoWyslania[0] = 0x05;
 
             byte[] Potwierdzenie;
             Potwierdzenie = System.Text.Encoding.ASCII.GetBytes(System.Convert.ToString(System.Convert.ToChar(0x11)));
