@@ -275,7 +275,7 @@ namespace SelteNex.Waga
                             // always fits.
                             byte[] DaneDoOdczytuInnePolaczone = new byte[DaneDoOdczytu.Length];
 
-                            System.Threading.Thread.Sleep(25);
+                            System.Threading.Thread.Sleep(WagaBazowa.Timeout25);
 
                             Port.Write(Potwierdzenie, WagaBazowa.Timeout400);
 
