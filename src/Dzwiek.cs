@@ -40,10 +40,10 @@ public class Dzwiek : Java.Lang.Object, MediaPlayer.IOnCompletionListener
             return;
         }
 
-        Activity walet = Biezace.GlownaAktywnosc;
+        Activity aktywnosc = Biezace.GlownaAktywnosc;
         // Player creation and start run on the UI thread; activePlayers is therefore only changed
         // from that thread here and in the completion callback.
-        walet.RunOnUiThread(() =>
+        aktywnosc.RunOnUiThread(() =>
         {
             try
             {
@@ -56,22 +56,22 @@ public class Dzwiek : Java.Lang.Object, MediaPlayer.IOnCompletionListener
                 switch (NumerDzwieku)
                 {
                     case 2:
-                        fd = walet.Assets.OpenFd("Audio2.mp3");
+                        fd = aktywnosc.Assets.OpenFd("Audio2.mp3");
                         break;
                     case 3:
-                        fd = walet.Assets.OpenFd("Audio3.mp3");
+                        fd = aktywnosc.Assets.OpenFd("Audio3.mp3");
                         break;
                     case 4:
-                        fd = walet.Assets.OpenFd("Audio4.mp3");
+                        fd = aktywnosc.Assets.OpenFd("Audio4.mp3");
                         break;
                     case 5:
-                        fd = walet.Assets.OpenFd("Audio5.mp3");
+                        fd = aktywnosc.Assets.OpenFd("Audio5.mp3");
                         break;
                     case 6:
-                        fd = walet.Assets.OpenFd("Audio6.mp3");
+                        fd = aktywnosc.Assets.OpenFd("Audio6.mp3");
                         break;
                     default:
-                         fd = walet.Assets.OpenFd("Audio.mp3");
+                         fd = aktywnosc.Assets.OpenFd("Audio.mp3");
                         break;
                 }
                
