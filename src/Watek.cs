@@ -128,14 +128,14 @@ namespace SelteNex
             bool CzySaZmianyWDanych = false;
             if (SelteNex.NowePobieranie.BuforRachunkow.Instance.PobierzDSN())
             {
-                bool ReadAny_Start;
+                bool AnyNew_DSR;
                 bool ReadAny_DSR;
-                if (SelteNex.NowePobieranie.BuforRachunkow.Instance.PobierzDSR(out ReadAny_Start, out ReadAny_DSR))
+                if (SelteNex.NowePobieranie.BuforRachunkow.Instance.PobierzDSR(out AnyNew_DSR, out ReadAny_DSR))
                 {
                     RachunkiListaNaPoczatek = new List<Rachunek>();
-                    bool ReadAny_Empty;
+                    bool AnyNew_DSL;
                     bool ReadAny_DSL;
-                    if (SelteNex.NowePobieranie.BuforRachunkow.Instance.PobierzDSL(out ReadAny_Empty, out ReadAny_DSL))
+                    if (SelteNex.NowePobieranie.BuforRachunkow.Instance.PobierzDSL(out AnyNew_DSL, out ReadAny_DSL))
                     {
                         // Rebuilds the list only when DSL or DSR rows were read or the done filter
                         // changed since the last pass, which avoids needless redraws.
