@@ -268,8 +268,7 @@ namespace SelteNex
                         // pass.
                         if (DateTime.Now.Subtract(czasOstatniegoPobieraniaDanychPodejscie2).TotalSeconds > 1200)
                         {
-                            var WynikOperacji = SelteNex.NowePobieranie.BuforRachunkow.Instance.Synchro();
-                            if (WynikOperacji)
+                            if (SelteNex.NowePobieranie.BuforRachunkow.Instance.Synchro())
                             {
                                 czasOstatniegoPobieraniaDanychPodejscie2 = DateTime.Now;
                             }
