@@ -1154,7 +1154,7 @@ namespace SelteNex
             // Each call writes its default only when the key is missing, so running this at every
             // start fills in settings that are new in this version without overwriting values the
             // user has already set.
-            CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.MotywAplikacji, 0.ToString());
+            CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.MotywAplikacji, ((byte)EnumMotywyAplikacji.CiemnyMotyw).ToString());
             CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.Jezyk, "PL");
             CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.RodzajSystemu, "ZALTAREN");
             CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.WielkoscCzcionki, 12.ToString());
@@ -1184,7 +1184,7 @@ namespace SelteNex
             CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.TrzeciKolorRachunku, "#ff542c");
             CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.KolorPodkresleniaLinijki, "#b8c4dc");
             CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.PoJakimCzasieLinijkaJakoDobonowana, 1.ToString());
-            CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.JakZmieniamyKolorRachunkow, ((byte)0).ToString());
+            CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.JakZmieniamyKolorRachunkow, ((byte)EnumPoCzymZmieniamyRachunki.StalyKolorRachunkow).ToString());
             CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.CzyPokazywacPinezke, "false");
             CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.CzyPokazywacZegar, "false");
             CzyIstniejeLinijka(EnumDefinicjaLinijkiKonfiguracji.CzySumaLinijekBezDzieleniaNaKolejnosc, "false");
