@@ -1,13 +1,11 @@
+using Android.Content.Res;
+using Android.Graphics;
+using Android.Media;
 using SelteNex.Pomocnicze;
-using IF = Android.Content.IDialogInterfaceOnCancelListener;
-using Kol = Android.Content.Res.ColorStateList;
-using Ml = Android.Media.MediaPlayer;
-using Ss = Android.Graphics.Color;
-using TV = Android.Widget.TextView;
 
 namespace SelteNex.Fragmenty;
 
-public partial class fKonfiguracjaSystemu : FragmentBazowy, Android.Views.View.IOnFocusChangeListener, IF, Ml.IOnCompletionListener, QuestionDialogFragment.IQuestionDialogListener, ColorSettingsDialogFragment.IColorSettingsListener {
+public partial class fKonfiguracjaSystemu : FragmentBazowy, Android.Views.View.IOnFocusChangeListener, IDialogInterfaceOnCancelListener, MediaPlayer.IOnCompletionListener, QuestionDialogFragment.IQuestionDialogListener, ColorSettingsDialogFragment.IColorSettingsListener {
   #region Stare metody
   /// <summary>
   /// Repaints the settings screen from the colour values Pomocnicza holds at the moment of the
@@ -15,7 +13,7 @@ public partial class fKonfiguracjaSystemu : FragmentBazowy, Android.Views.View.I
   /// the new values.
   /// </summary>
   public override void Pokoloruj() {
-    ((TV)textView_NazwaKonfiguracjaSystemu).SetTextColor(Pomocnicza.KolorNapisuHoveru);
+    textView_NazwaKonfiguracjaSystemu.SetTextColor(Pomocnicza.KolorNapisuHoveru);
     textView_NazwaKonfiguracjaSystemu.BackgroundTintList = Pomocnicza.KolorHoveru;
     LinearTekstIkonaDoKonfSystemu.BackgroundTintList = Pomocnicza.KolorHoveru;
     // This icon is recoloured through a colour filter, while the other icons below use
@@ -23,14 +21,14 @@ public partial class fKonfiguracjaSystemu : FragmentBazowy, Android.Views.View.I
     IkonaDoTextView_NazwaKonfiguracjaSystemu.SetColorFilter(Pomocnicza.KolorIkonySpinneraHoverC);
     // These icon tints are fixed and do not depend on the theme or on Pomocnicza. Each order state
     // therefore keeps the same colour in light and dark mode.
-    icons_rachunek_18.ImageTintList = Kol.ValueOf(Ss.Black);
-    produkcja_icon_s.ImageTintList = Kol.ValueOf(Ss.Red);
-    wyprodukowany_icon_s.ImageTintList = Kol.ValueOf(Ss.OrangeRed);
-    do_odbioru_icon_s.ImageTintList = Kol.ValueOf(Ss.Blue);
-    zatwierdzony_do_odbioru_icon_s.ImageTintList = Kol.ValueOf(Ss.DarkGreen);
-    wydany_icon_s.ImageTintList = Kol.ValueOf(Ss.DeepPink);
-    delete_icons_s.ImageTintList = Kol.ValueOf(Ss.Yellow);
-    IkonaWydrukowany.ImageTintList = Kol.ValueOf(Ss.LightGreen);
+    icons_rachunek_18.ImageTintList = ColorStateList.ValueOf(Color.Black);
+    produkcja_icon_s.ImageTintList = ColorStateList.ValueOf(Color.Red);
+    wyprodukowany_icon_s.ImageTintList = ColorStateList.ValueOf(Color.OrangeRed);
+    do_odbioru_icon_s.ImageTintList = ColorStateList.ValueOf(Color.Blue);
+    zatwierdzony_do_odbioru_icon_s.ImageTintList = ColorStateList.ValueOf(Color.DarkGreen);
+    wydany_icon_s.ImageTintList = ColorStateList.ValueOf(Color.DeepPink);
+    delete_icons_s.ImageTintList = ColorStateList.ValueOf(Color.Yellow);
+    IkonaWydrukowany.ImageTintList = ColorStateList.ValueOf(Color.LightGreen);
     // A background tint only recolours a background the view already has. A view with no
     // background shows no change.
     ConstraintListaParametrowKonfiguracji.BackgroundTintList = Pomocnicza.KolorMenu;
@@ -145,37 +143,37 @@ public partial class fKonfiguracjaSystemu : FragmentBazowy, Android.Views.View.I
     // ValueOf builds a list with a single colour for every state, so checked and unchecked tracks
     // get the same tint.
     if (Biezace.AktualnyMotyw == EnumMotywyAplikacji.JasnyMotyw) {
-      SwitchCompat_CzyPokazywacTylkoZmienione.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyPokazywacZawartoscSkladnika.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyPokazywacPinezke.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyPokazywacZegar.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzySumaLinijekBezDzieleniaNaKolejnosc.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyPokazywacGarmazerke.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyLiczycRachunki.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyWyjaczycDzwiek.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyWysylacWiadomoscDoKelnera.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyNoweRachunkiZLewej.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyZaznaczacCalaKolejnosc.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyPokazywacInne.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyPokazywacNaStolik.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyPokazywacNaWynos.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
-      SwitchCompat_CzyPokazywacZDostawa.TrackDrawable.SetTintList(Kol.ValueOf(Ss.LightGray));
+      SwitchCompat_CzyPokazywacTylkoZmienione.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyPokazywacZawartoscSkladnika.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyPokazywacPinezke.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyPokazywacZegar.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzySumaLinijekBezDzieleniaNaKolejnosc.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyPokazywacGarmazerke.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyLiczycRachunki.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyWyjaczycDzwiek.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyWysylacWiadomoscDoKelnera.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyNoweRachunkiZLewej.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyZaznaczacCalaKolejnosc.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyPokazywacInne.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyPokazywacNaStolik.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyPokazywacNaWynos.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
+      SwitchCompat_CzyPokazywacZDostawa.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.LightGray));
     } else {
-      SwitchCompat_CzyPokazywacTylkoZmienione.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyPokazywacZawartoscSkladnika.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyPokazywacPinezke.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyPokazywacZegar.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzySumaLinijekBezDzieleniaNaKolejnosc.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyPokazywacGarmazerke.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyLiczycRachunki.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyWyjaczycDzwiek.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyNoweRachunkiZLewej.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyZaznaczacCalaKolejnosc.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyWysylacWiadomoscDoKelnera.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyPokazywacInne.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyPokazywacNaStolik.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyPokazywacNaWynos.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
-      SwitchCompat_CzyPokazywacZDostawa.TrackDrawable.SetTintList(Kol.ValueOf(Ss.White));
+      SwitchCompat_CzyPokazywacTylkoZmienione.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyPokazywacZawartoscSkladnika.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyPokazywacPinezke.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyPokazywacZegar.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzySumaLinijekBezDzieleniaNaKolejnosc.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyPokazywacGarmazerke.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyLiczycRachunki.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyWyjaczycDzwiek.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyNoweRachunkiZLewej.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyZaznaczacCalaKolejnosc.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyWysylacWiadomoscDoKelnera.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyPokazywacInne.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyPokazywacNaStolik.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyPokazywacNaWynos.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
+      SwitchCompat_CzyPokazywacZDostawa.TrackDrawable.SetTintList(ColorStateList.ValueOf(Color.White));
     }
   }
   #endregion
