@@ -314,7 +314,7 @@ namespace SelteNex.Fragmenty
             }
 
             // The dialog is shown on every path, including failures. OK only closes it.
-            AlertDialog.Builder dialog = new AlertDialog.Builder((Context)Activity);
+            AlertDialog.Builder dialog = new AlertDialog.Builder(Activity);
             dialog.SetTitle(NazwyZTlumaczeniem.NazwaPoTlumaczeniu("Test połączenia z serwerem"));
             dialog.SetMessage(wynik);
             dialog.SetPositiveButton("OK", delegate (object senderAlert, DialogClickEventArgs args) { });
@@ -328,7 +328,7 @@ namespace SelteNex.Fragmenty
         private void SwitchCompat_CzyPokazywacZDostawa_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             // The bool is stored as lowercase text, so True is saved as "true".
-            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka((EnumDefinicjaLinijkiKonfiguracji)EnumDefinicjaLinijkiKonfiguracji.Wynos, e.IsChecked.ToString().ToLower() ?? string.Empty));
+            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.Wynos, e.IsChecked.ToString().ToLower() ?? string.Empty));
 
             Biezace.CzyPokazywacNaDostawe = e.IsChecked;
             // Focus is cleared from every edit field in ListatViewEdit when a switch changes.
@@ -345,7 +345,7 @@ namespace SelteNex.Fragmenty
         private void SwitchCompat_CzyPokazywacNaWynos_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             // Stored as lowercase "true" or "false" under the NaWynos line.
-            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka((EnumDefinicjaLinijkiKonfiguracji)EnumDefinicjaLinijkiKonfiguracji.NaWynos, e.IsChecked.ToString().ToLower() ?? string.Empty));
+            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.NaWynos, e.IsChecked.ToString().ToLower() ?? string.Empty));
 
             Biezace.CzyPokazywacNaWynos = e.IsChecked;
             ListatViewEdit.ForEach(X => X.ClearFocus());
@@ -359,7 +359,7 @@ namespace SelteNex.Fragmenty
         private void SwitchCompat_CzyPokazywacNaStolik_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             // Stored as lowercase "true" or "false" under the NaStolik line.
-            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka((EnumDefinicjaLinijkiKonfiguracji)EnumDefinicjaLinijkiKonfiguracji.NaStolik, e.IsChecked.ToString().ToLower() ?? string.Empty));
+            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.NaStolik, e.IsChecked.ToString().ToLower() ?? string.Empty));
 
             Biezace.CzyPokazywacNaStolik = e.IsChecked;
             ListatViewEdit.ForEach(X => X.ClearFocus());
@@ -373,7 +373,7 @@ namespace SelteNex.Fragmenty
         private void SwitchCompat_CzyPokazywacInne_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             // Stored as lowercase "true" or "false" under the Inne line.
-            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka((EnumDefinicjaLinijkiKonfiguracji)EnumDefinicjaLinijkiKonfiguracji.Inne, e.IsChecked.ToString().ToLower() ?? string.Empty));
+            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.Inne, e.IsChecked.ToString().ToLower() ?? string.Empty));
 
             Biezace.CzyPokazywacInne = e.IsChecked;
             ListatViewEdit.ForEach(X => X.ClearFocus());
@@ -387,7 +387,7 @@ namespace SelteNex.Fragmenty
         private void SwitchCompat_CzyZaznaczacCalaKolejnosc_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             // Stored as lowercase "true" or "false" under the CzyZaznaczacCalaKolejnosc line.
-            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka((EnumDefinicjaLinijkiKonfiguracji)EnumDefinicjaLinijkiKonfiguracji.CzyZaznaczacCalaKolejnosc, e.IsChecked.ToString().ToLower() ?? string.Empty));
+            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.CzyZaznaczacCalaKolejnosc, e.IsChecked.ToString().ToLower() ?? string.Empty));
 
             Biezace.CzyZaznaczacCalaKolejnosc = e.IsChecked;
             ListatViewEdit.ForEach(X => X.ClearFocus());
@@ -401,7 +401,7 @@ namespace SelteNex.Fragmenty
         private void SwitchCompat_CzyWysylacWiadomoscDoKelnera_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             // Stored as lowercase "true" or "false" under the CzyWysylacWiadomoscDoKelnera line.
-            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka((EnumDefinicjaLinijkiKonfiguracji)EnumDefinicjaLinijkiKonfiguracji.CzyWysylacWiadomoscDoKelnera, e.IsChecked.ToString().ToLower() ?? string.Empty));
+            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.CzyWysylacWiadomoscDoKelnera, e.IsChecked.ToString().ToLower() ?? string.Empty));
 
             Biezace.CzyWysylacWiadomoscDoKelnera = e.IsChecked;
             ListatViewEdit.ForEach(X => X.ClearFocus());
@@ -415,7 +415,7 @@ namespace SelteNex.Fragmenty
         private void SwitchCompat_CzyPokazywacPinezke_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             // Stored as lowercase "true" or "false" under the CzyPokazywacPinezke line.
-            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka((EnumDefinicjaLinijkiKonfiguracji)EnumDefinicjaLinijkiKonfiguracji.CzyPokazywacPinezke, e.IsChecked.ToString().ToLower() ?? string.Empty));
+            ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.CzyPokazywacPinezke, e.IsChecked.ToString().ToLower() ?? string.Empty));
 
             Biezace.CzyPokazywacPinezke = e.IsChecked;
             ListatViewEdit.ForEach(X => X.ClearFocus());

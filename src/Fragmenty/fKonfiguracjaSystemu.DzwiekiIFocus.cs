@@ -421,7 +421,7 @@ namespace SelteNex.Fragmenty
             // "0" for off, and the rest of the screen reads that value.
             if (Biezace.AktualnyMotyw == EnumMotywyAplikacji.HighContrast)
             {
-                if (AppCompatEditText.CurrentTextColor != (int)Pomocnicza.KolorNapisuHoveru)
+                if (AppCompatEditText.CurrentTextColor != Pomocnicza.KolorNapisuHoveru)
                 {
                     AppCompatEditText.BackgroundTintList = Pomocnicza.KolorHoveru;
                     AppCompatEditText.SetTextColor(Pomocnicza.KolorNapisuHoveru);

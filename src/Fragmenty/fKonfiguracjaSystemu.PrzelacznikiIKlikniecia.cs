@@ -405,7 +405,7 @@ namespace SelteNex.Fragmenty
             var Okno = new AlertDialog.Builder(Activity);
             // A null root means the dialog layout is not attached to any parent while inflating,
             // and AlertDialog places it through SetView.
-            View ContentView = ((LayoutInflater)Activity.GetSystemService(Context.LayoutInflaterService)).Inflate(Resource.Layout.DialogWyborDzwiekuKomunikatu, (ViewGroup)null);
+            View ContentView = ((LayoutInflater)Activity.GetSystemService(Context.LayoutInflaterService)).Inflate(Resource.Layout.DialogWyborDzwiekuKomunikatu, null);
 
             LinearLayoutCompat LinearX = ContentView.FindViewById<LinearLayoutCompat>(Resource.Id.AppCompatLinearLayout);
             // These fields are reassigned on every call, so they always point at the rows of the

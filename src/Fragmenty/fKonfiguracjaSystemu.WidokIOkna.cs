@@ -177,7 +177,7 @@ namespace SelteNex.Fragmenty
         /// </summary>
         private void WywolajMenuPolaczenieZBaza()
         {
-            View Okno = ((LayoutInflater)Activity.GetSystemService(Context.LayoutInflaterService)).Inflate(Resource.Layout.DialogPolaczenieZBaza, (ViewGroup)null);
+            View Okno = ((LayoutInflater)Activity.GetSystemService(Context.LayoutInflaterService)).Inflate(Resource.Layout.DialogPolaczenieZBaza, null);
             var Pola = new (int Etykieta, int Pole, string Nazwa, EnumDefinicjaLinijkiKonfiguracji Klucz)[] {
                 (Resource.Id.textView_PolaczenieSerwer, Resource.Id.editText_PolaczenieSerwer, "Serwer", EnumDefinicjaLinijkiKonfiguracji.Serwer),
                 (Resource.Id.textView_PolaczenieBazaDanych, Resource.Id.editText_PolaczenieBazaDanych, "Baza danych", EnumDefinicjaLinijkiKonfiguracji.BazaDanych),
@@ -218,7 +218,7 @@ namespace SelteNex.Fragmenty
         /// </summary>
         private void WywolajMenuZycieRachunku()
         {
-            View Okno = ((LayoutInflater)Activity.GetSystemService(Context.LayoutInflaterService)).Inflate(Resource.Layout.DialogZycieRachunku, (ViewGroup)null);
+            View Okno = ((LayoutInflater)Activity.GetSystemService(Context.LayoutInflaterService)).Inflate(Resource.Layout.DialogZycieRachunku, null);
             int[] Wiersze = { Resource.Id.textView_StanLinijki1, Resource.Id.textView_StanLinijki2, Resource.Id.textView_StanLinijki3, Resource.Id.textView_StanLinijki4,
                 Resource.Id.textView_StanLinijki5, Resource.Id.textView_StanLinijki6, Resource.Id.textView_StanLinijki7, Resource.Id.textView_StanLinijki8 };
             string[] Nazwy = { "Wydruk", "W produkcji", "Wyprodukowane", "Do odbioru", "Zatwierdzone do odbioru", "Wydane", "Usunięte", "Zamówione" };
