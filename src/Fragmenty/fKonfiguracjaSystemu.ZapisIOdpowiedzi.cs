@@ -91,9 +91,8 @@ namespace SelteNex.Fragmenty
                     {
                         // Failed input is not rejected: minutes become 0, both in memory and in
                         // preferences.
-                        string odpowiedz = "0";
                         Biezace.CzasDrugiKolorRachunku = 0;
-                        ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.DrugiKolorRachunkow, odpowiedz ?? string.Empty));
+                        ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.DrugiKolorRachunkow, "0"));
                     }
                     break;
                 case "Po jakim czasie trzeci kolor (min)":
@@ -105,9 +104,8 @@ namespace SelteNex.Fragmenty
                     else
                     {
                         // Same rule as the second colour: unparsable input stores 0.
-                        string odpowiedz = "0";
                         Biezace.CzasTrzeciKolorRachunku = 0;
-                        ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.TrzeciKolorRachunkow, odpowiedz ?? string.Empty));
+                        ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.TrzeciKolorRachunkow, "0"));
                     }
                     break;
                 case "Czas dobonowania linijki (min)":
@@ -119,9 +117,8 @@ namespace SelteNex.Fragmenty
                     else
                     {
                         // Same rule: unparsable input stores 0 minutes.
-                        string odpowiedz = "0";
                         Biezace.PoJakimCzasieLinijkaJakoDobonowana = 0;
-                        ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.CzasDoDobonowaniaLinijki, odpowiedz ?? string.Empty));
+                        ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.CzasDoDobonowaniaLinijki, "0"));
                     }
                     break;
                 // Range 1 to 15. Above 15 is clamped to 15, but 0 is replaced by 3, not 1.
