@@ -130,7 +130,7 @@ namespace SelteNex.Fragmenty
         {
             // Both the audio-choice handlers and the status-bar toggle are reached only through a
             // text view cast; any other sender does nothing and stores nothing.
-            if (!(sender is AppCompatTextView AppCompatEditText)) return;
+            if (!(sender is AppCompatTextView Pole)) return;
 
             // Only one preview plays at a time. A player is added to activePlayers just before
             // Start and is removed in OnCompletion, so a tap while a sound is still playing only
@@ -151,7 +151,7 @@ namespace SelteNex.Fragmenty
             // background, so exactly one of Audio1 to Audio6 looks selected. A tag outside
             // "Audio1" to "Audio6" leaves fileDescriptor null; the call that reads it then throws
             // and is caught below, so nothing plays.
-            switch (AppCompatEditText.Tag.ToString())
+            switch (Pole.Tag.ToString())
             {
                 case "Audio1":
                     switch (Rodzaj)
@@ -169,8 +169,8 @@ namespace SelteNex.Fragmenty
                             ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.Zapisz_LinijkeKonfiguracji(new KonfiguracjaLinijka(EnumDefinicjaLinijkiKonfiguracji.WybranyDzwiek3, "1"));
                             break;
                     }
-                    AppCompatEditText.BackgroundTintList = Pomocnicza.KolorHoveru;
-                    AppCompatEditText.SetTextColor(Pomocnicza.KolorNapisuHoveru);
+                    Pole.BackgroundTintList = Pomocnicza.KolorHoveru;
+                    Pole.SetTextColor(Pomocnicza.KolorNapisuHoveru);
 
                     fileDescriptor = Activity.Assets.OpenFd("Audio.mp3");
 
@@ -204,8 +204,8 @@ namespace SelteNex.Fragmenty
 
                             break;
                     }
-                    AppCompatEditText.BackgroundTintList = Pomocnicza.KolorHoveru;
-                    AppCompatEditText.SetTextColor(Pomocnicza.KolorNapisuHoveru);
+                    Pole.BackgroundTintList = Pomocnicza.KolorHoveru;
+                    Pole.SetTextColor(Pomocnicza.KolorNapisuHoveru);
 
                     fileDescriptor = Activity.Assets.OpenFd("Audio2.mp3");
 
@@ -239,8 +239,8 @@ namespace SelteNex.Fragmenty
                             break;
                     }
 
-                    AppCompatEditText.BackgroundTintList = Pomocnicza.KolorHoveru;
-                    AppCompatEditText.SetTextColor(Pomocnicza.KolorNapisuHoveru);
+                    Pole.BackgroundTintList = Pomocnicza.KolorHoveru;
+                    Pole.SetTextColor(Pomocnicza.KolorNapisuHoveru);
 
                     fileDescriptor = Activity.Assets.OpenFd("Audio3.mp3");
 
@@ -274,8 +274,8 @@ namespace SelteNex.Fragmenty
                             break;
                     }
 
-                    AppCompatEditText.BackgroundTintList = Pomocnicza.KolorHoveru;
-                    AppCompatEditText.SetTextColor(Pomocnicza.KolorNapisuHoveru);
+                    Pole.BackgroundTintList = Pomocnicza.KolorHoveru;
+                    Pole.SetTextColor(Pomocnicza.KolorNapisuHoveru);
 
                     fileDescriptor = Activity.Assets.OpenFd("Audio4.mp3");
 
@@ -308,8 +308,8 @@ namespace SelteNex.Fragmenty
 
                             break;
                     }
-                    AppCompatEditText.BackgroundTintList = Pomocnicza.KolorHoveru;
-                    AppCompatEditText.SetTextColor(Pomocnicza.KolorNapisuHoveru);
+                    Pole.BackgroundTintList = Pomocnicza.KolorHoveru;
+                    Pole.SetTextColor(Pomocnicza.KolorNapisuHoveru);
 
                     fileDescriptor = Activity.Assets.OpenFd("Audio5.mp3");
 
@@ -343,8 +343,8 @@ namespace SelteNex.Fragmenty
                             break;
                     }
 
-                    AppCompatEditText.BackgroundTintList = Pomocnicza.KolorHoveru;
-                    AppCompatEditText.SetTextColor(Pomocnicza.KolorNapisuHoveru);
+                    Pole.BackgroundTintList = Pomocnicza.KolorHoveru;
+                    Pole.SetTextColor(Pomocnicza.KolorNapisuHoveru);
 
                     fileDescriptor = Activity.Assets.OpenFd("Audio6.mp3");
 
@@ -414,41 +414,41 @@ namespace SelteNex.Fragmenty
 
         private void KlikniecieWBelkeStanuRachunku(object sender, EventArgs e)
         {
-            if (!(sender is AppCompatTextView AppCompatEditText)) return;
+            if (!(sender is AppCompatTextView Wiersz)) return;
 
             // In the HighContrast theme the toggle state is read from the text colour instead of
             // comparing the BackgroundTintList instance. Either way, Tag ends up as "1" for on and
             // "0" for off, and the rest of the screen reads that value.
             if (Biezace.AktualnyMotyw == EnumMotywyAplikacji.HighContrast)
             {
-                if (AppCompatEditText.CurrentTextColor != Pomocnicza.KolorNapisuHoveru)
+                if (Wiersz.CurrentTextColor != Pomocnicza.KolorNapisuHoveru)
                 {
-                    AppCompatEditText.BackgroundTintList = Pomocnicza.KolorHoveru;
-                    AppCompatEditText.SetTextColor(Pomocnicza.KolorNapisuHoveru);
-                    AppCompatEditText.Tag = "1";
+                    Wiersz.BackgroundTintList = Pomocnicza.KolorHoveru;
+                    Wiersz.SetTextColor(Pomocnicza.KolorNapisuHoveru);
+                    Wiersz.Tag = "1";
                 }
                 else
                 {
-                    AppCompatEditText.BackgroundTintList = Pomocnicza.KolorTlaAplikacji;
-                    AppCompatEditText.SetTextColor(Pomocnicza.KolorFontuMenuDolnego);
-                    AppCompatEditText.Tag = "0";
+                    Wiersz.BackgroundTintList = Pomocnicza.KolorTlaAplikacji;
+                    Wiersz.SetTextColor(Pomocnicza.KolorFontuMenuDolnego);
+                    Wiersz.Tag = "0";
                 }
                 return;
             }
 
             // This compares references, so it counts as on only when the tint is the same object
             // as Pomocnicza.KolorHoveru.
-            if (AppCompatEditText.BackgroundTintList != Pomocnicza.KolorHoveru)
+            if (Wiersz.BackgroundTintList != Pomocnicza.KolorHoveru)
             {
-                AppCompatEditText.BackgroundTintList = Pomocnicza.KolorHoveru;
-                AppCompatEditText.SetTextColor(Pomocnicza.KolorNapisuHoveru);
-                AppCompatEditText.Tag = "1";
+                Wiersz.BackgroundTintList = Pomocnicza.KolorHoveru;
+                Wiersz.SetTextColor(Pomocnicza.KolorNapisuHoveru);
+                Wiersz.Tag = "1";
             }
             else
             {
-                AppCompatEditText.BackgroundTintList = Pomocnicza.KolorTlaAplikacji;
-                AppCompatEditText.SetTextColor(Pomocnicza.KolorFontuMenuDolnego);
-                AppCompatEditText.Tag = "0";
+                Wiersz.BackgroundTintList = Pomocnicza.KolorTlaAplikacji;
+                Wiersz.SetTextColor(Pomocnicza.KolorFontuMenuDolnego);
+                Wiersz.Tag = "0";
             }
         }
 

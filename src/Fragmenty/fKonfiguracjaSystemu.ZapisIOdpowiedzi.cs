@@ -397,8 +397,8 @@ namespace SelteNex.Fragmenty
         {
             // A direct cast throws if the host activity is another type. The null check only
             // covers a fragment with no activity.
-            ConfigAcivity parentFragment = (ConfigAcivity)Activity;
-            if (parentFragment == null)
+            ConfigAcivity parentActivity = (ConfigAcivity)Activity;
+            if (parentActivity == null)
             {
                 return;
             }
@@ -422,7 +422,7 @@ namespace SelteNex.Fragmenty
                         Biezace.WybranyJezyk = Enum.Parse<EnumJezyk>(selectedAnswer);
                         // Labels are refreshed in the activity, in the "MENU" fragment when it is
                         // present, and in this fragment.
-                        parentFragment.WpiszNazwy();
+                        parentActivity.WpiszNazwy();
                         var Fragment = (fKonfiguracja)this.Activity.SupportFragmentManager.FindFragmentByTag("MENU");
                         if (Fragment != null)
                         {
