@@ -26,7 +26,7 @@ namespace SelteNex.Views
         /// <summary>
         /// Overwritten on each CreateView call, so it holds only the most recently shown dialog.
         /// </summary>
-        static AlertDialog DialogPolaczenieZBaza;
+        static AlertDialog DialogDrukarki;
 
         static AppCompatTextView
             textView_NazwaBluetooth,
@@ -202,9 +202,9 @@ namespace SelteNex.Views
             Button_Testuj.Click += Button_Testuj_Click;
 
             mBuilder.SetView(view);
-            DialogPolaczenieZBaza = mBuilder.Create();
-            DialogPolaczenieZBaza.SetCancelable(true);
-            DialogPolaczenieZBaza.Show();
+            DialogDrukarki = mBuilder.Create();
+            DialogDrukarki.SetCancelable(true);
+            DialogDrukarki.Show();
 
             // The reminder about Bluetooth permission appears only on API levels above 29. It is
             // shown after the dialog so the toast appears over it.
