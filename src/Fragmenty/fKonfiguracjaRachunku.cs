@@ -1214,15 +1214,15 @@ namespace SelteNex.Fragmenty
                 FragmentManager FM = this.FragmentManagerAktywnosci;
                 if (FM != null)
                 {
-                    Fragment FList = FM.FindFragmentByTag("RACHUNEKEDYCJA");
-                    if (FList != null)
-                    {
-                        FM.BeginTransaction().Remove(FList).Commit();
-                    }
-                    Fragment FKonf = FM.FindFragmentByTag("RACHUNEKLISTAEDYCJA");
+                    Fragment FKonf = FM.FindFragmentByTag("RACHUNEKEDYCJA");
                     if (FKonf != null)
                     {
                         FM.BeginTransaction().Remove(FKonf).Commit();
+                    }
+                    Fragment FList = FM.FindFragmentByTag("RACHUNEKLISTAEDYCJA");
+                    if (FList != null)
+                    {
+                        FM.BeginTransaction().Remove(FList).Commit();
                     }
                 }
             }
