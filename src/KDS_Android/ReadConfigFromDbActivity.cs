@@ -210,9 +210,9 @@ namespace KDS_Android
         /// Async void so it can be called from the dialog callback; every failure is routed into
         /// the dialog that ends the screen.
         /// </summary>
-        private async void PobierzKonfiguracjeKDSPoWyborze(string pSZ_Nazwa)
+        private async void PobierzKonfiguracjeKDSPoWyborze(string nazwaPSZ)
         {
-            if (string.IsNullOrWhiteSpace(pSZ_Nazwa))
+            if (string.IsNullOrWhiteSpace(nazwaPSZ))
             {
                 PokazKomunikatIKoniecAplikacji(
                     NazwyZTlumaczeniem.NazwaPoTlumaczeniu("Brak konfiguracji"));
@@ -227,12 +227,12 @@ namespace KDS_Android
 
                 listaWszystkichRekordow = await Task.Run(() =>
                 {
-                    return SQLDostep.PobierzKonfiguracjeKDS(pSZ_Nazwa);
+                    return SQLDostep.PobierzKonfiguracjeKDS(nazwaPSZ);
                 });
                 if (listaWszystkichRekordow == null || listaWszystkichRekordow.Count == 0)
                 {
                     PokazKomunikatIKoniecAplikacji(
-                        NazwyZTlumaczeniem.NazwaPoTlumaczeniu("Brak danych konfiguracji") + ": " + pSZ_Nazwa);
+                        NazwyZTlumaczeniem.NazwaPoTlumaczeniu("Brak danych konfiguracji") + ": " + nazwaPSZ);
                     return;
                 }
 
@@ -307,7 +307,7 @@ namespace KDS_Android
 
                 // Ok is set only after every collection has been saved.
                 Intent intentWynik = new Intent();
-                intentWynik.PutExtra(ExtraWybranaKonfiguracja, pSZ_Nazwa);
+                intentWynik.PutExtra(ExtraWybranaKonfiguracja, nazwaPSZ);
                SetResult(Result.Ok, intentWynik);
                 Finish();
                 return;
