@@ -286,10 +286,10 @@ namespace KDS_Android
                 // An exception from FromStringData goes to the outer catch, so a single bad layout
                 // stops the rest and no Ok result is set.
                 var wszystkieKonfiguracjeRachunkow = listaWszystkichRekordow.Where(X => X.Kolekcja == 2);
-                foreach (var nazwaSchematu in wszystkieKonfiguracjeRachunkow)
+                foreach (var schematRachunku in wszystkieKonfiguracjeRachunkow)
                 {
                     KonfiguracjaRachunku konfiguracjaSchemataRachunku = KonfiguracjaRachunku.FromStringData(
-                        nazwaSchematu.Wartosc);
+                        schematRachunku.Wartosc);
 
                     ObslugaPrefencjiDoZapisuKonfiguracji.Singleton.ZapiszSchematRachunku(
                         konfiguracjaSchemataRachunku);
